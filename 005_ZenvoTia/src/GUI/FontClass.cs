@@ -1,0 +1,200 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ZenvoTia.GUI
+{
+    public class FontClass : IDisposable, IComparable
+    {
+        protected unsafe GUIFontClass* Font = null;
+
+        /// <summary>
+        /// Takes a reference on the native font; released through agq on dispose.
+        /// </summary>
+        public unsafe FontClass(GUIFontClass* font)
+        {
+            Font = font;
+            Module1.agp((RefCountClass*)Font);
+        }
+
+
+        /// <summary>
+        /// Shared across all fonts.
+        /// </summary>
+        protected static int NextFontID = 0;
+
+        public enum DropShadowType
+        {
+            Thick = 2,
+            Thin = 1,
+            None = 0
+        }
+
+        public unsafe String Name
+        {
+            get { return new string(Module1.aeu((StdString*)((byte*)Font + 8))); }
+        }
+
+        public unsafe String TypefaceName
+        {
+            get { return new string(Module1.aeu((StdString*)((byte*)Font + 36))); }
+        }
+
+        public unsafe bool Outline
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                // Outline flag at offset 70; the setter goes through agm rather than writing the
+                // byte directly.
+                return *((byte*)Font + 70) != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.agm(Font, value);
+            }
+        }
+
+        public unsafe int PixelSize
+        {
+            get
+            {
+                return *(int*)((byte*)Font + 64);
+            }
+            set
+            {
+                *(int*)((byte*)Font + 64) = value;
+                Module1.agk(Font);
+            }
+        }
+
+        public unsafe bool Bold
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return *((byte*)Font + 68) != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                *(bool*)((byte*)Font + 68) = value;
+                Module1.agk(Font);
+            }
+        }
+
+        public unsafe bool Italic
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return *((byte*)Font + 69) != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                *(bool*)((byte*)Font + 69) = value;
+                Module1.agk(Font);
+            }
+        }
+
+        public unsafe DropShadowType DropShadow
+        {
+            get
+            {
+                return (DropShadowType)(*(int*)((byte*)Font + 72));
+            }
+            set
+            {
+                Module1.agl(Font, (GUIFontClass.DropShadowType)value);
+            }
+        }
+
+        public unsafe bool Plain
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                int result;
+                byte* font = (byte*)Font;
+                // Plain means no outline and a drop shadow value of 0 (None); bold and italic do
+                // not count.
+                if ((*(font + 70) == 0) && (*(int*)(font + 72) == 0))
+                {
+                    result = 1;
+                }
+                else
+                {
+                    result = 0;
+                }
+                return result != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                // Setting false does nothing; only true clears outline and shadow.
+                if (value == true)
+                {
+                    Module1.agm(Font, false);
+                    Module1.agl(Font, GUIFontClass.DropShadowType.DST_NONE);
+                }
+            }
+        }
+
+        public unsafe GUIFontClass* Get_Font()
+        {
+            return Font;
+        }
+
+        public virtual unsafe int CompareTo(object other)
+        {
+            FontClass font = other as FontClass;
+            if (font == null)
+            {
+                // Comparing against null or a non-font throws instead of ordering it.
+                throw new ArgumentException("object is not a PGManagerLayer.GUI.FontClass");
+            }
+
+            String name_string = new string(Module1.aeu((StdString*)((byte*)font.Font + 8)));
+            String this_string = new string(Module1.aeu((StdString*)((byte*)Font + 8)));
+            // Orders fonts by name using the current culture's string comparison.
+            return this_string.CompareTo(name_string);
+        }
+
+        private unsafe void ReleaseFont()
+        {
+            GUIFontClass* gUIFontClass = Font;
+            if (gUIFontClass != null)
+            {
+                Module1.agq((RefCountClass*)gUIFontClass);
+                Font = null;
+            }
+        }
+
+        /// <summary>
+        /// Releases the font reference once either way; a second call finds null and does nothing.
+        /// </summary>
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+        {
+            if (t)
+            {
+                GUIFontClass* gUIFontClass = Font;
+                if (gUIFontClass != null)
+                {
+                    Module1.agq((RefCountClass*)gUIFontClass);
+                    Font = null;
+                }
+            }
+            else
+            {
+                ReleaseFont();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
