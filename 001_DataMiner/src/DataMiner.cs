@@ -30,6 +30,9 @@
      return new_tag;
    }
    
+   public DataMinerTagClass() { }
+   public DataMinerTagClass(bool inherited) { Inherited = inherited; }
+
    public bool  Is_Inherited               
    {
      get { return Inherited; }
@@ -600,7 +603,7 @@
    
        // -1 is no ValueSpecType member, so until a type is set Get_Value and the display methods
        // return null.
-       ReturnValueType = (ValueSpecType) - 1; // Invalid value.
+       ReturnValueType = (ValueSpecType)(-1); // Invalid value.
        
      }
    

@@ -562,7 +562,7 @@ namespace DataMiner
 			// 
 			// NodeIconImageList
 			// 
-			this.NodeIconImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("NodeIconImageList.ImageStream")));
+			this.NodeIconImageList.Images.AddStrip(new System.Drawing.Bitmap(80, 16)); // the node icons' art is missing: five blank placeholders
 			this.NodeIconImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.NodeIconImageList.Images.SetKeyName(0, "");
 			this.NodeIconImageList.Images.SetKeyName(1, "");
@@ -819,6 +819,7 @@ namespace DataMiner
 			this.Name = "Form1";
 			this.Text = "Soldalio Game Object Data Miner";
 			this.Activated += new System.EventHandler(this.Form1_Activated);
+			this.Shown += new System.EventHandler(this.Form1_Activated); // Mono raises no Activated without a window manager
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
 			this.ResumeLayout(false);
 			this.PerformLayout();
@@ -2211,6 +2212,8 @@ namespace DataMiner
 
 			tn = MainDataMiner.Make_Tree_Node(node, tnTag.XRefDepth, SortInheritedMI.Checked, ShowCommentsMI.Checked, ShowWhitespaceMI.Checked);
 			parent.Nodes.Insert(index, tn);
+			if (select_child != null)
+				MainDataMiner.Expand_Node(tn, SortInheritedMI.Checked, ShowCommentsMI.Checked, ShowWhitespaceMI.Checked);
 
 			if (select_child == null)
 			{
@@ -2482,7 +2485,7 @@ namespace DataMiner
 					{
 						ValueSpec = new XmlValueSpecClass();
 						ValueSpec.Match_Path(XmlPath);
-						if (FindDialog.Find_Type == FindTypeEnum.ATTRIBUTE)
+						if (FindDialog.Find_Type == FindTypeEnum.Find_Attribute)
 						{
 							ValueSpec.Match_Attribute(FindDialog.Find_Attribute_Name);
 							ValueSpec.ValueType = ValueSpecType.ATTRIBUTE;
