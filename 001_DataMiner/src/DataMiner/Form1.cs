@@ -919,6 +919,7 @@ namespace DataMiner
 			}
 			else
 			{
+				XMLAnalysisWindow.Messages = DisplayMessageList;
 				XMLAnalysisWindow.BringToFront();
 			}
 		}
@@ -1583,9 +1584,8 @@ namespace DataMiner
 			if(openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				GameObjectFilename = openFileDialog1.FileName;
-				// OpenFileDialog leaves the current directory at the chosen file's folder, which
-				// is taken as the XML directory.
-				XMLDirectory = System.IO.Directory.GetCurrentDirectory();
+				// The chosen file's folder is the XML directory.
+				XMLDirectory = System.IO.Path.GetDirectoryName(GameObjectFilename);
 				// The executable directory is two levels up, matching the exe\Data\XML layout
 				// built in the constructor. For example, C:\Game\Data\XML gives C:\Game.
 				ExecutableDirectory = System.IO.Directory.GetParent(System.IO.Directory.GetParent(XMLDirectory).FullName).FullName;
