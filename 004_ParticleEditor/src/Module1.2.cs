@@ -132,7 +132,7 @@ internal partial class Module1
 
     internal static unsafe alMesh* GetMesh(ga* holder)
     {
-        return *(alMesh**)holder;
+        return (alMesh*)*(uint*)holder;
     }
 
     internal static unsafe void ReleaseShaderInstancePointer(em* holder)
@@ -147,12 +147,12 @@ internal partial class Module1
 
     internal static unsafe alShaderInstance* GetShaderInstance(em* holder)
     {
-        return *(alShaderInstance**)holder;
+        return (alShaderInstance*)*(uint*)holder;
     }
 
     internal static unsafe alShaderInstance* DereferenceShaderInstance(em* holder)
     {
-        return *(alShaderInstance**)holder;
+        return (alShaderInstance*)*(uint*)holder;
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ internal partial class Module1
             {
                 bmc(current);
             }
-            *(alShaderInstance**)holder = instance;
+            *(uint*)holder = (uint)instance;
             if (instance != null)
             {
                 bmb((RefCountClass*)instance);
@@ -196,12 +196,12 @@ internal partial class Module1
 
     internal static unsafe alRenderableMesh* GetRenderableMesh(gm* holder)
     {
-        return *(alRenderableMesh**)holder;
+        return (alRenderableMesh*)*(uint*)holder;
     }
 
     internal static unsafe alRenderableMesh* DereferenceRenderableMesh(gm* holder)
     {
-        return *(alRenderableMesh**)holder;
+        return (alRenderableMesh*)*(uint*)holder;
     }
 
     internal static unsafe gm* AssignRenderableMesh(gm* holder, alRenderableMesh* mesh)
@@ -214,7 +214,7 @@ internal partial class Module1
             {
                 bmc(current);
             }
-            *(alRenderableMesh**)holder = mesh;
+            *(uint*)holder = (uint)mesh;
             if (mesh != null)
             {
                 bmb((RefCountClass*)mesh);
@@ -235,7 +235,7 @@ internal partial class Module1
 
     internal static unsafe alTexture* GetTexture(gu* holder)
     {
-        return *(alTexture**)holder;
+        return (alTexture*)*(uint*)holder;
     }
 
     internal static unsafe gu* AssignTexture(gu* holder, alTexture* texture)
@@ -248,7 +248,7 @@ internal partial class Module1
             {
                 bmc(current);
             }
-            *(alTexture**)holder = texture;
+            *(uint*)holder = (uint)texture;
             if (texture != null)
             {
                 bmb((RefCountClass*)texture);
@@ -265,7 +265,7 @@ internal partial class Module1
 
     internal static unsafe alPGPSpawner* GetSpawner(gz* holder)
     {
-        return *(alPGPSpawner**)holder;
+        return (alPGPSpawner*)*(uint*)holder;
     }
 
     /// <summary>
@@ -286,7 +286,7 @@ internal partial class Module1
 
     internal static unsafe alLightFieldSource* GetLightFieldSource(hi* holder)
     {
-        return *(alLightFieldSource**)holder;
+        return (alLightFieldSource*)*(uint*)holder;
     }
 
     /// <summary>
@@ -316,12 +316,12 @@ internal partial class Module1
 
     internal static unsafe alPGParticleGroup* GetParticleGroup(ev* holder)
     {
-        return *(alPGParticleGroup**)holder;
+        return (alPGParticleGroup*)*(uint*)holder;
     }
 
     internal static unsafe alPGParticleGroup* DereferenceParticleGroup(ev* holder)
     {
-        return *(alPGParticleGroup**)holder;
+        return (alPGParticleGroup*)*(uint*)holder;
     }
 
     /// <summary>
@@ -360,7 +360,7 @@ internal partial class Module1
             {
                 bmc(*(uint*)holder);
             }
-            *(alPGParticleGroup**)holder = group;
+            *(uint*)holder = (uint)group;
             if (group != null)
             {
                 bmb((RefCountClass*)group);
@@ -381,7 +381,7 @@ internal partial class Module1
 
     internal static unsafe alRenderTarget* GetRenderTarget(hl* holder)
     {
-        return *(alRenderTarget**)holder;
+        return (alRenderTarget*)*(uint*)holder;
     }
 
     internal static unsafe hl* AssignRenderTarget(hl* holder, alRenderTarget* target)
@@ -394,7 +394,7 @@ internal partial class Module1
             {
                 bmc(current);
             }
-            *(alRenderTarget**)holder = target;
+            *(uint*)holder = (uint)target;
             if (target != null)
             {
                 bmb((RefCountClass*)target);
@@ -415,7 +415,7 @@ internal partial class Module1
 
     internal static unsafe alDepthBuffer* GetDepthBuffer(hm* holder)
     {
-        return *(alDepthBuffer**)holder;
+        return (alDepthBuffer*)*(uint*)holder;
     }
 
     internal static unsafe hm* AssignDepthBuffer(hm* holder, alDepthBuffer* buffer)
@@ -428,7 +428,7 @@ internal partial class Module1
             {
                 bmc(current);
             }
-            *(alDepthBuffer**)holder = buffer;
+            *(uint*)holder = (uint)buffer;
             if (buffer != null)
             {
                 bmb((RefCountClass*)buffer);
@@ -439,7 +439,7 @@ internal partial class Module1
 
     internal static unsafe alLightContext* GetLightContext(iv* holder)
     {
-        return *(alLightContext**)holder;
+        return (alLightContext*)*(uint*)holder;
     }
 
     /// <summary>
@@ -449,7 +449,7 @@ internal partial class Module1
     internal static unsafe std.db* VectorBegin(std.fq* vector, std.db* iterator)
     {
         std.dx* first;
-        first = *(std.dx**)((nint)vector + 4);
+        first = (std.dx*)*(uint*)((nint)vector + 4);
         *(int*)iterator = 0;
         if ((uint)first > (uint)*(int*)((nint)vector + 8))
         {
@@ -467,7 +467,7 @@ internal partial class Module1
     internal static unsafe std.db* VectorEnd(std.fq* vector, std.db* iterator)
     {
         std.dx* last;
-        last = *(std.dx**)((nint)vector + 8);
+        last = (std.dx*)*(uint*)((nint)vector + 8);
         *(int*)iterator = 0;
         if ((uint)*(int*)((nint)vector + 4) > (uint)last)
         {
@@ -539,14 +539,14 @@ internal partial class Module1
     {
         std.dx* element;
         std.dx* last;
-        std.dx* first = *(std.dx**)((nint)vector + 4);
+        std.dx* first = (std.dx*)*(uint*)((nint)vector + 4);
 
         if (first != null)
         {
-            last = *(std.dx**)((nint)vector + 8);
+            last = (std.dx*)*(uint*)((nint)vector + 8);
             for (element = first; element != last; element = (std.dx*)((nint)element + 28))
                 blw(element);
-            delete(*(std.dx**)((nint)vector + 4));
+            delete((std.dx*)*(uint*)((nint)vector + 4));
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -731,7 +731,7 @@ internal partial class Module1
 
     internal static unsafe std.dx* UncheckedPointer(std.db* iterator)
     {
-        return *((std.dx**)((nint)iterator + 4));
+        return (std.dx*)*((uint*)((nint)iterator + 4));
     }
 
     internal static unsafe std._Nonscalar_ptr_iterator_tag GetPointerCategory(std.db* iterator, std.dx** pointer)
@@ -781,12 +781,12 @@ internal partial class Module1
 
     internal static unsafe std.dx* CheckedBase(std.db* iterator, std._Different_checked_iterator_base_type_tag tag)
     {
-        return *((std.dx**)((nint)iterator + 4));
+        return (std.dx*)*((uint*)((nint)iterator + 4));
     }
 
     internal static unsafe std.dx* IteratorPointer(std.db* iterator)
     {
-        return *((std.dx**)((nint)iterator + 4));
+        return (std.dx*)*((uint*)((nint)iterator + 4));
     }
 
     /// <summary>
@@ -816,17 +816,17 @@ internal partial class Module1
 
     internal static unsafe alPGPStomper* GetParticleStomper(alPGParticle* particle)
     {
-        return *((alPGPStomper**)((nint)particle + 52));
+        return (alPGPStomper*)*((uint*)((nint)particle + 52));
     }
 
     internal static unsafe alPGPVisualizer* GetParticleVisualizer(alPGParticle* particle)
     {
-        return *((alPGPVisualizer**)((nint)particle + 56));
+        return (alPGPVisualizer*)*((uint*)((nint)particle + 56));
     }
 
     internal static unsafe alPGPTransformer* GetParticleTransformer(alPGParticle* particle)
     {
-        return *((alPGPTransformer**)((nint)particle + 48));
+        return (alPGPTransformer*)*((uint*)((nint)particle + 48));
     }
 
     /// <summary>
@@ -957,17 +957,17 @@ internal partial class Module1
 
     internal static unsafe alPGPTransformer* GetTransformer(ha* holder)
     {
-        return *((alPGPTransformer**)holder);
+        return (alPGPTransformer*)*((uint*)holder);
     }
 
     internal static unsafe alPGPStomper* GetStomper(hb* holder)
     {
-        return *((alPGPStomper**)holder);
+        return (alPGPStomper*)*((uint*)holder);
     }
 
     internal static unsafe alPGPVisualizer* GetVisualizer(hc* holder)
     {
-        return *((alPGPVisualizer**)holder);
+        return (alPGPVisualizer*)*((uint*)holder);
     }
 
     /// <summary>
@@ -1002,7 +1002,7 @@ internal partial class Module1
 
     internal static unsafe alPGPModifier* GetModifier(he* holder)
     {
-        return *((alPGPModifier**)holder);
+        return (alPGPModifier*)*((uint*)holder);
     }
 
     internal static unsafe alScene.WindDisturbanceStruct* CopyWindDisturbance(alScene.WindDisturbanceStruct* target, alScene.WindDisturbanceStruct* source)
@@ -1151,7 +1151,7 @@ internal partial class Module1
         int length;
 
         *(int*)((nint)entry + 4) = (int)id;
-        *(NameTableEntryClass**)((nint)entry + 8) = next;
+        *(uint*)((nint)entry + 8) = (uint)next;
         sbyte* end = new_name;
         // An empty name stops at once, giving a 1-byte copy that holds only the terminator.
         if (*new_name != 0)
@@ -1173,7 +1173,7 @@ internal partial class Module1
 
     internal static unsafe NameRefClass* InitNameRef(NameRefClass* reference, NameTableEntryClass* entry)
     {
-        *(NameTableEntryClass**)reference = entry;
+        *(uint*)reference = (uint)entry;
         return reference;
     }
 

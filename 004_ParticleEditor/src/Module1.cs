@@ -979,14 +979,14 @@ internal unsafe partial class Module1
 
     internal static unsafe alPGPSpawner *aot(alPGParticle *self)
     {
-        return *(alPGPSpawner**)((byte*)self + 44);
+        return (alPGPSpawner*)*(uint*)((byte*)self + 44);
 
 
     }
 
     internal static unsafe alPGPBuffer *aou(alPGParticle *self)
     {
-        return *(alPGPBuffer**)((byte*)self + 40);
+        return (alPGPBuffer*)*(uint*)((byte*)self + 40);
 
 
     }
@@ -1057,7 +1057,7 @@ internal unsafe partial class Module1
 
     internal static unsafe alLightFieldSource *apf(alPGParticleGroup *self)
     {
-        return *(alLightFieldSource**)((byte*)self + 804);
+        return (alLightFieldSource*)*(uint*)((byte*)self + 804);
 
 
     }

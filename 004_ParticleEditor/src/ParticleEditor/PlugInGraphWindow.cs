@@ -63,16 +63,16 @@ namespace ParticleEditor
 
 			GraphPane mGP = KeyFrameGraph.GraphPane;
 			// Set the titles and axis labels
-			mGP.Title = "Keyframe Graph";
-			mGP.XAxis.Title = "Lifetime";
-			mGP.YAxis.Title = "Parameter";
+			mGP.Title.Text = "Keyframe Graph";
+			mGP.XAxis.Title.Text = "Lifetime";
+			mGP.YAxis.Title.Text = "Parameter";
 
-			mGP.AxisFill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f );
+			mGP.Chart.Fill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f );
 
-			mGP.XAxis.Min = 0;
-			mGP.XAxis.Max = 1;
-			mGP.YAxis.Min = -30;
-			mGP.YAxis.Max = 30;
+			mGP.XAxis.Scale.Min = 0;
+			mGP.XAxis.Scale.Max = 1;
+			mGP.YAxis.Scale.Min = -30;
+			mGP.YAxis.Scale.Max = 30;
 
 			KeyFrameGraph.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(KeyFrameGraph_MouseDownEvent);
 			KeyFrameGraph.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(KeyFrameGraph_MouseMoveEvent);
@@ -277,7 +277,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					// Get the current graph screen position of the data point
 					double dummy;
 					mGP.ReverseTransform( mousePt,
-						out StartX, out StartY, out dummy );
+						out StartX, out _, out StartY, out dummy );
 				
 					return true;
 				}
@@ -290,7 +290,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 				double dummy;
 				mGP.ReverseTransform( mousePt,
-						out StartX, out StartY, out dummy );
+						out StartX, out _, out StartY, out dummy );
 
 				// Sort_Points keeps the curve in X order after the new point is appended at the
 				// end.
@@ -334,7 +334,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				double newX, newY, dummy;
 				// Convert the mouse position to graph coordinates
 				mGP.ReverseTransform( mousePt,
-					out newX, out newY, out dummy );
+					out newX, out _, out newY, out dummy );
 
 				// Calc how far away the mouse is from the original value
 				PointPair startPair = StartPair;
@@ -357,7 +357,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					newPair.Y = 0;
 
 				// Update the point, and refresh
-				SelectedCurve.SetPointPair(DragIndex, newPair);
+				((PointPairList)SelectedCurve.Points)[DragIndex] = newPair;
 				sender.Refresh();
 				return true;
 			}
@@ -395,7 +395,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					// waiting for the next mouse move.
 					PointPair pair = SelectedCurve.Points[DragIndex];
 					pair.Y = 0;
-					SelectedCurve.SetPointPair(DragIndex, pair);
+					((PointPairList)SelectedCurve.Points)[DragIndex] = pair;
 					((ZedGraphControl)sender).Refresh();
 				}
 			}
@@ -412,7 +412,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					LockYZero = false;
 					if (DragGraph != null)
 					{
-						SelectedCurve.SetPointPair(DragIndex, UnlockedPair);
+						((PointPairList)SelectedCurve.Points)[DragIndex] = UnlockedPair;
 						((ZedGraphControl)sender).Refresh();
 					}
 				}
@@ -423,7 +423,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 		{
 			ZedGraphControl graph;
 
-			Label pointName = new Label();
+			System.Windows.Forms.Label pointName = new System.Windows.Forms.Label();
 			pointName.Text = name;
 			pointName.Location = new Point(10, YPosition);
 			pointName.Width = 40;
@@ -481,24 +481,24 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 			graph.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(RGBAGraphControl_MouseUpEvent);
 
 			GraphPane colorPane = graph.GraphPane;
-			colorPane.IsShowTitle = false;
+			colorPane.Title.IsVisible = false;
 			colorPane.BaseDimension = 1;
 			colorPane.XAxis.IsVisible = false;
 			colorPane.YAxis.IsVisible = false;
 			colorPane.Legend.IsVisible = false;
-			colorPane.AxisBorder.IsVisible = false;
+			colorPane.Chart.Border.IsVisible = false;
 
 			// The plot area is inset by one pixel inside the pane so the keys line up with the
 			// panel above it.
-			RectangleF r = colorPane.PaneRect;
+			RectangleF r = colorPane.Rect;
 			r = new RectangleF(r.X + 1, r.Y + 1, r.Width - 2, r.Height - 2);
-			colorPane.AxisRect = r;
+			colorPane.Chart.Rect = r;
 
-			colorPane.XAxis.Min = 0;
-			colorPane.XAxis.Max = 1;
-			colorPane.YAxis.Max = .05;
-			colorPane.YAxis.Min = -.05;
-			colorPane.AxisFill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f );
+			colorPane.XAxis.Scale.Min = 0;
+			colorPane.XAxis.Scale.Max = 1;
+			colorPane.YAxis.Scale.Max = .05;
+			colorPane.YAxis.Scale.Min = -.05;
+			colorPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f );
 
 			graph.AxisChange();
 
@@ -542,9 +542,9 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 			// scales to current axis
 			float xScale = colorPanel.Width;
-			float keyframeRange = (float)graph.GraphPane.XAxis.Max - 
-				(float)graph.GraphPane.XAxis.Min;
-			float keyframeMin = (float)graph.GraphPane.XAxis.Min;
+			float keyframeRange = (float)graph.GraphPane.XAxis.Scale.Max - 
+				(float)graph.GraphPane.XAxis.Scale.Min;
+			float keyframeMin = (float)graph.GraphPane.XAxis.Scale.Min;
 
 			// The gradient is drawn segment by segment between consecutive keyframes, so it relies
 			// on the points being sorted by X. Each pair's Tag must hold an RGBAWrapperClass. An
@@ -634,7 +634,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					pair.Tag = new RGBAWrapperClass(picker.R, picker.G, picker.B, picker.A);
 
 					sender.Refresh();
-					((ZedGraphControl)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
+					((Control)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
 
 					data.Update_Parameter();
 					Parameters_Modified();
@@ -656,7 +656,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				double dummy;
 				GraphPane pane = graph.GraphPane;
 				pane.ReverseTransform(mousePt, 
-					out StartX, out StartY, out dummy);
+					out StartX, out _, out StartY, out dummy );
 
 				PointPair pair = new PointPair();
 				pair.X = StartX; 
@@ -700,7 +700,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				// open.
 				list[NewIndex].Tag = new RGBAWrapperClass(picker.R, picker.G, picker.B, picker.A);
 				sender.Refresh();
-				((ZedGraphControl)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
+				((Control)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
 
 				data.Update_Parameter();
 				Parameters_Modified();
@@ -719,7 +719,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					((PointPairList)sender.GraphPane.CurveList[0].Points).Remove(DragCurve[DragIndex]);
 
 					sender.Refresh();
-					((ZedGraphControl)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
+					((Control)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
 
 					data.Update_Parameter();
 					return true;
@@ -745,7 +745,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				DragGraph = sender;
 				double dummy;
 				mGP.ReverseTransform( mousePt,
-					out StartX, out StartY, out dummy );
+					out StartX, out _, out StartY, out dummy );
 
 				// Save the axis scaling if clicked on.
 				if (DragCurve.IsY2Axis)
@@ -768,7 +768,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				double x, y, dummy;
 				// Convert the mouse position to graph coordinates
 				mGP.ReverseTransform( mousePt,
-					out x, out y, out dummy );
+					out x, out _, out y, out dummy );
 
 				if (DragCurve.IsY2Axis)
 					y = dummy;
@@ -786,7 +786,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				if (newPair.X > 1) 
 					newPair.X = 1;
 
-				DragCurve.SetPointPair(DragIndex, newPair);
+				((PointPairList)DragCurve.Points)[DragIndex] = newPair;
 				sender.Refresh();
 				return true;
 			}
@@ -806,7 +806,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				list.Sort(SortType.XValues);
 
 				sender.Refresh();
-				((ZedGraphControl)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
+				((Control)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
 
 				ParameterKeyData data = (ParameterKeyData)selectedCurve.Tag;
 				data.Update_Parameter();
@@ -820,7 +820,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 		{
 			ZedGraphControl graph;
 
-			Label pointName = new Label();
+			System.Windows.Forms.Label pointName = new System.Windows.Forms.Label();
 			pointName.Text = name;
 			pointName.Location = new Point(10, YPosition);
 			pointName.Width = 40;
@@ -879,22 +879,22 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 			graph.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(UVDUVGraphControl_MouseUpEvent);
 
 			GraphPane pane = graph.GraphPane;
-			pane.IsShowTitle = false;
+			pane.Title.IsVisible = false;
 			pane.BaseDimension = 1;
 			pane.XAxis.IsVisible = false;
 			pane.YAxis.IsVisible = false;
 			pane.Legend.IsVisible = false;
-			pane.AxisBorder.IsVisible = false;
+			pane.Chart.Border.IsVisible = false;
 
-			RectangleF r = pane.PaneRect;
+			RectangleF r = pane.Rect;
 			r = new RectangleF(r.X + 1, r.Y + 1, r.Width - 2, r.Height - 2);
-			pane.AxisRect = r;
+			pane.Chart.Rect = r;
 
-			pane.XAxis.Min = 0;
-			pane.XAxis.Max = 1;
-			pane.YAxis.Max = .05;
-			pane.YAxis.Min = -.05;
-			pane.AxisFill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f );
+			pane.XAxis.Scale.Min = 0;
+			pane.XAxis.Scale.Max = 1;
+			pane.YAxis.Scale.Max = .05;
+			pane.YAxis.Scale.Min = -.05;
+			pane.Chart.Fill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f );
 
 			graph.AxisChange();
 
@@ -948,9 +948,9 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 				// scales to current axis
 				float xScale = colorPanel.Width;
-				float keyframeRange = (float)graph.GraphPane.XAxis.Max - 
-					(float)graph.GraphPane.XAxis.Min;
-				float keyframeMin = (float)graph.GraphPane.XAxis.Min;
+				float keyframeRange = (float)graph.GraphPane.XAxis.Scale.Max - 
+					(float)graph.GraphPane.XAxis.Scale.Min;
+				float keyframeMin = (float)graph.GraphPane.XAxis.Scale.Min;
 
 				for (int i = 0; i < keyframePoints.Count; i++)
 				{
@@ -1001,6 +1001,91 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 		
 
+		private bool UVDUVGraphControl_MouseDownEvent(ZedGraphControl sender, MouseEventArgs e)
+		{
+			PointF mousePt = new PointF( e.X, e.Y );
+			GraphPane mGP = sender.GraphPane;
+			ParameterKeyData data = (ParameterKeyData)mGP.CurveList[0].Tag;
+			PointPairList list = (PointPairList)mGP.CurveList[0].Points;
+			Control linked = ((ControlTagClass)sender.Tag).LinkedControl;
+			double dummy;
+
+			// Alt-click edits the texture range of a key in the UV picker
+			if (Control.ModifierKeys == Keys.Alt)
+			{
+				if (mGP.FindNearestPoint( mousePt, out DragCurve, out DragIndex ))
+				{
+					if (!data.EmitterFile.Make_Modifiable())
+						return true;
+
+					Vector4WrapperClass range = (Vector4WrapperClass)DragCurve[DragIndex].Tag;
+					TextureUVPickerDialog picker = new TextureUVPickerDialog(ExecutableDirectory, null, PEUtil);
+					picker.U = range.X;
+					picker.V = range.Y;
+					picker.DU = range.Z;
+					picker.DV = range.W;
+					if (picker.ShowDialog(this) != DialogResult.OK)
+						return false;
+
+					DragCurve[DragIndex].Tag = new Vector4WrapperClass(picker.U, picker.V, picker.DU, picker.DV);
+					sender.Refresh();
+					linked.Refresh();
+
+					data.Update_Parameter();
+					Parameters_Modified();
+					return true;
+				}
+			}
+			else if (Control.ModifierKeys == Keys.Control) //add key with its neighbour's range
+			{
+				if (!Make_Modifiable(data.EmitterFile))
+					return true;
+
+				mGP.ReverseTransform(mousePt, out StartX, out _, out StartY, out dummy);
+				PointPair pair = new PointPair(StartX, 0);
+				list.Add(pair);
+				list.Sort(SortType.XValues);
+				int index = list.IndexOf(pair);
+				Vector4WrapperClass range = list.Count > 1 ? (Vector4WrapperClass)list[index > 0 ? index - 1 : 1].Tag : new Vector4WrapperClass(0, 0, 1, 1);
+				pair.Tag = new Vector4WrapperClass(range.X, range.Y, range.Z, range.W);
+
+				sender.Refresh();
+				linked.Refresh();
+				data.Update_Parameter();
+				return true;
+			}
+			else if (Control.ModifierKeys == (Keys.Control | Keys.Shift)) //remove key
+			{
+				if (!Make_Modifiable(data.EmitterFile))
+					return true;
+
+				if (mGP.FindNearestPoint( mousePt, out DragCurve, out DragIndex ))
+				{
+					list.Remove(DragCurve[DragIndex]);
+					sender.Refresh();
+					linked.Refresh();
+					data.Update_Parameter();
+					return true;
+				}
+			}
+			else if ( mGP.FindNearestPoint( mousePt, out DragCurve, out DragIndex ) )
+			{
+				if (data.EmitterFile.ReadOnly)
+				{
+					Make_Modifiable(data.EmitterFile);
+					return true;
+				}
+
+				StartPt = mousePt;
+				StartPair = DragCurve[DragIndex];
+				DragGraph = sender;
+				mGP.ReverseTransform(mousePt, out StartX, out _, out StartY, out dummy);
+				return true;
+			}
+
+			return false;
+		}
+
 		private bool UVDUVGraphControl_MouseMoveEvent(ZedGraphControl sender, MouseEventArgs e)
 		{	
 			// Get the mouse position in pixels
@@ -1012,7 +1097,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				double x, y, dummy;
 				// Convert the mouse position to graph coordinates
 				mGP.ReverseTransform( mousePt,
-					out x, out y, out dummy );
+					out x, out _, out y, out dummy );
 
 				if (DragCurve.IsY2Axis)
 					y = dummy;
@@ -1028,7 +1113,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				if (newPair.X > 1) 
 					newPair.X = 1;
 
-				DragCurve.SetPointPair(DragIndex, newPair);
+				((PointPairList)DragCurve.Points)[DragIndex] = newPair;
 				sender.Refresh();
 				return true;
 			}
@@ -1050,7 +1135,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				Parameters_Modified();
 
 				sender.Refresh();
-				((ZedGraphControl)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
+				((Control)((ControlTagClass)((Control)sender).Tag).LinkedControl).Refresh();
 			}
 
 			return false;

@@ -443,6 +443,54 @@ namespace ParticleEditor
             Update_RGB_Controls();
         }
 
+        // Paint the hue strip: hue 0 at the top down to 360 at the bottom, as the slider runs
+        private void HuePanel_Paint(object sender, PaintEventArgs e)
+        {
+            float r, g, b;
+            Pen pen = new Pen(Color.Black);
+            for (int y = e.ClipRectangle.Top; y < e.ClipRectangle.Bottom; y++)
+            {
+                HSVtoRGB(out r, out g, out b, 360.0f * y / HuePanel.Height, 1, 1);
+                pen.Color = Color.FromArgb((int)(r * 255), (int)(g * 255), (int)(b * 255));
+                e.Graphics.DrawLine(pen, e.ClipRectangle.Left, y, e.ClipRectangle.Right, y);
+            }
+            pen.Dispose();
+        }
+
+        // Brings the hue slider and the saturation/brightness field in step with the RGB channels
+        private void Update_HSV_Controls()
+        {
+            float h, s, v;
+            if (PreventRecursion) return;
+            RGBtoHSV(Red / 255.0f, Green / 255.0f, Blue / 255.0f, out h, out s, out v);
+            PreventRecursion = true;
+            // A grey has no hue (h = -1), so the hue in use is kept.
+            if (h >= 0)
+            {
+                HueSlider.Value = HueSlider.Maximum - (int)h;
+                Hue = h;
+            }
+            Saturation = s;
+            Value = v;
+            PreventRecursion = false;
+            SaturationBrightnessPanel.Invalidate();
+            AlphaPanel.Invalidate();
+        }
+
+        // Brings the RGB channels in step with the hue, saturation and brightness
+        private void Update_RGB_Controls()
+        {
+            float r, g, b;
+            if (PreventRecursion) return;
+            HSVtoRGB(out r, out g, out b, Hue, Saturation, Value);
+            PreventRecursion = true;
+            R = r;
+            G = g;
+            B = b;
+            PreventRecursion = false;
+            AlphaPanel.Invalidate();
+        }
+
         protected override void Dispose(bool disposing) {
             if (disposing)
             {

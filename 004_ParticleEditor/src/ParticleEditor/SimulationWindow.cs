@@ -219,7 +219,7 @@ namespace ParticleEditor {
             // 
             // ButtonImageList
             // 
-            this.ButtonImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ButtonImageList.ImageStream")));
+            this.ButtonImageList.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.ButtonImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.ButtonImageList.Images.SetKeyName(0, "");
             this.ButtonImageList.Images.SetKeyName(1, "");

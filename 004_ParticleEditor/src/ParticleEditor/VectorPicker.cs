@@ -167,6 +167,36 @@ namespace ParticleEditor
             }
         }
 
+        public VectorPicker()
+        {
+            InitializeComponent();
+            PreventRecursion = false;
+        }
+
+        // Shows the angles in the up-downs and the vector in the text boxes
+        private unsafe void Update_UpDowns() {
+            Vector3 v;
+            float direction = Direction < 0 ? Direction + 6.2831854820251465f : Direction;
+            PreventRecursion = true;
+            AltitudeUpDown.Value = (decimal)Math.Round(Altitude * 57.2957763671875, 2);
+            DirectionUpDown.Value = (decimal)Math.Round(direction * 57.2957763671875, 2);
+            Calc_Vector(&v, Direction, Altitude);
+            XTextBox.Text = v.x.ToString("0.000");
+            YTextBox.Text = v.y.ToString("0.000");
+            ZTextBox.Text = v.z.ToString("0.000");
+            PreventRecursion = false;
+        }
+
+        // Draws the three axes and the vector from the centre of the panel
+        private unsafe void VectorPanel_Paint (object sender, PaintEventArgs e) {
+            Vector3 origin = new Vector3(), x = new Vector3 { x = 1 }, y = new Vector3 { y = 1 }, z = new Vector3 { z = 1 }, v;
+            Calc_Vector(&v, Direction, Altitude);
+            e.Graphics.DrawLine(Pens.Red, Project(&origin), Project(&x));
+            e.Graphics.DrawLine(Pens.Green, Project(&origin), Project(&y));
+            e.Graphics.DrawLine(Pens.Blue, Project(&origin), Project(&z));
+            e.Graphics.DrawLine(new Pen(Color.Black, 3), Project(&origin), Project(&v));
+        }
+
         protected override void Dispose( bool disposing )
         {
             if( disposing )
