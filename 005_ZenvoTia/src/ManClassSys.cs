@@ -8,13 +8,21 @@ namespace ZenvoTia
 {
 	namespace GUI
 	{
-		public unsafe class SceneClass : ZenvoTia.GUI.ScriptableClass
+		public unsafe partial class SceneClass : ZenvoTia.GUI.ScriptableClass
 		{
 			// Events
 			public event EventHandler SizeChanged;
 
 			// Fields
 			protected int NextComponentIndex;
+
+			// Constructors
+			public SceneClass(GUIGenericComponentClass* component) : base(component)
+			{
+			}
+			public SceneClass() : base(GUIComponentFactory.GUIComponentCreationType.SCENE)
+			{
+			}
 
 			// Accessors
 			public override bool IsVisual { [return: MarshalAs(UnmanagedType.U1)] get { return true; } }
@@ -90,7 +98,7 @@ namespace ZenvoTia
 			// Functions
 			public void Remove_Component(ZenvoTia.GUI.ComponentClass component)
 			{
-				NativeFunctions.Remove_Scene_Component((GUISceneClass*)Component, component.Component);
+				NativeFunctions.Remove_Scene_Component((GUISceneClass*)Component, component.Get_Component());
 			}
 
 			// Protected Functions
@@ -114,11 +122,11 @@ namespace ZenvoTia
 			public void Remove_Unreferenced_Scripts()
 			{
 				byte* scripts = (byte*)Component + 496;
-				int* first = *(int**)(scripts + 4);
+				int* first = (int*)*(uint*)(scripts + 4);
 				// The count is the distance between two native pointers stored 4 and 8 bytes into
 				// the list. A null start pointer means an empty list, so the count is 0 and the
 				// loop never runs.
-				int count = (first == null) ? 0 : (int)(*(int**)(scripts + 8) - first);
+				int count = (first == null) ? 0 : (int)((int*)*(uint*)(scripts + 8) - first);
 				for (int index = count - 1; index >= 0; index--)
 				{
 					Remove_Script(index);
@@ -134,6 +142,9 @@ namespace ZenvoTia
 		public unsafe class QuadClass : ZenvoTia.GUI.ComponentClass
 		{
 			// Constructors
+			public QuadClass() : this(Create(GUIComponentFactory.GUIComponentCreationType.TEXTURED_QUAD))
+			{
+			}
 			public QuadClass(GUIGenericComponentClass* component) : base(component)
 			{
 			}
@@ -196,6 +207,9 @@ namespace ZenvoTia
 		public unsafe class TextClass : ZenvoTia.GUI.ComponentClass, ZenvoTia.GUI.IText
 		{
 			// Constructors
+			public TextClass() : this(Create(GUIComponentFactory.GUIComponentCreationType.TEXT_BLOCK))
+			{
+			}
 			public TextClass(GUIGenericComponentClass* component) : base(component)
 			{
 			}
@@ -203,19 +217,32 @@ namespace ZenvoTia
 			// Accessors
 			public override bool IsVisual { [return: MarshalAs(UnmanagedType.U1)] get { return true; } }
 			public virtual string TextID { get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Text_Ptr() + 248))); } }
-			public virtual string Text { get { return new string(NativeFunctions.Get_Wide_C_String((WideString*)((byte*)Get_Text_Ptr() + 276))); } }
+			public virtual string Text
+			{
+				get { return new string(NativeFunctions.Get_Wide_C_String((WideString*)((byte*)Get_Text_Ptr() + 276))); }
+				set { fixed (char* text = value) NativeFunctions.Set_Wide_C_String((WideString*)((byte*)Get_Text_Ptr() + 276), text); }
+			}
 			public virtual string Font
 			{
 				get
 				{
 					// A text block with no font attached reports an empty name instead of
 					// dereferencing null. The name string sits 8 bytes into the font object.
-					byte* font = *(byte**)((byte*)Get_Text_Ptr() + 348);
+					byte* font = (byte*)*(uint*)((byte*)Get_Text_Ptr() + 348);
 					if (font == null)
 					{
 						return "";
 					}
 					return new string(NativeFunctions.Get_C_String((StdString*)(font + 8)));
+				}
+				// Only a font of the library is taken; an unknown name leaves the current font.
+				set
+				{
+					GUIFontClass* font = NativeFunctions.Find_Font(Native.Ansi(value));
+					if (font != null)
+					{
+						NativeFunctions.Set_Text_Font(Get_Text_Ptr(), font);
+					}
 				}
 			}
 			public override System.Drawing.RectangleF Bounds { set { base.Bounds = value; } }
@@ -260,14 +287,17 @@ namespace ZenvoTia
 			// Public Enumerations
 			public enum OrientationType : int
 			{
-				SWNE = 1,
-				NWSE = 0
+				SW_NE = 1,
+				NW_SE = 0
 			};
 
 			// Fields
 			protected ZenvoTia.GUI.LineClass.OrientationType LineOrientation;
 
 			// Constructors
+			public LineClass() : this(Create(GUIComponentFactory.GUIComponentCreationType.LINE))
+			{
+			}
 			public LineClass(GUIGenericComponentClass* component) : base(component)
 			{
 				// The starting orientation is taken from the native end points. It is SWNE when
@@ -276,11 +306,11 @@ namespace ZenvoTia
 				GUILineClass* line = (GUILineClass*)Component;
 				if (*(float*)((byte*)line + 264) > *(float*)((byte*)line + 272))
 				{
-					LineOrientation = OrientationType.SWNE;
+					LineOrientation = OrientationType.SW_NE;
 				}
 				else
 				{
-					LineOrientation = OrientationType.NWSE;
+					LineOrientation = OrientationType.NW_SE;
 				}
 			}
 
@@ -289,6 +319,22 @@ namespace ZenvoTia
 			{
 				get { return *(float*)((byte*)Get_Line_Ptr() + 276); }
 				set { NativeFunctions.Set_Line_Width(Get_Line_Ptr(), value); }
+			}
+			public override System.Drawing.RectangleF Bounds
+			{
+				set
+				{
+					base.Bounds = value;
+					NativeFunctions.Set_Line_Points(Get_Line_Ptr(), LineOrientation == OrientationType.SW_NE);
+				}
+			}
+			public override System.Drawing.RectangleF WorldBounds
+			{
+				set
+				{
+					base.WorldBounds = value;
+					NativeFunctions.Set_Line_Points(Get_Line_Ptr(), LineOrientation == OrientationType.SW_NE);
+				}
 			}
 			public override bool IsVisual { [return: MarshalAs(UnmanagedType.U1)] get { return true; } }
 			/// <summary>
@@ -319,9 +365,9 @@ namespace ZenvoTia
 			// Public Enumerations
 			public enum SizeModeType : int
 			{
-				SizeToTextHeight = 2,
-				SizeToTextWidth = 1,
-				NoResize = 0
+				SIZE_TO_HEIGHT = 2,
+				SIZE_TO_WIDTH = 1,
+				SIZE_NO_RESIZE = 0
 			};
 
 			// Constructors
@@ -362,7 +408,7 @@ namespace ZenvoTia
 			{
 				get
 				{
-					byte* text = *(byte**)((byte*)Get_Button_Ptr() + 348);
+					byte* text = (byte*)*(uint*)((byte*)Get_Button_Ptr() + 348);
 					if (text == null)
 					{
 						return "";
@@ -374,12 +420,22 @@ namespace ZenvoTia
 			{
 				get
 				{
-					byte* text = *(byte**)((byte*)Get_Button_Ptr() + 348);
+					byte* text = (byte*)*(uint*)((byte*)Get_Button_Ptr() + 348);
 					if (text == null)
 					{
 						return "";
 					}
 					return new string(NativeFunctions.Get_Wide_C_String((WideString*)(text + 276)));
+				}
+				set { using (TextClass text = Get_Text_Block()) if (text != null) text.Text = value; }
+			}
+			public virtual string Font
+			{
+				get { using (TextClass text = Get_Text_Block()) return text == null ? "" : text.Font; }
+				set
+				{
+					using (TextClass text = Get_Text_Block()) if (text != null) text.Font = value;
+					NativeFunctions.Refit_Button_Quads(Get_Button_Ptr());
 				}
 			}
 			/// <summary>
@@ -418,7 +474,7 @@ namespace ZenvoTia
 					NativeFunctions.Refit_Button_Quads(Get_Button_Ptr());
 				}
 			}
-			public virtual bool HasText { [return: MarshalAs(UnmanagedType.U1)] get { return *(byte**)((byte*)Get_Button_Ptr() + 348) != null; } }
+			public virtual bool HasText { [return: MarshalAs(UnmanagedType.U1)] get { return *(uint*)((byte*)Get_Button_Ptr() + 348) != 0; } }
 			public bool MouseDownAsOverlay
 			{
 				[return: MarshalAs(UnmanagedType.U1)] get { return *((byte*)Get_Button_Ptr() + 389) != 0; }
@@ -451,6 +507,12 @@ namespace ZenvoTia
 			{
 				return (GUIButtonClass*)Component;
 			}
+
+			protected TextClass Get_Text_Block()
+			{
+				uint text = *(uint*)((byte*)Get_Button_Ptr() + 348);
+				return text == 0 ? null : new TextClass((GUIGenericComponentClass*)text);
+			}
 		};
 
 		public unsafe class SceneReferenceClass : ZenvoTia.GUI.ComponentClass
@@ -478,7 +540,7 @@ namespace ZenvoTia
 			// Functions
 			public void Autosize(int parent_scene_width, int parent_scene_height)
 			{
-				GUISceneClass* scene = *(GUISceneClass**)((byte*)Get_Scene_Reference_Ptr() + 220);
+				GUISceneClass* scene = (GUISceneClass*)*(uint*)((byte*)Get_Scene_Reference_Ptr() + 220);
 				if (scene != null)
 				{
 					System.Drawing.RectangleF bounds = WorldBounds;
@@ -498,6 +560,9 @@ namespace ZenvoTia
 		public unsafe class MovieClass : ZenvoTia.GUI.ComponentClass
 		{
 			// Constructors
+			public MovieClass() : this(Create(GUIComponentFactory.GUIComponentCreationType.MOVIE_QUAD))
+			{
+			}
 			public MovieClass(GUIGenericComponentClass* component) : base(component)
 			{
 				// Opens the movie only when the handle at offset 432 is zero, so wrapping a movie
@@ -570,7 +635,7 @@ namespace ZenvoTia
 				{
 					System.Collections.ArrayList names = new System.Collections.ArrayList();
 					// An empty list is returned when no model is loaded.
-					alHModel* model = *(alHModel**)((byte*)Get_Model_Ptr() + 196);
+					alHModel* model = (alHModel*)*(uint*)((byte*)Get_Model_Ptr() + 196);
 					if (model != null)
 					{
 						int count = NativeFunctions.Get_Bone_Count(model);
@@ -595,7 +660,7 @@ namespace ZenvoTia
 					{
 						return "";
 					}
-					return new string(NativeFunctions.Get_Bone_Name(*(alHModel**)((byte*)Get_Model_Ptr() + 196), boneIndex));
+					return new string(NativeFunctions.Get_Bone_Name((alHModel*)*(uint*)((byte*)Get_Model_Ptr() + 196), boneIndex));
 				}
 			}
 			/// <summary>
@@ -646,7 +711,7 @@ namespace ZenvoTia
 				{
 					System.Collections.ArrayList animations = new System.Collections.ArrayList();
 					animations.Add("(none)");
-					if (*(alHModel**)((byte*)Get_Model_Ptr() + 196) == null)
+					if ((alHModel*)*(uint*)((byte*)Get_Model_Ptr() + 196) == null)
 					{
 						return animations;
 					}
@@ -662,7 +727,7 @@ namespace ZenvoTia
 					return animations;
 				}
 			}
-			public bool HasModel { [return: MarshalAs(UnmanagedType.U1)] get { return *(alHModel**)((byte*)Get_Model_Ptr() + 196) != null; } }
+			public bool HasModel { [return: MarshalAs(UnmanagedType.U1)] get { return (alHModel*)*(uint*)((byte*)Get_Model_Ptr() + 196) != null; } }
 
 			// Functions
 			[SpecialName]
@@ -689,13 +754,11 @@ namespace ZenvoTia
 				NativeFunctions.Set_Light_Z_Angle(Get_Model_Ptr(), index, z_angle * 0.017453292f);
 			}
 
-			// Indexers
-			[IndexerName("LightTilt")]
-			public float this[int index]
-			{
-				get { return (float)(NativeFunctions.Get_Light_Tilt(Get_Model_Ptr(), index) * 57.2957763671875); }
-				set { NativeFunctions.Set_Light_Tilt(Get_Model_Ptr(), index, value * 0.017453292f); }
-			}
+			[SpecialName]
+			public float get_LightTilt(int index) { return (float)(NativeFunctions.Get_Light_Tilt(Get_Model_Ptr(), index) * 57.2957763671875); }
+
+			[SpecialName]
+			public void set_LightTilt(int index, float tilt) { NativeFunctions.Set_Light_Tilt(Get_Model_Ptr(), index, tilt * 0.017453292f); }
 
 			// Protected Functions
 			protected GUI3DModelClass* Get_Model_Ptr()
@@ -753,6 +816,9 @@ namespace ZenvoTia
 		public unsafe class DelegatedRenderableClass : ZenvoTia.GUI.ComponentClass
 		{
 			// Constructors
+			public DelegatedRenderableClass() : this(Create(GUIComponentFactory.GUIComponentCreationType.DELEGATED_RENDERABLE))
+			{
+			}
 			public DelegatedRenderableClass(GUIGenericComponentClass* component) : base(component)
 			{
 			}

@@ -16,6 +16,11 @@ namespace ZenvoTia.GUI
         {
         }
 
+        public ComboBoxClass()
+            : base(GUIComponentFactory.GUIComponentCreationType.COMBO_BOX)
+        {
+        }
+
         #endregion
 
         #region GUIComponentClass Variables

@@ -26,6 +26,13 @@ namespace ZenvoTia.GUI
             // Reads the string stored at byte offset 8 of the native object; offsets throughout
             // must match the native layout exactly.
             get { return new string(Module1.aeu((StdString*)((byte*)Component + 8))); }
+            set
+            {
+                IntPtr ptr = Marshal.StringToHGlobalAnsi(value);
+                PGManagedFunction.std_Set_Name((StdString*)((byte*)Component + 8), (sbyte*)ptr.ToPointer());
+                Marshal.FreeHGlobal(ptr);
+                NativeFunctions.Update_Full_Name(Component);
+            }
         }
 
         public unsafe string FullName
@@ -39,7 +46,7 @@ namespace ZenvoTia.GUI
             get { return false; }
         }
 
-        public unsafe RectangleF Bounds
+        public virtual unsafe RectangleF Bounds
         {
             get
             {
@@ -50,6 +57,7 @@ namespace ZenvoTia.GUI
                 rect.Height = *(float*)((byte*)Component + 92);
                 return rect;
             }
+            set { Set_Local_Bounds(value); }
         }
 
         public virtual bool IsVisual
@@ -67,7 +75,7 @@ namespace ZenvoTia.GUI
             {
                 // Parent pointer lives at offset 72; a null pointer means a top-level component
                 // and yields null.
-                GUIGenericComponentClass* parent = *(GUIGenericComponentClass**)((byte*)Component + 72);
+                GUIGenericComponentClass* parent = (GUIGenericComponentClass*)*(uint*)((byte*)Component + 72);
                 ComponentClass return_value;
                 if (parent != null)
                 {
@@ -79,6 +87,14 @@ namespace ZenvoTia.GUI
                 }
 
                 return return_value;
+            }
+            set
+            {
+                // A null parent takes the component out of its scene.
+                if (value == null)
+                    NativeFunctions.Remove_Child(Component);
+                else
+                    NativeFunctions.Add_Child(value.Component, Component);
             }
         }
 
@@ -154,8 +170,14 @@ namespace ZenvoTia.GUI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                // Read only here; the hidden bit cannot be set through this wrapper.
                 return (*((byte*)Component + 160) >> 1 & 1) != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                byte* flags = (byte*)Component + 160;
+                *flags = (byte)(value ? *flags | 2 : *flags & ~2);
+                Handle_Animated_Property_Change(GUIAnimationApplicationType.HIDDEN);
             }
         }
 
@@ -235,7 +257,7 @@ namespace ZenvoTia.GUI
             Center = 1,
             Left_And_Right = 5,
             Use_Parent = 4,
-            True_Position = 3,
+            Absolute = 3,
             Right = 2,
             Left = 0
         }
@@ -266,7 +288,7 @@ namespace ZenvoTia.GUI
         {
             // The pointer at offset 76 is assumed to wrap as a SceneClass; the cast throws if aal
             // returns another type.
-            return (SceneClass)(object)Module1.aal(*(GUIGenericComponentClass**)((byte*)Component + 76));
+            return (SceneClass)(object)Module1.aal((GUIGenericComponentClass*)*(uint*)((byte*)Component + 76));
         }
 
         /// <summary>
@@ -281,11 +303,20 @@ namespace ZenvoTia.GUI
         public virtual void Collect_All_Sub_Components(ArrayList output_list)
         {
             output_list.Add(this);
+            foreach (ComponentClass child in Get_Children())
+            {
+                child.Collect_All_Sub_Components(output_list);
+            }
         }
 
-        public virtual ArrayList Get_Children()
+        public virtual unsafe ArrayList Get_Children()
         {
-            return new ArrayList();
+            ArrayList children = new ArrayList();
+            for (int index = 0; index < NativeFunctions.Get_Child_Count(Component); index++)
+            {
+                children.Add(Module1.aal(NativeFunctions.Get_Child(Component, index)));
+            }
+            return children;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -62,6 +62,10 @@ namespace ZenvoTia.GUI
                 }
                 return "";
             }
+            set
+            {
+                PGManagedFunction.std_Set_Name(&Get_Edit_Box_Ptr()->mText->Text, Native.Ansi(value));
+            }
         }
 
         virtual public unsafe string Font
@@ -77,6 +81,15 @@ namespace ZenvoTia.GUI
                     return new string(szfont);
                 }
                 return "";
+            }
+            set
+            {
+                GUIFontClass* font = NativeFunctions.Find_Font(Native.Ansi(value));
+                if (font != null)
+                {
+                    Get_Edit_Box_Ptr()->mFont = font;
+                    GUIEditBoxClass.Set_Text_Info(Get_Edit_Box_Ptr());
+                }
             }
         }
 

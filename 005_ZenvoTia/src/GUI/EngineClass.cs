@@ -4,18 +4,18 @@ namespace ZenvoTia.GUI
 {
     public class EngineClass
     {
-        static String[] EventNames = null;
+        static String[] EventNames = NativeFunctions.Get_Event_Names();
 
         /// <summary>
-        /// Returns the static array itself, which stays null unless assigned elsewhere; callers
-        /// share and may modify it.
+        /// Returns the static array of the engine's event names itself; callers share and may
+        /// modify it.
         /// </summary>
         static public String[] Events
         {
             get { return EventNames; }
         }
 
-        static String[] AnimationApplicationNames = null;
+        static String[] AnimationApplicationNames = NativeFunctions.Get_Animation_Application_Names();
 
         static public String[] AnimationApplications
         {

@@ -8,6 +8,16 @@ namespace ZenvoTia.GUI
     /// </summary>
     public class ListBoxClass : ComponentClass, IQuadCollection
     {
+        public unsafe ListBoxClass(GUIGenericComponentClass* component)
+            : base(component)
+        {
+        }
+
+        public ListBoxClass()
+            : base(GUIComponentFactory.GUIComponentCreationType.LIST_BOX)
+        {
+        }
+
         #region GUIComponentClass Variables
 
         public unsafe override RectangleF Bounds

@@ -46,10 +46,10 @@ namespace ZenvoTia.GUI
             {
                 // Pointer at offset 300 may be null, meaning no target state; the name then is
                 // read at offset 8 of that object.
-                if (*(byte**)((byte*)Get_Scriptable_Ptr() + 300) == null)
+                if ((byte*)*(uint*)((byte*)Get_Scriptable_Ptr() + 300) == null)
                     return null;
 
-                return new string(Module1.aeu((StdString*)(*(byte**)((byte*)Get_Scriptable_Ptr() + 300) + 8)));
+                return new string(Module1.aeu((StdString*)((byte*)*(uint*)((byte*)Get_Scriptable_Ptr() + 300) + 8)));
             }
         }
 

@@ -43,6 +43,10 @@ namespace ZenvoTia.PGRender
 				// int that way.
 				return Color.FromArgb((int) PGManagedFunction.Convert_Color(PGManagedFunction.WW3d2_DrawPrimitive_Get_Color(Primitive)));
 			}
+			set
+			{
+				Primitive->Color = new RGBAClass { R = value.R / 255.0f, G = value.G / 255.0f, B = value.B / 255.0f, A = value.A / 255.0f };
+			}
 		}
 
 		/// <summary>

@@ -28,6 +28,20 @@ namespace ZenvoTia.PGRender
             Module1.afn();
         }
 
+        static public bool Begin_Scene()
+        {
+            return Renderer.Begin_Scene();
+        }
+
+        static public void End_Scene()
+        {
+        }
+
+        static public void Page_Flip()
+        {
+            Renderer.Page_Flip();
+        }
+
         static public void On_Resize(Control window)
         {
             Module1.afp();
