@@ -1,3 +1,4 @@
+using MainModule = Module1;
 using System;
 
 /// <summary>
@@ -159,7 +160,7 @@ public class BreakpointClass {
 
 
 	// Cut the connection with the debugger. Called just before removed this breakpoint
-	public void Disconnect()
+	public unsafe void Disconnect()
 	{
 		// The native breakpoint is removed only while the connection is live, not broken and has
 		// not hit a breakpoint. In every other case the caller's local removal is all that

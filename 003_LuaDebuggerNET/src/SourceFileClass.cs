@@ -1,3 +1,4 @@
+using MainModule = Module1;
 using System;
 
 public partial class SourceFileClass

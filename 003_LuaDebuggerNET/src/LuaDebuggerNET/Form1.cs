@@ -1029,7 +1029,7 @@ namespace LuaDebuggerNET
       // 
       // BreakpointImageList
       // 
-      this.BreakpointImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("BreakpointImageList.ImageStream")));
+      Add_Blank_Images(this.BreakpointImageList, 3);
       this.BreakpointImageList.TransparentColor = System.Drawing.Color.Transparent;
       this.BreakpointImageList.Images.SetKeyName(0, "");
       this.BreakpointImageList.Images.SetKeyName(1, "");
@@ -1115,7 +1115,7 @@ namespace LuaDebuggerNET
       // 
       // FileViewImageList
       // 
-      this.FileViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("FileViewImageList.ImageStream")));
+      Add_Blank_Images(this.FileViewImageList, 4);
       this.FileViewImageList.TransparentColor = System.Drawing.Color.Transparent;
       this.FileViewImageList.Images.SetKeyName(0, "");
       this.FileViewImageList.Images.SetKeyName(1, "");
@@ -1188,7 +1188,7 @@ namespace LuaDebuggerNET
       // 
       // CallStackImageList
       // 
-      this.CallStackImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("CallStackImageList.ImageStream")));
+      Add_Blank_Images(this.CallStackImageList, 3);
       this.CallStackImageList.TransparentColor = System.Drawing.Color.Transparent;
       this.CallStackImageList.Images.SetKeyName(0, "");
       this.CallStackImageList.Images.SetKeyName(1, "");
@@ -1365,7 +1365,7 @@ namespace LuaDebuggerNET
       // 
       // ToolbarImageList
       // 
-      this.ToolbarImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ToolbarImageList.ImageStream")));
+      Add_Blank_Images(this.ToolbarImageList, 9);
       this.ToolbarImageList.TransparentColor = System.Drawing.Color.FromArgb(((int)(((byte)(239)))), ((int)(((byte)(237)))), ((int)(((byte)(222)))));
       this.ToolbarImageList.Images.SetKeyName(0, "");
       this.ToolbarImageList.Images.SetKeyName(1, "");
@@ -1379,7 +1379,7 @@ namespace LuaDebuggerNET
       // 
       // StatusIconImageList
       // 
-      this.StatusIconImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("StatusIconImageList.ImageStream")));
+      Add_Blank_Images(this.StatusIconImageList, 3);
       this.StatusIconImageList.TransparentColor = System.Drawing.Color.FromArgb(((int)(((byte)(239)))), ((int)(((byte)(227)))), ((int)(((byte)(222)))));
       this.StatusIconImageList.Images.SetKeyName(0, "");
       this.StatusIconImageList.Images.SetKeyName(1, "");
@@ -1388,7 +1388,7 @@ namespace LuaDebuggerNET
       // LogoPictureBox
       // 
       this.LogoPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
-      this.LogoPictureBox.Image = ((System.Drawing.Image)(resources.GetObject("LogoPictureBox.Image")));
+      this.LogoPictureBox.Image = new System.Drawing.Bitmap(1, 1);
       this.LogoPictureBox.Location = new System.Drawing.Point(0, 32);
       this.LogoPictureBox.Name = "LogoPictureBox";
       this.LogoPictureBox.Size = new System.Drawing.Size(829, 560);
@@ -1409,7 +1409,7 @@ namespace LuaDebuggerNET
       this.Controls.Add(this.BottomSplitter);
       this.Controls.Add(this.OutputTabControl);
       this.Controls.Add(this.DebugStatusBar);
-      this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+      this.Icon = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
       this.KeyPreview = true;
       this.Menu = this.mainMenu1;
       this.Name = "Form1";
@@ -1642,11 +1642,11 @@ namespace LuaDebuggerNET
 			hPage.Controls.Add(hEditor);
 			// The first tab is recorded as previous so its edits are unloaded when the user
 			// switches away.
-			if (SourceTabControl.Controls.Count == 0)
+			SourceTabControl.Controls.Add(hPage);
+			if (SourceTabControl.Controls.Count == 1)
 			{
 				PreviousSelectedTab = hPage;
 			}
-			SourceTabControl.Controls.Add(hPage);
 			
 			SourceFileClass source_file = SourceFileManager.Get_File(filename);
 			if (source_file == null)
@@ -1683,11 +1683,11 @@ namespace LuaDebuggerNET
 			SourceViewTag tag = new SourceViewTag();
 			hPage.Tag = tag;
 
-			if (SourceTabControl.Controls.Count == 0)
+			SourceTabControl.Controls.Add(hPage);
+			if (SourceTabControl.Controls.Count == 1)
 			{
 				PreviousSelectedTab = hPage;
 			}
-			SourceTabControl.Controls.Add(hPage);
 
 			if (script_tracker.SourceFile == null)
 			{
@@ -1729,14 +1729,14 @@ namespace LuaDebuggerNET
 			string executing_path = System.Windows.Forms.Application.ExecutablePath;
 			// The trailing backslash is kept in the prefix, so the remaining path has no leading
 			// separator.
-			int pos = executing_path.LastIndexOf("\\");
+			int pos = executing_path.LastIndexOfAny("\\/".ToCharArray());
 			if (pos != -1)
 			{
 				executing_path = executing_path.Substring(0, pos+1);
 			}
 			executing_path.ToUpper();
 			filename.ToUpper();
-			if (filename.Replace("/", "\\").IndexOf(executing_path) != -1)
+			if (filename.Replace("/", "\\").IndexOf(executing_path.Replace("/", "\\")) != -1)
 			{
 				// file name is the whole path to the lua file, get rid of path and make it relative
 				filename = filename.Substring(executing_path.Length);
@@ -1807,7 +1807,7 @@ namespace LuaDebuggerNET
 					for (int i = 0; i < ViewTag.SourceFile.Breakpoint_Count; ++i)
 					{
 						BreakpointClass Breakpoint = ViewTag.SourceFile[i];
-						int line = ViewTag.SourceFile.Get_Valid_Breakpoint_Line(Breakpoint.Line);
+						int line = ViewTag.SourceFile.Get_Valid_Breakpoint_Line(Breakpoint.ModifiedLine);
 						if ((line != Breakpoint.Line) || (Breakpoint.ModifiedLine != Breakpoint.Line))
 						{
 							// breakpoint must be updated

@@ -48,7 +48,7 @@ public class SmartOpenWindow : System.Windows.Forms.Form
 			int start = length - 1 ;
 			if ( start > 0 ) 
 			{
-				while ( LuaPaths[path][start] != '\\' ) 
+				while ( LuaPaths[path][start] != '\\' && LuaPaths[path][start] != '/' ) 
 				{
 					if ( --start <= 0 ) 
 					{

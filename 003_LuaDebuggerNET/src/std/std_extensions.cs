@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using Microsoft.VisualC;
+using MainModule = Module1;
 
 namespace std
 {
