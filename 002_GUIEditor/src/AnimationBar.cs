@@ -190,7 +190,7 @@ namespace GUIEditor
 			// PlayButtonImages
 			// 
 			this.PlayButtonImages.ImageSize = new System.Drawing.Size(16, 16);
-			this.PlayButtonImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("PlayButtonImages.ImageStream")));
+			this.PlayButtonImages.Images.AddStrip(new System.Drawing.Bitmap(32, 16));
 			this.PlayButtonImages.TransparentColor = System.Drawing.Color.Transparent;
 			// 
 			// PlaybackTimer

@@ -523,7 +523,7 @@ namespace GUIEditor
 			this.Controls.Add(this.splitter1);
 			this.Controls.Add(this.FontPropertiesGroup);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.Icon = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
 			this.Name = "FontLibraryWindow";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Font Library";

@@ -369,7 +369,7 @@ namespace GUIEditor
 			// 
 			this.TexturePicker.DefaultExt = "tga";
 			this.TexturePicker.Filter = "TGA Image Files|*.tga";
-			this.TexturePicker.InitialDirectory = "..\\Art|Textures\\Interface";
+			this.TexturePicker.InitialDirectory = "..\\Art\\Textures\\Interface";
 			this.TexturePicker.RestoreDirectory = true;
 			// 
 			// AutosizeButton

@@ -653,7 +653,7 @@ namespace GUIEditor
 			// 
 			// LibraryImages
 			// 
-			this.LibraryImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("LibraryImages.ImageStream")));
+			this.LibraryImages.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.LibraryImages.TransparentColor = System.Drawing.Color.Transparent;
 			this.LibraryImages.Images.SetKeyName(0, "");
 			// 
@@ -770,7 +770,7 @@ namespace GUIEditor
 			this.Controls.Add(this.splitter1);
 			this.Controls.Add(this.TimelinePanel);
 			this.Controls.Add(this.ControlTabs);
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.Icon = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
 			this.IsMdiContainer = true;
 			this.Menu = this.MainMenu;
 			this.Name = "GUIEditorForm";
@@ -972,7 +972,7 @@ namespace GUIEditor
 				return;
 			}
 			if (e.MultiSelectAction == MultiSelectActions.MultipleNodesAdded || 
-					e.MultiSelectAction == MultiSelectActions.Add) {
+					e.MultiSelectAction == MultiSelectActions.NodeAdded) {
 				ActiveScene.Add_Selected(components,false);
 				return;
 			}
@@ -1758,7 +1758,7 @@ namespace GUIEditor
 		private void GUIEditorForm_Activated(object sender, System.EventArgs e)
 		{
 			if (ActiveScene != null) {
-				EngineClass.Reload_Textures();
+				ZenvoTia.GUI.EngineClass.Reload_Textures();
 			}
 		}
 
@@ -2029,6 +2029,9 @@ namespace GUIEditor
 			}
 			else {
 				node.ForeColor = Color.Black;
+			}
+			if (ActiveScene.AnimationMode != component.AnimationMode) {
+				ActiveScene.AnimationMode = component.AnimationMode;
 			}
 			ActiveScene.Refresh_Selection_Highlights();
 		}

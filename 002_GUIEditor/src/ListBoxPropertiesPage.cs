@@ -249,6 +249,7 @@ namespace GUIEditor
 
 			// set up the header style combo box's values
 			HeaderStyleCombo.DataSource = System.Enum.GetValues(typeof(ZenvoTia.GUI.ListBoxClass.HeaderStyleType));
+			HeaderStyleCombo.SelectedItem = GUIListBox.HeaderStyle;
 
 			// set up the header font combo box
 			HeaderFontCombo.DataSource = ZenvoTia.GUI.EngineClass.Fonts;
@@ -333,7 +334,7 @@ namespace GUIEditor
 
 		private void HeaderStyleCombo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (HeaderStyleCombo.SelectedValue is string)
+			if (HeaderStyleCombo.SelectedValue is ZenvoTia.GUI.ListBoxClass.HeaderStyleType)
 				GUIListBox.HeaderStyle = (ZenvoTia.GUI.ListBoxClass.HeaderStyleType)HeaderStyleCombo.SelectedItem;
 		}
 	}

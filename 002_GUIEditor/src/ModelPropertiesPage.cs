@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenvoTia;
+using GUI = ZenvoTia.GUI;
 
 namespace GUIEditor
 {

@@ -321,7 +321,7 @@ namespace GUIEditor
 
 			// A texture that fails the check needs confirmation. Answering No returns before
 			// anything changes.
-			if (!EngineClass.Verify_Texture(this.TexturePicker.FileName))
+			if (!ZenvoTia.GUI.EngineClass.Verify_Texture(this.TexturePicker.FileName))
 			{
 				DialogResult answer = MessageBox.Show(
 					"WARNING: Texture " + this.TexturePicker.FileName + 

@@ -356,7 +356,7 @@ namespace GUIEditor
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(292, 266);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
             this.Menu = this.EditWindowMenu;
             this.Name = "SceneEditWindow";
             this.ShowInTaskbar = false;
