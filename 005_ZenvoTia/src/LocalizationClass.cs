@@ -8,5 +8,24 @@ namespace ZenvoTia
         public LocalizationClass()
         {
         }
+
+        static string Language;
+
+        /// <summary>
+        /// The languages the game's text comes in.
+        /// </summary>
+        static public string[] Languages
+        {
+            get { return NativeFunctions.Get_Languages(); }
+        }
+
+        /// <summary>
+        /// The language text IDs are shown in; null for none.
+        /// </summary>
+        static public string CurrentLanguage
+        {
+            get { return Language; }
+            set { Language = value; }
+        }
     }
 }

@@ -150,15 +150,15 @@ namespace ZenvoTia
 			}
 
 			// Accessors
-			public System.Drawing.Color TopLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 260))); } }
-			public System.Drawing.Color TopRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 276))); } }
-			public System.Drawing.Color BottomLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 292))); } }
-			public System.Drawing.Color BottomRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 308))); } }
+			public System.Drawing.Color TopLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 260))); } set { Set_Color((RGBAClass*)((byte*)Get_Quad_Ptr() + 260), value); } }
+			public System.Drawing.Color TopRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 276))); } set { Set_Color((RGBAClass*)((byte*)Get_Quad_Ptr() + 276), value); } }
+			public System.Drawing.Color BottomLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 292))); } set { Set_Color((RGBAClass*)((byte*)Get_Quad_Ptr() + 292), value); } }
+			public System.Drawing.Color BottomRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Quad_Ptr() + 308))); } set { Set_Color((RGBAClass*)((byte*)Get_Quad_Ptr() + 308), value); } }
 			/// <summary>
 			/// Returns the texture name without its directory or extension, so it cannot be written
 			/// back as a full path.
 			/// </summary>
-			public string Texture { get { return new string(NativeFunctions.Strip_Path_And_Extension(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Quad_Ptr() + 332)))); } }
+			public string Texture { get { return new string(NativeFunctions.Strip_Path_And_Extension(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Quad_Ptr() + 332)))); } set { PGManagedFunction.std_Set_Name((StdString*)((byte*)Get_Quad_Ptr() + 332), Native.Ansi(value)); } }
 			/// <summary>
 			/// Only a different value is written and reported to the animation state. Setting the
 			/// current mode does nothing.
@@ -196,6 +196,12 @@ namespace ZenvoTia
 				}
 			}
 			public override bool IsVisual { [return: MarshalAs(UnmanagedType.U1)] get { return true; } }
+
+			// Functions
+			public void Autosize()
+			{
+				Autosize_To(new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Quad_Ptr() + 332))));
+			}
 
 			// Protected Functions
 			protected GUITexturedQuadClass* Get_Quad_Ptr()
@@ -370,6 +376,11 @@ namespace ZenvoTia
 				SIZE_NO_RESIZE = 0
 			};
 
+			/// <summary>
+			/// Height in pixels of a button drawn by a click.
+			/// </summary>
+			public const int DefaultHeight = 32;
+
 			// Constructors
 			public ButtonClass(GUIGenericComponentClass* component) : base(component)
 			{
@@ -526,7 +537,25 @@ namespace ZenvoTia
 			}
 
 			// Accessors
-			public string SceneFilename { get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Scene_Reference_Ptr() + 192))); } }
+			/// <summary>
+			/// Setting the file loads the referenced scene, which the reference keeps at +220.
+			/// </summary>
+			public string SceneFilename
+			{
+				get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Scene_Reference_Ptr() + 192))); }
+				set
+				{
+					PGManagedFunction.std_Set_Name((StdString*)((byte*)Get_Scene_Reference_Ptr() + 192), Native.Ansi(value));
+					uint* slot = (uint*)((byte*)Get_Scene_Reference_Ptr() + 220);
+					using (SceneClass scene = new SceneClass())
+					{
+						scene.Load(value);
+						Module1.agq((RefCountClass*)*slot);
+						Module1.agp((RefCountClass*)scene.Get_Component());
+						*slot = (uint)scene.Get_Component();
+					}
+				}
+			}
 			public float Rotation
 			{
 				get { return (float)(*(float*)((byte*)Get_Scene_Reference_Ptr() + 224) * 57.2957763671875); }
@@ -538,6 +567,11 @@ namespace ZenvoTia
 			}
 
 			// Functions
+			public void Autosize()
+			{
+				Autosize(Get_Scene().NativeWidth, Get_Scene().NativeHeight);
+			}
+
 			public void Autosize(int parent_scene_width, int parent_scene_height)
 			{
 				GUISceneClass* scene = (GUISceneClass*)*(uint*)((byte*)Get_Scene_Reference_Ptr() + 220);
@@ -577,11 +611,19 @@ namespace ZenvoTia
 			}
 
 			// Accessors
-			public System.Drawing.Color TopLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 260))); } }
-			public System.Drawing.Color TopRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 276))); } }
-			public System.Drawing.Color BottomLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 292))); } }
-			public System.Drawing.Color BottomRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 308))); } }
-			public string MovieName { get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Movie_Ptr() + 340))); } }
+			public System.Drawing.Color TopLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 260))); } set { Set_Color((RGBAClass*)((byte*)Get_Movie_Ptr() + 260), value); } }
+			public System.Drawing.Color TopRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 276))); } set { Set_Color((RGBAClass*)((byte*)Get_Movie_Ptr() + 276), value); } }
+			public System.Drawing.Color BottomLeftColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 292))); } set { Set_Color((RGBAClass*)((byte*)Get_Movie_Ptr() + 292), value); } }
+			public System.Drawing.Color BottomRightColor { get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Movie_Ptr() + 308))); } set { Set_Color((RGBAClass*)((byte*)Get_Movie_Ptr() + 308), value); } }
+			public string MovieName
+			{
+				get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Movie_Ptr() + 340))); }
+				set
+				{
+					PGManagedFunction.std_Set_Name((StdString*)((byte*)Get_Movie_Ptr() + 340), Native.Ansi(value));
+					NativeFunctions.Open_Movie(Get_Movie_Ptr());
+				}
+			}
 			public bool Loop
 			{
 				[return: MarshalAs(UnmanagedType.U1)] get { return *((byte*)Get_Movie_Ptr() + 436) != 0; }
@@ -617,6 +659,12 @@ namespace ZenvoTia
 			{
 				[return: MarshalAs(UnmanagedType.U1)] get { return *((byte*)Get_Movie_Ptr() + 456) != 0; }
 				[param: MarshalAs(UnmanagedType.U1)] set { *(bool*)((byte*)Get_Movie_Ptr() + 456) = value; }
+			}
+
+			// Functions
+			public void Autosize()
+			{
+				Autosize_To(MovieName);
 			}
 
 			// Protected Functions
@@ -727,9 +775,36 @@ namespace ZenvoTia
 					return animations;
 				}
 			}
+			public string AnimationName
+			{
+				get { return new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Model_Ptr() + 700))); }
+				set { PGManagedFunction.std_Set_Name((StdString*)((byte*)Get_Model_Ptr() + 700), Native.Ansi(value)); }
+			}
+			public System.Drawing.Color LightAmbient
+			{
+				get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Model_Ptr() + 648))); }
+				set { Set_Color((RGBAClass*)((byte*)Get_Model_Ptr() + 648), value); }
+			}
+			public System.Drawing.Color LightSpecular
+			{
+				get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Model_Ptr() + 664))); }
+				set { Set_Color((RGBAClass*)((byte*)Get_Model_Ptr() + 664), value); }
+			}
 			public bool HasModel { [return: MarshalAs(UnmanagedType.U1)] get { return (alHModel*)*(uint*)((byte*)Get_Model_Ptr() + 196) != null; } }
 
 			// Functions
+			[SpecialName]
+			public System.Drawing.Color get_LightDiffuse(int index)
+			{
+				return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Get_Model_Ptr() + 600 + 16 * index)));
+			}
+
+			[SpecialName]
+			public void set_LightDiffuse(int index, System.Drawing.Color diffuse)
+			{
+				Set_Color((RGBAClass*)((byte*)Get_Model_Ptr() + 600 + 16 * index), diffuse);
+			}
+
 			[SpecialName]
 			public float get_LightIntensity(int index)
 			{
@@ -806,6 +881,18 @@ namespace ZenvoTia
 				set { NativeFunctions.Set_Clock_Render_Mode(Get_Clock_Ptr(), (alPrimRenderMode)value); }
 			}
 
+			public string Texture
+			{
+				get { return new string(NativeFunctions.Strip_Path_And_Extension(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Clock_Ptr() + 300)))); }
+				set { PGManagedFunction.std_Set_Name((StdString*)((byte*)Get_Clock_Ptr() + 300), Native.Ansi(value)); }
+			}
+
+			// Functions
+			public void Autosize()
+			{
+				Autosize_To(new string(NativeFunctions.Get_C_String((StdString*)((byte*)Get_Clock_Ptr() + 300))));
+			}
+
 			// Protected Functions
 			protected GUIClockProgressClass* Get_Clock_Ptr()
 			{
@@ -829,6 +916,8 @@ namespace ZenvoTia
 
 		public unsafe class ProgressBarClass : ZenvoTia.GUI.ComponentClass, ZenvoTia.GUI.IQuadCollection
 		{
+			public const int DefaultHeight = 16;
+
 			// Constructors
 			public ProgressBarClass(GUIGenericComponentClass* component) : base(component)
 			{

@@ -98,17 +98,19 @@ public unsafe struct GUISliderBarClass
     public static void Resize(GUISliderBarClass* bar) { }
 }
 
-[StructLayout(LayoutKind.Explicit, Size = 128)]
+[StructLayout(LayoutKind.Explicit, Size = 160)]
 public struct GUIFontClass
 {
     [FieldOffset(80)] public WideString mFaceName;
+    [FieldOffset(112)] public RGBAClass mColor;
+    [FieldOffset(128)] public RGBAClass mHighlightColor;
     public enum JustifyType { JUSTIFY_LEFT = 0, JUSTIFY_CENTER = 1, JUSTIFY_RIGHT = 2 }
     public enum DropShadowType { DST_NONE = 0, DST_THIN = 1, DST_THICK = 2 }
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 64)] public struct GUIStateClass { }
 [StructLayout(LayoutKind.Explicit, Size = 96)] public struct GUIAnimationClass { [FieldOffset(8)] public int ID; [FieldOffset(12)] public float Length; [FieldOffset(16)] public int Textures; }
-[StructLayout(LayoutKind.Explicit, Size = 32)] public struct GUIKeyFrameClass { [FieldOffset(8)] public float Time; }
+[StructLayout(LayoutKind.Explicit, Size = 48)] public unsafe struct GUIKeyFrameClass { [FieldOffset(8)] public float Time; [FieldOffset(12)] public int Application; [FieldOffset(16)] public int Interpolation; [FieldOffset(20)] public fixed float Values[4]; }
 
 [StructLayout(LayoutKind.Sequential)] public struct RaiseEventAction { public int mTargetID; public WideString mEventName; }
 [StructLayout(LayoutKind.Sequential)] public struct SetStateAction { public WideString mState; }
@@ -132,6 +134,8 @@ public unsafe struct GUIActionClass
     [FieldOffset(16)] public SetHiddenAction mSetHidden;
     [FieldOffset(16)] public InvokeLuaFunctionAction mInvokeLuaFunc;
     [FieldOffset(16)] public PlayAnimationAction mPlayAnimation;
+    [FieldOffset(200)] public WideString mEvent;
+    [FieldOffset(232)] public uint mSource;
     public static void Set_Raise_Event_Source(int target_id, GUIGenericComponentClass* source) { Native.EventSources[target_id] = (IntPtr)source; }
 }
 
@@ -149,6 +153,7 @@ public static unsafe class GUIComponentFactory
         byte* c = Native.New(Native.ComponentSize, (int)type);
         if (type == GUIComponentCreationType.SCENE) *(uint*)(c + 76) = Native.Slot(c);
         if (type == GUIComponentCreationType.MODEL_3D) *(int*)(c + 988) = -1;
+        if (type == GUIComponentCreationType.SCENE || type == GUIComponentCreationType.CCT_Scriptable) *(int*)(c + 248) = -1;
         *(RGBAClass*)(c + 144) = Native.White;
         if (type == GUIComponentFactory.GUIComponentCreationType.TEXTURED_QUAD || type == GUIComponentFactory.GUIComponentCreationType.MOVIE_QUAD)
             for (int i = 0; i < 4; i++) *(RGBAClass*)(c + 260 + 16 * i) = Native.White;
@@ -257,8 +262,9 @@ public static unsafe class Native
             case GUIComponentFactory.GUIComponentCreationType.TEXT_BLOCK: return new[] { 8, 36, 248 };
             case GUIComponentFactory.GUIComponentCreationType.TEXTURED_QUAD: return new[] { 8, 36, 332 };
             case GUIComponentFactory.GUIComponentCreationType.MOVIE_QUAD: return new[] { 8, 36, 340 };
+            case GUIComponentFactory.GUIComponentCreationType.CLOCK_PROGRESS: return new[] { 8, 36, 300 };
             case GUIComponentFactory.GUIComponentCreationType.SCENE_REFERENCE: return new[] { 8, 36, 192 };
-            case GUIComponentFactory.GUIComponentCreationType.MODEL_3D: return new[] { 8, 36, 1020 };
+            case GUIComponentFactory.GUIComponentCreationType.MODEL_3D: return new[] { 8, 36, 700, 1020 };
             default: return new[] { 8, 36 };
         }
     }
@@ -356,7 +362,7 @@ public static unsafe class Native
     }
 }
 
-public static unsafe class NativeFunctions
+public static unsafe partial class NativeFunctions
 {
     public static sbyte* Get_C_String(StdString* s) { return Native.CStr(s); }
     public static char* Get_Wide_C_String(WideString* s) { return Native.WStr(s); }
@@ -483,7 +489,7 @@ public static unsafe class NativeFunctions
     public static string[] Get_Animation_Application_Names() { return new[] { "Bounds", "Color", "Rotation", "RenderMode", "Filled", "Hidden" }; }
 }
 
-public static unsafe class PGManagedFunction
+public static unsafe partial class PGManagedFunction
 {
     public static void WW3D2_AddRef2(RefCountClass* p) { Native.AddRef(p); }
     public static void WW3D2_Release(RefCountClass* p) { Native.Release(p); }
@@ -512,7 +518,7 @@ public static unsafe class PGManagedFunction
     {
         GUIStateClass* copy = WW3D2_GUIStateClass_Create();
         Native.Set((StdString*)((byte*)copy + 8), Native.CStr((StdString*)((byte*)state + 8)));
-        foreach (IntPtr action in Native.List(state, Native.Actions)) { Native.AddRef((void*)action); Native.List(copy, Native.Actions).Add(action); }
+        foreach (IntPtr action in Native.List(state, Native.Actions)) Native.List(copy, Native.Actions).Add((IntPtr)WW3D2_GUIActionClass_Copy((GUIActionClass*)action));
         return copy;
     }
 
@@ -527,6 +533,8 @@ public static unsafe class PGManagedFunction
         int index = actions.IndexOf((IntPtr)old_action);
         if (index < 0) return;
         Native.AddRef(new_action);
+        Native.Set(&new_action->mEvent, new string(Native.WStr(&old_action->mEvent)));
+        new_action->mSource = old_action->mSource;
         actions[index] = (IntPtr)new_action;
         Native.Release(old_action);
     }
@@ -541,7 +549,7 @@ public static unsafe class PGManagedFunction
     public static RGBAClass WW3d2_DrawPrimitive_Get_Color(DrawPrimitiveClass* primitive) { return primitive->Color; }
     public static void WW3d2_Scene_Add(Scene2dClass* scene, DrawPrimitiveClass* primitive) { Native.AddRef(primitive); Native.List(scene, Native.Primitives).Add((IntPtr)primitive); }
     public static void WW3d2_Scene_Remove(Scene2dClass* scene, DrawPrimitiveClass* primitive) { if (Native.List(scene, Native.Primitives).Remove((IntPtr)primitive)) Native.Release(primitive); }
-    public static void WW3d2_Scene_Render(Scene2dClass* scene) { foreach (IntPtr p in Native.List(scene, Native.Primitives)) Renderer.Outline(((DrawPrimitiveClass*)p)->Bounds, ((DrawPrimitiveClass*)p)->Color); }
+    public static void WW3d2_Scene_Render(Scene2dClass* scene) { foreach (IntPtr p in Native.List(scene, Native.Primitives)) Renderer.Outline(((DrawPrimitiveClass*)p)->Bounds, ((DrawPrimitiveClass*)p)->Color, scene->Zoom); }
 }
 
 public static unsafe class PGMarshaler

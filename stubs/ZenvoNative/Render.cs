@@ -5,12 +5,14 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-[StructLayout(LayoutKind.Sequential)] public struct Scene2dClass { public RefCountClass Header; }
+[StructLayout(LayoutKind.Sequential)] public struct Scene2dClass { public RefCountClass Header; public RectangleF Zoom; }
 [StructLayout(LayoutKind.Sequential)] public struct DrawPrimitiveClass { public RefCountClass Header; public RectangleF Bounds; public RGBAClass Color; }
 
 public static unsafe class Renderer
 {
     static Control Window;
+    /// <summary>The part of the GUI screen shown in the window.</summary>
+    public static RectangleF Zoom = new RectangleF(0, 0, 1, 1);
     static Bitmap Frame;
     static Graphics Canvas;
 
@@ -37,9 +39,10 @@ public static unsafe class Renderer
     }
 
     /// <summary>Draws bounds given as fractions of the window's client area.</summary>
-    public static void Outline(RectangleF bounds, RGBAClass color)
+    public static void Outline(RectangleF bounds, RGBAClass color, RectangleF zoom)
     {
         if (Canvas == null) return;
+        bounds = new RectangleF((bounds.X - zoom.X) / zoom.Width, (bounds.Y - zoom.Y) / zoom.Height, bounds.Width / zoom.Width, bounds.Height / zoom.Height);
         using (Pen pen = new Pen(Color.FromArgb((int)PGManagedFunction.Convert_Color(color))))
             Canvas.DrawRectangle(pen, bounds.X * Frame.Width, bounds.Y * Frame.Height, bounds.Width * Frame.Width, bounds.Height * Frame.Height);
     }
@@ -50,11 +53,16 @@ public static unsafe class Renderer
         bool is_hidden = (c[160] & 2) != 0 || c[188] != 0;
         if (is_hidden && !hidden) return;
         if (non_visual || Native.Kind(c) != (int)GUIComponentFactory.GUIComponentCreationType.CCT_Scriptable)
-            Outline(Native.World(c), *(RGBAClass*)(c + 144));
+            Outline(Native.World(c), *(RGBAClass*)(c + 144), Zoom);
         foreach (IntPtr child in Native.List(c, Native.Children)) Render_Component((byte*)child, non_visual, hidden);
     }
 
-    public static Scene2dClass* Create_Scene() { return (Scene2dClass*)Native.New((uint)sizeof(Scene2dClass), Native.Scene2dKind); }
+    public static Scene2dClass* Create_Scene()
+    {
+        Scene2dClass* scene = (Scene2dClass*)Native.New((uint)sizeof(Scene2dClass), Native.Scene2dKind);
+        scene->Zoom = new RectangleF(0, 0, 1, 1);
+        return scene;
+    }
     public static DrawPrimitiveClass* Create_Primitive()
     {
         DrawPrimitiveClass* p = (DrawPrimitiveClass*)Native.New((uint)sizeof(DrawPrimitiveClass), Native.PrimitiveKind);

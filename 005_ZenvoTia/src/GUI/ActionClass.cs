@@ -46,6 +46,20 @@ namespace ZenvoTia.GUI
 		{
 			return Action;
 		}
+
+		/// <summary>
+		/// Two wrappers are equal when they hold the same native action.
+		/// </summary>
+		public override bool Equals(object other)
+		{
+			ActionClass action=other as ActionClass;
+			return action!=null && action.Action==Action;
+		}
+
+		public override int GetHashCode()
+		{
+			return (int)Action;
+		}
 		#endregion
 
 		#region IDisposable Members

@@ -86,6 +86,34 @@ namespace ZenvoTia.GUI
 			return Animation;
 		}
 
+		/// <summary>
+		/// The keys of one animated property ("All" for every one) in time order, or null when it
+		/// has none.
+		/// </summary>
+		public KeyFrameClass[] Get_Frames(string animation_application)
+		{
+			System.Collections.Generic.List<IntPtr> keys=PGManagedFunction.WW3D2_GUIAnimationClass_Keys(Animation,Array.IndexOf(EngineClass.AnimationApplications,animation_application));
+			if(keys.Count==0)
+				return null;
+			return keys.ConvertAll(key => new KeyFrameClass((GUIKeyFrameClass*)key)).ToArray();
+		}
+
+		public void Move_Frame(string animation_application,float old_time,float new_time)
+		{
+			GUIKeyFrameClass* key=PGManagedFunction.Find_Key(Animation,Array.IndexOf(EngineClass.AnimationApplications,animation_application),old_time);
+			if(key!=null)
+			{
+				// A key already at the new time gives way to the moved one.
+				PGManagedFunction.WW3D2_GUIAnimationClass_Remove_Key(Animation,PGManagedFunction.Find_Key(Animation,key->Application,new_time));
+				key->Time=new_time;
+			}
+		}
+
+		public void Remove_Frame(string animation_application,float time)
+		{
+			PGManagedFunction.WW3D2_GUIAnimationClass_Remove_Key(Animation,PGManagedFunction.Find_Key(Animation,Array.IndexOf(EngineClass.AnimationApplications,animation_application),time));
+		}
+
 		#region IComparable Members
 
 		/// <summary>

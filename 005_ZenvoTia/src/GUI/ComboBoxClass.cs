@@ -64,6 +64,12 @@ namespace ZenvoTia.GUI
             }
         }
 
+        public unsafe int RowHeight
+        {
+            get { return *(int*)((byte*)Get_Combo_Box_Ptr() + 1100); }
+            set { *(int*)((byte*)Get_Combo_Box_Ptr() + 1100) = value; }
+        }
+
         public unsafe bool ListBoxHidden
         {
             [return: MarshalAs(UnmanagedType.U1)]

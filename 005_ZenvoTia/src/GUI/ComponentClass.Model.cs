@@ -53,16 +53,20 @@ namespace ZenvoTia.GUI
             Handle_Animated_Property_Change(GUIAnimationApplicationType.BOUNDS);
         }
 
+        protected static unsafe void Set_Color(RGBAClass* color, Color value)
+        {
+            color->R = value.R / 255.0f;
+            color->G = value.G / 255.0f;
+            color->B = value.B / 255.0f;
+            color->A = value.A / 255.0f;
+        }
+
         public unsafe Color Tint
         {
             get { return Color.FromArgb((int)NativeFunctions.Get_Color_ARGB((RGBAClass*)((byte*)Component + 144))); }
             set
             {
-                RGBAClass* tint = (RGBAClass*)((byte*)Component + 144);
-                tint->R = value.R / 255.0f;
-                tint->G = value.G / 255.0f;
-                tint->B = value.B / 255.0f;
-                tint->A = value.A / 255.0f;
+                Set_Color((RGBAClass*)((byte*)Component + 144), value);
                 Handle_Animated_Property_Change(GUIAnimationApplicationType.COLOR);
             }
         }
@@ -116,7 +120,23 @@ namespace ZenvoTia.GUI
 
         protected void Handle_Animated_Property_Change(GUIAnimationApplicationType property)
         {
-            raise_AnimatedPropertyChanged(this, new AnimationEventArgs(EngineClass.AnimationApplications[(int)property]));
+            if (!ApplyingFrame) raise_AnimatedPropertyChanged(this, new AnimationEventArgs(EngineClass.AnimationApplications[(int)property]));
+        }
+
+        /// <summary>
+        /// Sizes the component to an image's pixels on its scene.
+        /// </summary>
+        protected void Autosize_To(string path)
+        {
+            Size pixels = NativeFunctions.Get_Texture_Size(path);
+            SceneClass scene = Get_Scene();
+            if (!pixels.IsEmpty && scene != null)
+            {
+                RectangleF bounds = WorldBounds;
+                bounds.Width = pixels.Width / (float)scene.NativeWidth;
+                bounds.Height = pixels.Height / (float)scene.NativeHeight;
+                WorldBounds = bounds;
+            }
         }
 
         // Texture slots of the components drawn from several quads: their IQuadCollection.

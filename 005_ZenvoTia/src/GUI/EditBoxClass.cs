@@ -11,6 +11,8 @@ namespace ZenvoTia.GUI
     {
         #region Construction / Destruction
 
+        public const int DefaultHeight = 24;
+
         public unsafe EditBoxClass(GUIGenericComponentClass* component)
             : base(component)
         {

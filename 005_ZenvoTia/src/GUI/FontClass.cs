@@ -18,6 +18,14 @@ namespace ZenvoTia.GUI
 
 
         /// <summary>
+        /// A new font of the default size, named Font_1, Font_2, ...
+        /// </summary>
+        public unsafe FontClass() : this(NativeFunctions.Create_Font())
+        {
+            Name = "Font_" + (++NextFontID).ToString();
+        }
+
+        /// <summary>
         /// Shared across all fonts.
         /// </summary>
         protected static int NextFontID = 0;
@@ -32,11 +40,29 @@ namespace ZenvoTia.GUI
         public unsafe String Name
         {
             get { return new string(Module1.aeu((StdString*)((byte*)Font + 8))); }
+            set { PGManagedFunction.std_Set_Name((StdString*)((byte*)Font + 8), Native.Ansi(value)); }
         }
 
         public unsafe String TypefaceName
         {
             get { return new string(Module1.aeu((StdString*)((byte*)Font + 36))); }
+            set
+            {
+                PGManagedFunction.std_Set_Name((StdString*)((byte*)Font + 36), Native.Ansi(value));
+                Module1.agk(Font);
+            }
+        }
+
+        public unsafe System.Drawing.Color Color
+        {
+            get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB(&Font->mColor)); }
+            set { Font->mColor = new RGBAClass { R = value.R / 255.0f, G = value.G / 255.0f, B = value.B / 255.0f, A = value.A / 255.0f }; }
+        }
+
+        public unsafe System.Drawing.Color HighlightColor
+        {
+            get { return System.Drawing.Color.FromArgb((int)NativeFunctions.Get_Color_ARGB(&Font->mHighlightColor)); }
+            set { Font->mHighlightColor = new RGBAClass { R = value.R / 255.0f, G = value.G / 255.0f, B = value.B / 255.0f, A = value.A / 255.0f }; }
         }
 
         public unsafe bool Outline

@@ -14,6 +14,11 @@ namespace ZenvoTia.GUI
         {
         }
 
+        public unsafe InvokeLuaFunction()
+            : base(PGManagedFunction.WW3D2_GUIActionClass_Create(PGManagedFunction.ActionType.INVOKE_LUA))
+        {
+        }
+
         #endregion
 
         #region Type-Specific Variables
@@ -25,6 +30,10 @@ namespace ZenvoTia.GUI
                 // The native wide function name is converted to ANSI before a managed string is
                 // built from it.
                 return new string(PGMarshaler.UnicodeToAnsi(&Action->mInvokeLuaFunc.mFunction));
+            }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mInvokeLuaFunc.mFunction, text);
             }
         }
 

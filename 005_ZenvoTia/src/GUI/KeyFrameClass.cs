@@ -57,6 +57,27 @@ namespace ZenvoTia.GUI
 			}
 		}
 
+		public unsafe InterpolationType Interpolation
+		{
+			get { return (InterpolationType)this.KeyFrame->Interpolation; }
+			set { this.KeyFrame->Interpolation = (int)value; }
+		}
+
+		/// <summary>
+		/// A property that takes whole values (render mode, hidden) can only cut.
+		/// </summary>
+		public unsafe InterpolationType[] SupportedInterpolations
+		{
+			get
+			{
+				if (this.KeyFrame->Application == (int)GUIAnimationApplicationType.RENDER_MODE || this.KeyFrame->Application == (int)GUIAnimationApplicationType.HIDDEN)
+				{
+					return new InterpolationType[] { InterpolationType.Cut };
+				}
+				return new InterpolationType[] { InterpolationType.Smooth, InterpolationType.Linear, InterpolationType.Cut };
+			}
+		}
+
 		/// <summary>
 		/// Internal use only, do not call.
 		/// </summary>

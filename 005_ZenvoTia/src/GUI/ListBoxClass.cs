@@ -54,6 +54,36 @@ namespace ZenvoTia.GUI
                 }
                 return "";
             }
+            set { Set_Font(&Get_List_Box_Ptr()->mListEntryFont, value); }
+        }
+
+        public unsafe int RowHeight
+        {
+            get { return *(int*)((byte*)Get_List_Box_Ptr() + 1108); }
+            set { *(int*)((byte*)Get_List_Box_Ptr() + 1108) = value; }
+        }
+
+        /// <summary>
+        /// The textured parts of a list box, the names its textures are set under.
+        /// </summary>
+        public static string[] ComponentNames
+        {
+            get { return NativeFunctions.Get_List_Box_Component_Names(); }
+        }
+
+        /// <summary>
+        /// Only a font of the library is taken; an unknown name leaves the current font.
+        /// </summary>
+        private unsafe void Set_Font(GUIFontClass** slot, string name)
+        {
+            GUIFontClass* font = NativeFunctions.Find_Font(Native.Ansi(name));
+            if (font != null)
+            {
+                Module1.agp((RefCountClass*)font);
+                Module1.agq((RefCountClass*)*slot);
+                *slot = font;
+                GUIListBoxClass.Update(Get_List_Box_Ptr());
+            }
         }
 
         public unsafe HeaderStyleType HeaderStyle
@@ -82,6 +112,7 @@ namespace ZenvoTia.GUI
                 }
                 return "";
             }
+            set { Set_Font(&Get_List_Box_Ptr()->mColHeaderFont, value); }
         }
         #endregion
 

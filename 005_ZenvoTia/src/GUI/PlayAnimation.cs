@@ -16,6 +16,11 @@ namespace ZenvoTia.GUI
         {
         }
 
+        public unsafe PlayAnimation()
+            : base(PGManagedFunction.WW3D2_GUIActionClass_Create(PGManagedFunction.ActionType.PLAY_ANIMATION))
+        {
+        }
+
         #endregion
 
         #region Type-Specific Variables
@@ -54,6 +59,10 @@ namespace ZenvoTia.GUI
                 // The native wide animation name is converted to ANSI before it is read.
                 return new string(PGMarshaler.UnicodeToAnsi(&Action->mPlayAnimation.mAnimName));
             }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mPlayAnimation.mAnimName, text);
+            }
         }
 
         public unsafe string ChildTargetName
@@ -61,6 +70,10 @@ namespace ZenvoTia.GUI
             get
             {
                 return new string(PGMarshaler.UnicodeToAnsi(&Action->mPlayAnimation.mTargetChildName));
+            }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mPlayAnimation.mTargetChildName, text);
             }
         }
 

@@ -13,9 +13,26 @@ namespace ZenvoTia.GUI
             : base(action)
         {
         }
+
+        public unsafe RaiseEvent()
+            : base(PGManagedFunction.WW3D2_GUIActionClass_Create(PGManagedFunction.ActionType.RAISE_EVENT))
+        {
+        }
         #endregion
 
         #region Type-Specific Variables
+        public unsafe string EventName
+        {
+            get
+            {
+                return new string(PGMarshaler.UnicodeToAnsi(&Action->mRaiseEvent.mEventName));
+            }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mRaiseEvent.mEventName, text);
+            }
+        }
+
         public unsafe ComponentClass Source
         {
             set

@@ -17,6 +17,48 @@ namespace ZenvoTia.GUI
             return NativeFunctions.Remove_Scene_Script(Get_Scene_Ptr(), index);
         }
 
+        /// <summary>
+        /// Writes the scene to a .bui file; false when the file cannot be written.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Save(string filename)
+        {
+            try
+            {
+                SceneFile.Save(this, filename);
+                return true;
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Replaces the scene's contents with those of a .bui file.
+        /// </summary>
+        public void Load(string filename)
+        {
+            SceneFile.Load(this, filename);
+        }
+
+        /// <summary>
+        /// Takes out every component, state, animation and script.
+        /// </summary>
+        public void Shutdown()
+        {
+            NativeFunctions.Shutdown_Scene(Get_Scene_Ptr());
+        }
+
+        public void Rebuild_Graphics()
+        {
+            NativeFunctions.Rebuild_Scene_Graphics(Get_Scene_Ptr());
+        }
+
         public void Render([MarshalAs(UnmanagedType.U1)] bool non_visual, [MarshalAs(UnmanagedType.U1)] bool hidden)
         {
             Renderer.Render_Component((byte*)Component, non_visual, hidden);

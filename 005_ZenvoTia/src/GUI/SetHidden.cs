@@ -15,6 +15,11 @@ namespace ZenvoTia.GUI
         {
         }
 
+        public unsafe SetHidden()
+            : base(PGManagedFunction.WW3D2_GUIActionClass_Create(PGManagedFunction.ActionType.SET_HIDDEN))
+        {
+        }
+
         #endregion
 
         #region Type-Specific Variables
@@ -54,6 +59,10 @@ namespace ZenvoTia.GUI
                 // The name is read from its own native field, separate from the resolved child
                 // target.
                 return new string(PGMarshaler.UnicodeToAnsi(&Action->mSetHidden.mTargetChildName));
+            }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mSetHidden.mTargetChildName, text);
             }
         }
 

@@ -14,6 +14,11 @@ namespace ZenvoTia.GUI
         {
         }
 
+        public unsafe SetState()
+            : base(PGManagedFunction.WW3D2_GUIActionClass_Create(PGManagedFunction.ActionType.SET_STATE))
+        {
+        }
+
         #endregion
 
         #region Type-Specific Variables
@@ -24,6 +29,10 @@ namespace ZenvoTia.GUI
             {
                 // The native wide state name is converted to ANSI before it is read.
                 return new string(PGMarshaler.UnicodeToAnsi(&Action->mSetState.mState));
+            }
+            set
+            {
+                fixed (char* text = value) NativeFunctions.Set_Wide_C_String(&Action->mSetState.mState, text);
             }
         }
 

@@ -11,6 +11,8 @@ namespace ZenvoTia.GUI
     {
         #region Construction / Destruction
 
+        public const int DefaultHeight = 16;
+
         public unsafe SliderBarClass(GUIGenericComponentClass* component)
             : base(component)
         {

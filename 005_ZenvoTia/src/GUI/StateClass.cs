@@ -80,6 +80,35 @@ namespace ZenvoTia.GUI
 				PGManagedFunction.WW3D2_GUIStateClass_Replace_Action(State,old_action.Get_Action(),new_action.Get_Action());
 		}
 
+		/// <summary>
+		/// Adds an action run on the event; source is the component raising it, null for the
+		/// state's own events.
+		/// </summary>
+		public void Add_Action(string event_name,ComponentClass source,ActionClass action)
+		{
+			PGManagedFunction.WW3D2_GUIStateClass_Add_Action(State,Native.Ansi(event_name),source==null ? null : source.Get_Component(),action.Get_Action());
+		}
+
+		public System.Collections.ArrayList Get_Actions(string event_name,ComponentClass source)
+		{
+			System.Collections.ArrayList actions=new System.Collections.ArrayList();
+			foreach(IntPtr action in PGManagedFunction.WW3D2_GUIStateClass_Get_Actions(State,Native.Ansi(event_name),source==null ? null : source.Get_Component(),false))
+				actions.Add(GUIComponentClass.Convert_To_Managed_Action((GUIActionClass*)action));
+			return actions;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Has_Action(string event_name)
+		{
+			return PGManagedFunction.WW3D2_GUIStateClass_Get_Actions(State,Native.Ansi(event_name),null,true).Count>0;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Has_Action(string event_name,ComponentClass source)
+		{
+			return Get_Actions(event_name,source).Count>0;
+		}
+
 		public GUIStateClass*	Get_State()
 		{
 			return State;

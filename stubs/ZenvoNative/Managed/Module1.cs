@@ -89,4 +89,17 @@ internal static unsafe class Module1
 internal static unsafe class GUIComponentClass
 {
     internal static ComponentClass Convert_To_Managed_Object(GUIGenericComponentClass* c) { return Module1.aal(c); }
+
+    /// <summary>The managed action that matches the native action's type.</summary>
+    internal static ActionClass Convert_To_Managed_Action(GUIActionClass* a)
+    {
+        switch ((PGManagedFunction.ActionType)a->mType)
+        {
+            case PGManagedFunction.ActionType.SET_STATE: return new SetState(a);
+            case PGManagedFunction.ActionType.SET_HIDDEN: return new SetHidden(a);
+            case PGManagedFunction.ActionType.RAISE_EVENT: return new RaiseEvent(a);
+            case PGManagedFunction.ActionType.PLAY_ANIMATION: return new PlayAnimation(a);
+            default: return new InvokeLuaFunction(a);
+        }
+    }
 }

@@ -9,6 +9,19 @@ namespace ZenvoTia.PGRender
 			Scene = Renderer.Create_Scene();
 		}
 
+		/// <summary>
+		/// Shows only the given part of the window, stretched over all of it.
+		/// </summary>
+		public void Zoom(System.Drawing.RectangleF bounds)
+		{
+			Scene->Zoom = bounds;
+		}
+
+		public void Clear_Zoom()
+		{
+			Scene->Zoom = new System.Drawing.RectangleF(0, 0, 1, 1);
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (Scene != null)
@@ -26,6 +39,11 @@ namespace ZenvoTia.PGRender
 		/// </summary>
 		public DrawPrimitiveClass() : this(Renderer.Create_Primitive())
 		{
+		}
+
+		public System.Drawing.RectangleF Bounds
+		{
+			get { return Primitive->Bounds; }
 		}
 
 		public void Set_Position(float x, float y)
