@@ -77,8 +77,8 @@ public static unsafe class NativeImaging
 {
     /// <summary>
     /// The saturation/brightness field of one hue for the clip rectangle of a panel: saturation
-    /// grows to the right and brightness to the top. One 32-bit pixel per point, row by row; free
-    /// it with delete.
+    /// grows to the right and brightness to the top. One opaque 32-bit pixel per point, row by row;
+    /// free it with delete.
     /// </summary>
     public static uint* CreateSaturationBrightnessPixels(float hue, int top, int left, int right, int bottom, int width, int height)
     {
@@ -91,7 +91,7 @@ public static unsafe class NativeImaging
                 color.y = (float)x / width;
                 color.z = (float)(height - y) / height;
                 Module1.alt(&color);
-                pixels[(y - top) * (right - left) + (x - left)] = (uint)((int)(color.x * 255) << 16 | (int)(color.y * 255) << 8 | (int)(color.z * 255));
+                pixels[(y - top) * (right - left) + (x - left)] = 0xff000000u | (uint)((int)(color.x * 255) << 16 | (int)(color.y * 255) << 8 | (int)(color.z * 255));
             }
         return pixels;
     }

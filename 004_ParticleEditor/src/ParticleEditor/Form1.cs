@@ -359,6 +359,9 @@ namespace ParticleEditor
                 Restart_Simulation();
             if (SimWindow.RemoveEmitter && time >= SimWindow.RemoveEmitterTime)
                 alPGParticleEmitter.Remove(emitter);
+            // The stand-in keeps no particles, so a removed emitter has none left
+            if (SimWindow.RestartOnZeroParticles && alPGParticleEmitter.Is_Removed(emitter))
+                Restart_Simulation();
             if (SimWindow.MotionActive)
             {
                 double angle = 2 * Math.PI * SimWindow.CyclesPerSecond * alPGParticleEmitter.Get_Time(emitter);

@@ -71,11 +71,12 @@ namespace ParticleEditor
 
     /// <summary>
     /// Tag of a control that works in a pair: the partner control and, for a texture strip, its
-    /// texture.
+    /// texture and the file it came from.
     /// </summary>
     public class ControlTagClass
     {
         public Bitmap Texture;
+        public string TextureFile;
         public Control LinkedControl;
 
         public ControlTagClass(Bitmap texture, Control linked_control)

@@ -681,6 +681,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				// 0.6 with a click at 0.3 give 0.25.
 				color.Lerp(prevColor, nextColor, 
 					(float)((StartX - prevPair.X) / (nextPair.X - prevPair.X)));
+				list[NewIndex].Tag = color;
 
 				
 				picker.R = color.r;
@@ -926,6 +927,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 			// directory. Load_Texture may return null, and in that case the panel paints nothing.
 			string FileName = ExecutableDirectory + @"\..\Art\Textures\Game\p_particle_master.tga";
 			tag.Texture = PEUtil.Load_Texture(FileName);
+			tag.TextureFile = FileName;
 
 			return graph;
 		}
@@ -1019,7 +1021,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 						return true;
 
 					Vector4WrapperClass range = (Vector4WrapperClass)DragCurve[DragIndex].Tag;
-					TextureUVPickerDialog picker = new TextureUVPickerDialog(ExecutableDirectory, null, PEUtil);
+					TextureUVPickerDialog picker = new TextureUVPickerDialog(ExecutableDirectory, ((ControlTagClass)linked.Tag).TextureFile, PEUtil);
 					picker.U = range.X;
 					picker.V = range.Y;
 					picker.DU = range.Z;
@@ -1047,7 +1049,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				list.Sort(SortType.XValues);
 				int index = list.IndexOf(pair);
 				Vector4WrapperClass range = list.Count > 1 ? (Vector4WrapperClass)list[index > 0 ? index - 1 : 1].Tag : new Vector4WrapperClass(0, 0, 1, 1);
-				pair.Tag = new Vector4WrapperClass(range.X, range.Y, range.Z, range.W);
+				list[index].Tag = new Vector4WrapperClass(range.X, range.Y, range.Z, range.W);
 
 				sender.Refresh();
 				linked.Refresh();
@@ -1162,6 +1164,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 				if (temp != null)
 				{
 					((ControlTagClass)colorPanel.Tag).Texture = temp;
+					((ControlTagClass)colorPanel.Tag).TextureFile = FileName;
 					colorPanel.Invalidate();
 				}
 			}

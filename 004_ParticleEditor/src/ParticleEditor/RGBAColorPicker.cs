@@ -259,6 +259,7 @@ namespace ParticleEditor
         {
             InitializeComponent();
             PreventRecursion = false;
+            RGBAColor = Color.White;
             // Opaque white. Hue 0, saturation 0 and value 1 are the HSV form of that white. The
             // fields are set directly, so no ValueChanged handlers run here.
             Alpha = 255;

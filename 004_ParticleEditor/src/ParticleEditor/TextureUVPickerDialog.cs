@@ -49,6 +49,7 @@ namespace ParticleEditor {
 		public TextureUVPickerDialog(string executabe_directory, string texture_file_name, PEUtilClass pe_util)
 			{
 			InitializeComponent();
+			GridSizeComboBox.SelectedIndex = GridSizeComboBox.FindStringExact(GridSizeComboBox.Text);
 
 			ExecutableDirectory = executabe_directory;
 
