@@ -1322,6 +1322,7 @@ namespace GUIEditor
 		{
 			if (ActiveScene != null) {
 				ActiveScene.Build_Scene_Tree(SceneTree, true);
+				Child_SelectionChanged(ActiveScene, EventArgs.Empty);
 			}
 		}
 
@@ -1491,7 +1492,7 @@ namespace GUIEditor
 				SceneTree.SelectedNodes.Clear();
 				SceneTree.SelectedNodes.Add(node);
 			}
-			SceneTree.DoDragDrop(node, DragDropEffects.Move);
+			SceneTree.DoDragDrop(new DataObject(DataFormats.Serializable, node), DragDropEffects.Move);
 		}
 
 		private void SceneTree_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)

@@ -152,7 +152,7 @@ public static unsafe class GUIComponentFactory
     {
         byte* c = Native.New(Native.ComponentSize, (int)type);
         if (type == GUIComponentCreationType.SCENE) *(uint*)(c + 76) = Native.Slot(c);
-        if (type == GUIComponentCreationType.MODEL_3D) *(int*)(c + 988) = -1;
+        if (type == GUIComponentCreationType.MODEL_3D) { *(int*)(c + 988) = -1; *(float*)(c + 272) = 0.7853982f; *(float*)(c + 276) = 1; }
         if (type == GUIComponentCreationType.SCENE || type == GUIComponentCreationType.CCT_Scriptable) *(int*)(c + 248) = -1;
         *(RGBAClass*)(c + 144) = Native.White;
         if (type == GUIComponentFactory.GUIComponentCreationType.TEXTURED_QUAD || type == GUIComponentFactory.GUIComponentCreationType.MOVIE_QUAD)
