@@ -622,6 +622,7 @@ namespace GUIEditor
 		{
 			// ArrayList raises no change notifications, so after Add, Remove, Sort or a rename,
 			// the list must be unbound and rebound to show the new contents and order.
+			((CurrencyManager)BindingContext[Fonts]).Refresh();
 			FontList.SelectedItem = null;
 			FontList.DataSource = null;
 			FontList.DataSource = Fonts;

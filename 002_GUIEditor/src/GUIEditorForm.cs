@@ -1352,6 +1352,7 @@ namespace GUIEditor
 				RevertToItem.Enabled = ! (ActiveScene.Get_Revision_List() == null);
 				RevertLastItem.Enabled = ! (ActiveScene.Get_Revision_List() == null);
 				ClearRevisionsItem.Enabled = ! (ActiveScene.Get_Revision_List() == null);
+				Sync_Merged_File_Menu();
 			}
 		}
 
@@ -2477,6 +2478,17 @@ namespace GUIEditor
 			RevertToItem.Enabled = true;
 			RevertLastItem.Enabled = true;
 			ClearRevisionsItem.Enabled = true;
+			Sync_Merged_File_Menu();
+		}
+
+		// Mono copies the File menu into an MDI child's merged menu once, so later Enabled changes are copied there too.
+		private void Sync_Merged_File_Menu()
+		{
+			if (ActiveScene != null && ActiveScene.MergedMenu != null) {
+				for (int i = 0; i < FileMenu.MenuItems.Count; ++i) {
+					ActiveScene.MergedMenu.MenuItems[0].MenuItems[i].Enabled = FileMenu.MenuItems[i].Enabled;
+				}
+			}
 		}
 
 		private void Revisions_Cleared(object sender, EventArgs e)
@@ -2484,6 +2496,7 @@ namespace GUIEditor
 			RevertToItem.Enabled = false;
 			RevertLastItem.Enabled = false;
 			ClearRevisionsItem.Enabled = false;
+			Sync_Merged_File_Menu();
 		}
 
 		private void Revisions_Loaded(object sender, EventArgs e)
@@ -2501,6 +2514,7 @@ namespace GUIEditor
 				RevertLastItem.Enabled = false;
 				ClearRevisionsItem.Enabled = false;
 			}
+			Sync_Merged_File_Menu();
 		}
 
 		/// <summary>

@@ -116,7 +116,7 @@ namespace GUIEditor
              // 
              this.ScriptPicker.DefaultExt = "lua";
              this.ScriptPicker.Filter = "LUA script files|*.lua";
-             this.ScriptPicker.InitialDirectory = "Run\\Data\\Scripts\\GUI";
+             this.ScriptPicker.InitialDirectory = "Data\\Scripts\\GUI";
              this.ScriptPicker.RestoreDirectory = true;
              // 
              // TintPicker

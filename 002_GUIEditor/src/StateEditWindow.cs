@@ -368,9 +368,8 @@ namespace GUIEditor
 				return;
 			}
 
-			// close window
+			// close window (a modal dialog closes once its result is set)
 			DialogResult = DialogResult.OK;
-			Close();
 		}
 
 		/// <summary>
@@ -379,7 +378,6 @@ namespace GUIEditor
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{		
 			DialogResult = DialogResult.Cancel;
-			Close();
 		}
 
 		/// <summary>

@@ -538,7 +538,7 @@ namespace ZenvoTia
 
 			// Accessors
 			/// <summary>
-			/// Setting the file loads the referenced scene, which the reference keeps at +220.
+			/// Setting the file loads the referenced scene (a bare name is Data/GUI/name.bui), which the reference keeps at +220.
 			/// </summary>
 			public string SceneFilename
 			{
@@ -549,7 +549,7 @@ namespace ZenvoTia
 					uint* slot = (uint*)((byte*)Get_Scene_Reference_Ptr() + 220);
 					using (SceneClass scene = new SceneClass())
 					{
-						scene.Load(value);
+						scene.Load(System.IO.Path.HasExtension(value) ? value : "Data/GUI/" + value + ".bui");
 						Module1.agq((RefCountClass*)*slot);
 						Module1.agp((RefCountClass*)scene.Get_Component());
 						*slot = (uint)scene.Get_Component();

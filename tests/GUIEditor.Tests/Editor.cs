@@ -70,16 +70,38 @@ class Editor
             Math.Abs(expected.Width - actual.Width) < 1e-4 && Math.Abs(expected.Height - actual.Height) < 1e-4, expected + " != " + actual);
     }
 
-    /// <summary>Answers the next modal dialog once it is shown.</summary>
-    public static void Answer(Action<Form> answer)
+    /// <summary>Answers the next modal dialogs, one after another, as each is shown.</summary>
+    public static void Answer(params Action<Form>[] answers)
     {
+        int next = 0;
         Timer timer = new Timer { Interval = 50 };
+        Form last = null;
         timer.Tick += delegate {
-            Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+            Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f != last);
             if (modal == null) return;
-            timer.Stop();
-            answer(modal);
+            last = modal;
+            if (++next == answers.Length) timer.Stop();
+            answers[next - 1](modal);
         };
         timer.Start();
+    }
+
+    public static System.Collections.Generic.IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
+    /// <summary>Presses a dialog's button (message boxes included) by its text.</summary>
+    public static Action<Form> Press(string text) { return d => All(d).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick(); }
+    /// <summary>Types a path into a file dialog and accepts it.</summary>
+    public static Action<Form> Pick(string path)
+    {
+        return d => { All(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            All(d).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick(); };
+    }
+
+    /// <summary>Runs in a new empty working folder (Data/GUI, GUIBACKUP and the settings file are relative to it).</summary>
+    public static string InTempDir()
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "guied_" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Data/GUI"));
+        Environment.CurrentDirectory = dir;
+        return dir;
     }
 }

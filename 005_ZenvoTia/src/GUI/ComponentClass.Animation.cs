@@ -74,13 +74,14 @@ namespace ZenvoTia.GUI
         }
 
         /// <summary>
-        /// Makes the animation (null for none) active from its first frame; with children, each
-        /// descendant's animation of the same name becomes active too.
+        /// Makes the animation (null for none) active from its first frame, in animation mode while one is;
+        /// with children, each descendant's animation of the same name becomes active too.
         /// </summary>
         public unsafe void Set_Active_Animation(AnimationClass animation, [MarshalAs(UnmanagedType.U1)] bool children)
         {
             *(uint*)((byte*)Component + 1240) = animation == null ? 0 : (uint)animation.Get_Animation();
             *(float*)((byte*)Component + 1244) = 0;
+            AnimationMode = animation != null;
             if (children)
             {
                 foreach (ComponentClass child in Get_Children())
