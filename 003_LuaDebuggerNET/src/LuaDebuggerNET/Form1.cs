@@ -2270,6 +2270,7 @@ namespace LuaDebuggerNET
 			Display_Status_Icon(STATUS_ICON_RX);
 			ConnectionID = (uint)connection_id;
 			Change_Debugger_State(DEBUGGER_STATE_CONNECTED);
+			Resend_Breakpoints();
 			Module1.Flush_Local_Buffer(Module1.DebuggerHandle, (int)ConnectionID);
 		}
 
@@ -2692,6 +2693,7 @@ namespace LuaDebuggerNET
 			win.Location = new System.Drawing.Point(this.Location.X + 200, this.Location.Y + 100);
 			CurrentStatusWindow.Show();
 			StatusWindowSeconds = 0.0f;
+			Change_Debugger_State(DEBUGGER_STATE_CONNECTING);
 			
 			// This only starts listening; the game connects in, and the connection is reported
 			// later through On_Connected_Response.

@@ -294,6 +294,15 @@ namespace LuaDebuggerNET
             }
         }
         /// <summary>
+        /// Asks the game for the table's rows once shown; Dump_Table_Response fills them in.
+        /// </summary>
+        protected override unsafe void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Module1.Dump_Table(Module1.DebuggerHandle, ConnectionID, ScriptID, TableID, TableVariable, Descenders);
+        }
+
+        /// <summary>
         /// Tells the parent on every close, so the parent can drop this browser from its own list.
         /// </summary>
         private void TableBrowser_Closing(object sender, System.ComponentModel.CancelEventArgs e)
