@@ -71,6 +71,20 @@ public class EditorJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ActivationReloadsAFileChangedOnDisk()
+	{
+		Open("good.lua");
+		string file = Path.Combine(Dir, "good.lua");
+		File.WriteAllText(file, "-- changed\n");
+		File.SetLastWriteTime(file, DateTime.Now.AddMinutes(1));
+		Timer answer = new Timer { Interval = 100 };
+		answer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f is YesToAllDialog) { answer.Stop(); f.DialogResult = DialogResult.Yes; return; } };
+		answer.Start();
+		Call("Form1_Activated", Main, EventArgs.Empty);
+		Assert.Equal("-- changed\n", View.Text);
+	}
+
+	[Fact]
 	public void AutoIndentCopiesThePreviousLinesTabs()
 	{
 		Open("good.lua");
