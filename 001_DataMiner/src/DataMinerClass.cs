@@ -1044,15 +1044,16 @@ internal partial class DataMinerClass
 		Hashtable object_behavior_types;
 		XmlAttributeClass bt_attr;
 
-		// First pass: indexes the object's BehaviorType blocks by Name so members can be moved
-		// into existing blocks. A block without a Name aborts the object. A duplicate name is
-		// reported, and only the first block is used as a target.
+		// First pass: indexes the object's own BehaviorType blocks by Name so members can be moved
+		// into existing blocks (an inherited copy is never saved, so it is no target). A block
+		// without a Name aborts the object. A duplicate name is reported, and only the first block
+		// is used as a target.
 		object_behavior_types = new Hashtable();
 
 		marker = 0;
 		while(marker < got.Child_Count)
 		{
-			if(String.Compare(got[marker].Name, "BehaviorType") == 0)
+			if((String.Compare(got[marker].Name, "BehaviorType") == 0) && !((DataMinerTagClass)got[marker].UserTag).Is_Inherited)
 			{
 				bt_attr = got[marker].get_Attribute("Name");
 				if(bt_attr == null)
@@ -1425,7 +1426,8 @@ internal partial class DataMinerClass
 					}
 				}
 				
-				if((sort == true) && (String.Compare(nodes[marker].Text, child.Text) < 0))
+				// Unsorted children keep their order within their group.
+				if((sort == false) || (String.Compare(nodes[marker].Text, child.Text) < 0))
 				{ continue; }
 				break;
 			}

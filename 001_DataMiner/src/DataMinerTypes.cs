@@ -54,15 +54,15 @@ public enum DataMinerParseEnum
 }
 
 /// <summary>
-/// Indices into Form1's NodeIconImageList.
+/// Indices into Form1's NodeIconImageList; 4 is the writable (checked out) file, as Form1's check-out sets it.
 /// </summary>
 public enum NodeImageEnum
 {
-	NODE_IMAGE_TOP_LEVEL,
 	NODE_IMAGE_TOP_LEVEL_READONLY,
 	NODE_IMAGE_ELEMENT,
 	NODE_IMAGE_TEXT,
 	NODE_IMAGE_COMMENT,
+	NODE_IMAGE_TOP_LEVEL,
 }
 
 /// <summary>

@@ -321,11 +321,12 @@ public class XmlNodeClass
 		{
 			this.Children.Remove(node);
 		}
-		// Removing by name can drop the entry even when it points at an earlier sibling of the
-		// same name. Any remaining same-named sibling is not re-indexed.
-		if (this.ElementHash != null && node.Name != null)
+		// The name then maps to the first remaining sibling of that name, if any.
+		if (this.ElementHash != null && node.Name != null && this.ElementHash[node.Name] == node)
 		{
 			this.ElementHash.Remove(node.Name);
+			foreach (XmlNodeClass child in this.Children)
+				if (child.Name == node.Name) { this.ElementHash.Add(child.Name, child); break; }
 		}
 		if (this.AttributeHash != null)
 		{

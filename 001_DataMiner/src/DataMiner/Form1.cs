@@ -1004,6 +1004,7 @@ namespace DataMiner
 						Update_Value_ListBox();
 						// Moves the selection to the first child or the next sibling, so pressing
 						// Add repeatedly walks down the tree.
+						GameObjectTreeView.SelectedNode.Expand(); // builds the children first: Mono drops a selected placeholder while expanding its parent
 						if (GameObjectTreeView.SelectedNode.Nodes.Count > 0)
 						{
 							GameObjectTreeView.SelectedNode = GameObjectTreeView.SelectedNode.Nodes[0];
@@ -1207,6 +1208,7 @@ namespace DataMiner
 						Query.Add_Attribute_Value (ValueSpec, "Name", ValueListBox.SelectedIndex);
 						Update_Value_ListBox();
 
+						GameObjectTreeView.SelectedNode.Expand(); // builds the children first: Mono drops a selected placeholder while expanding its parent
 						if (GameObjectTreeView.SelectedNode.Nodes.Count > 0)
 						{
 							GameObjectTreeView.SelectedNode = GameObjectTreeView.SelectedNode.Nodes[0];
@@ -1250,6 +1252,7 @@ namespace DataMiner
 					ValueSpec.Set_Relative_Path_From_Tree_Node(GameObjectTreeView.SelectedNode, Query.Paths, true);
 					Query.Add_Attribute_Value (ValueSpec, AttributeTextBox.Text, ValueListBox.SelectedIndex);
 					Update_Value_ListBox();
+					GameObjectTreeView.SelectedNode.Expand(); // builds the children first: Mono drops a selected placeholder while expanding its parent
 					if (GameObjectTreeView.SelectedNode.Nodes.Count > 0)
 					{
 						GameObjectTreeView.SelectedNode = GameObjectTreeView.SelectedNode.Nodes[0];
@@ -2213,7 +2216,7 @@ namespace DataMiner
 			tn = MainDataMiner.Make_Tree_Node(node, tnTag.XRefDepth, SortInheritedMI.Checked, ShowCommentsMI.Checked, ShowWhitespaceMI.Checked);
 			parent.Nodes.Insert(index, tn);
 			if (select_child != null)
-				MainDataMiner.Expand_Node(tn, SortInheritedMI.Checked, ShowCommentsMI.Checked, ShowWhitespaceMI.Checked);
+				tn.Expand(); // BeforeExpand builds the children, among them the one to select
 
 			if (select_child == null)
 			{
