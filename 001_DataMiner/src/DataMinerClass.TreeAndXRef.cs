@@ -106,10 +106,6 @@ internal partial class DataMinerClass
 					string value = from_spec.Get_Value(node);
 					if(value != null)
 					{
-						if(node.UserTag == null)
-						{
-							node.UserTag = new DataMinerTagClass();
-						}
 						switch(from_parse)
 						{
 							case DataMinerParseEnum.PARSE_TYPE_COMMA_LIST:

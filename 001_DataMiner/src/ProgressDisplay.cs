@@ -30,6 +30,6 @@ public class ProgressDisplay : Form
 	public int Progress
 	{
 		get { return ProgressBarControl.Value; }
-		set { ProgressBarControl.Value = System.Math.Max(MinProgress, System.Math.Min(MaxProgress, value)); }
+		set { ProgressBarControl.Value = value; }
 	}
 }
