@@ -293,6 +293,12 @@ public class JobTests : System.IDisposable
 		Sample.Do(form, "DeleteAllIgnoredDataMenuItem_Click");
 		Assert.Null(heavy["Max_Sped"]);
 
+		Sample.Select(form, "Units.xml", Heavy, "Armor");
+		Sample.Answer(Sample.Fill("ElementNameTextbox", "Cost", "ElementTextTextbox", "25"));
+		Sample.Do(form, "AddElementPopUpMI_Click");
+		Sample.Select(form, "Units.xml", Soldier, "BehaviorType Name=\"Combat\"");
+		Sample.Answer(Sample.Fill("ElementNameTextbox", "Shield", "ElementTextTextbox", "3"));
+		Sample.Do(form, "AddChildElementPopUpMI_Click");
 		Sample.Answer(Sample.Reply(DialogResult.No));
 		Sample.Do(form, "FixBehaviorTypesMI_Click");
 		Assert.Null(heavy["Armor"]);
@@ -301,5 +307,10 @@ public class JobTests : System.IDisposable
 		Assert.False(((DataMinerTagClass)own.UserTag).Is_Inherited);
 		Assert.Equal("8", own["Armor"].Element_Text);
 		Assert.Contains("- Moving Armor to behavior type Combat in game object Heavy_Soldier.", Analysis(form));
+		Sample.Do(form, "SaveAllXMLFilesMI_Click");
+		string units = File.ReadAllText(heavy.Database.Filename);
+		Assert.Matches("<Cost>25</Cost>(.|\\n)*<BehaviorType Name=\"Combat\">\\s*<Armor>8</Armor>", units);
+		Assert.Matches("<Armor>5</Armor>\\s*</BehaviorType>\\s*<Shield>3</Shield>", units);
+		Assert.False(form.IsDisposed);
 	}
 }

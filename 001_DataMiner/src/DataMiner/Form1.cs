@@ -2056,6 +2056,7 @@ namespace DataMiner
 
 					NewElement = new XmlNodeClass(XmlNodeClassTypeEnum.ELEMENT,
 							node.Database, node, node.Depth+1);
+					NewElement.UserTag = new DataMinerTagClass();
 					EditElementDialog EditDialog;
 					EditDialog = new EditElementDialog();
 					EditDialog.Edit_Node = NewElement;
@@ -2365,6 +2366,7 @@ namespace DataMiner
 					tn_index = tn.Parent.Nodes.IndexOf(tn);
 					new_node = new XmlNodeClass(XmlNodeClassTypeEnum.ELEMENT,
 							old_node.Database, parent_node, parent_node.Depth+1);
+					new_node.UserTag = new DataMinerTagClass();
 					ED = new EditElementDialog();
 					ED.Edit_Node = new_node;
 					if (ED.ShowDialog() == DialogResult.OK)
