@@ -2418,14 +2418,18 @@ namespace GUIEditor
 		/// </summary>
 		private void LanguageSubItem_Clicked(object sender, System.EventArgs e)
 		{
+			// With a scene open, the sender is the scene's merged copy of the item (see Sync_Merged_File_Menu).
 			foreach (MenuItem item in LanguageItem.MenuItems) {
-				if (item == sender) {
+				if (item.Text == ((MenuItem)sender).Text) {
 					item.Checked = true;
 					LocalizationClass.CurrentLanguage = item.Text;
 				}
 				else {
 					item.Checked = false;
 				}
+			}
+			foreach (MenuItem shown in ((MenuItem)sender).Parent.MenuItems) {
+				shown.Checked = shown.Text == LocalizationClass.CurrentLanguage;
 			}
 			if (ActiveScene != null) {
 				ActiveScene.Scene.Rebuild_Graphics();

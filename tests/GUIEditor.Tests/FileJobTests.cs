@@ -88,10 +88,11 @@ public class FileJobTests
     public void Language_menu_sets_the_current_language_and_rebuilds_the_scene()
     {
         Editor ed = new Editor();
-        MenuItem languages = Item(ed, "LanguageItem"), french = languages.MenuItems.Cast<MenuItem>().Single(m => m.Text == "FRENCH");
-        Editor.Call(ed.Form, "LanguageSubItem_Clicked", french, EventArgs.Empty);
+        MenuItem languages = Item(ed, "LanguageItem"), shown = ed.Window.MergedMenu.MenuItems[languages.Index];
+        Editor.Call(ed.Form, "LanguageSubItem_Clicked", shown.MenuItems.Cast<MenuItem>().Single(m => m.Text == "FRENCH"), EventArgs.Empty);
         Assert.Equal("FRENCH", ZenvoTia.LocalizationClass.CurrentLanguage);
-        Assert.Equal(new[] { "FRENCH" }, languages.MenuItems.Cast<MenuItem>().Where(m => m.Checked).Select(m => m.Text));
+        foreach (MenuItem menu in new[] { languages, shown })
+            Assert.Equal(new[] { "FRENCH" }, menu.MenuItems.Cast<MenuItem>().Where(m => m.Checked).Select(m => m.Text));
     }
 
     [Theory]
