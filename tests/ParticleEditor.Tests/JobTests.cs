@@ -78,7 +78,9 @@ static unsafe class Ui
     {
         string file = Path.Combine(Path.GetTempPath(), "pe_uv.tga");
         byte[] tga = new byte[18 + size * size * 3];
-        tga[2] = 2; tga[12] = (byte)size; tga[14] = (byte)size; tga[16] = 24; tga[17] = 0x20;
+        tga[2] = 2; tga[12] = (byte)size; tga[14] = (byte)size; tga[16] = 24;
+        // Bottom-left origin: the file's first rows, the image's bottom half, are blue; the top half red
+        for (int i = 0; i < size * size; i++) tga[18 + i * 3 + (i < size * size / 2 ? 0 : 2)] = 255;
         File.WriteAllBytes(file, tga);
         return file;
     }
@@ -188,6 +190,9 @@ public unsafe class JobTests
             form.Show_Parameter(uv);
             ZedGraphControl strip = Ui.Strip(form);
             ControlTagClass tag = (ControlTagClass)((ControlTagClass)strip.Tag).LinkedControl.Tag;
+            // With no texture picked the picker loads the placeholder shipped beside the exe
+            using (TextureUVPickerDialog d = new TextureUVPickerDialog(AppDomain.CurrentDomain.BaseDirectory, null, new PEUtilClass()))
+                Assert.Equal(16, Ui.F<Image>(d, "CurrentImage").Width);
             tag.TextureFile = Ui.Tga(64);
             tag.Texture = new PEUtilClass().Load_Texture(tag.TextureFile);
             Assert.Equal(64, tag.Texture.Width);
@@ -206,6 +211,8 @@ public unsafe class JobTests
             Ui.Mouse(form.GraphWindow, "UVDUVGraphControl", strip, Keys.Alt, 0.5, 0);
             Assert.Equal("pe_uv.tga", name);
             Assert.Equal(new Vector4 { x = 0.25f, y = 0.125f, z = 0.125f, w = 0.125f }, ParameterClass.Get_Key(uv, 1)->Value);
+            Assert.Equal(Color.Red.ToArgb(), tag.Texture.GetPixel(16, 8).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), tag.Texture.GetPixel(16, 63).ToArgb());
         }
     }
 
