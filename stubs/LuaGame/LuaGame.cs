@@ -104,7 +104,7 @@ static class Game
 			case "break": PauseRequested = true; break;
 			case "thread": CurrentThread = int.Parse(c[1]); if (Instance.Paused != null) Instance.Paused.Suspended(); break;
 			case "go": return Action(DebuggerAction.ActionType.Run);
-			case "into": return Action(StepIntoCode ? DebuggerAction.ActionType.StepIn : DebuggerAction.ActionType.StepOver);
+			case "into": return Action(DebuggerAction.ActionType.StepIn); // a Lua function is entered whatever StepIntoCode (the game code's, none here)
 			case "over": return Action(DebuggerAction.ActionType.StepOver);
 			case "out": return Action(DebuggerAction.ActionType.StepOut);
 			case "vars":

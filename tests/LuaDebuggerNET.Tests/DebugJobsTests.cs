@@ -14,14 +14,16 @@ using Xunit;
 // Form1 works in the process's current directory, so the test classes take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts the debugger in a fresh folder of scripts and the game stand-in (LuaGame.exe) on a
-// free loopback port, and drives Form1's own handlers while its service timer runs until the game answers.
+// Each test starts the debugger and the game stand-in (LuaGame.exe, on a free loopback port) in the debugger's
+// own folder, as the README does (here the test host's, whose folder Form1 names files relative to), with a
+// fresh folder of scripts in it, and drives Form1's own handlers while its service timer runs until the game answers.
 public class DebugJobsTests : IDisposable
 {
 	const string MainLua = "count = 0\nt = { name = \"box\", inner = { size = 3 } }\n\nlocal function twice(x)\n\tlocal y = x * 2\n\treturn y\nend\n\nfunction update()\n\tlocal step = 5\n\tcount = count + twice(step)\n\tprint(\"tick \" .. count)\nend\n";
 	const int DISCONNECTED = 0, CONNECTING = 1, CONNECTED = 2, BREAK = 3;
 
-	readonly string Dir = Path.Combine(Path.GetTempPath(), "luadbg_" + Guid.NewGuid().ToString("N"));
+	static readonly string Home = Path.GetDirectoryName(Application.ExecutablePath);
+	readonly string Dir = Path.Combine(Home, "luadbg_" + Guid.NewGuid().ToString("N"));
 	readonly string OldDir = Directory.GetCurrentDirectory();
 	readonly Form1 Main;
 	Process Game;
@@ -30,7 +32,7 @@ public class DebugJobsTests : IDisposable
 	{
 		Directory.CreateDirectory(Dir);
 		File.WriteAllText(Path.Combine(Dir, "main.lua"), MainLua);
-		Directory.SetCurrentDirectory(Dir);
+		Directory.SetCurrentDirectory(Home);
 		Main = new Form1();
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
@@ -80,9 +82,9 @@ public class DebugJobsTests : IDisposable
 	void Start_Game(params string[] scripts)
 	{
 		string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LuaGame.exe");
-		string args = "port=" + Get<int>("NetworkPort") + " " + string.Join(" ", scripts);
+		string args = "port=" + Get<int>("NetworkPort") + " " + string.Join(" ", scripts.Select(s => Path.GetFileName(Dir) + "/" + s));
 		bool mono = Type.GetType("Mono.Runtime") != null;
-		Game = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? exe + " " + args : args) { WorkingDirectory = Dir, UseShellExecute = false });
+		Game = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? exe + " " + args : args) { WorkingDirectory = Home, UseShellExecute = false });
 		Until(() => State >= CONNECTED && Get<ArrayList>("LuaScriptList").Count == scripts.Length);
 	}
 
@@ -141,7 +143,7 @@ public class DebugJobsTests : IDisposable
 	[Fact]
 	public void BreakpointsStopTheGameWithItsStackFramesAndThreads()
 	{
-		Call("Open_New_Source_View", "main.lua");
+		Call("Open_New_Source_View", Path.Combine(Dir, "main.lua"));
 		Toggle(6, true);
 		Add_Watch("step");
 		Connect("main.lua");
@@ -149,7 +151,7 @@ public class DebugJobsTests : IDisposable
 		Assert.Equal(6, BreakLine);
 		Assert.Equal(5, View.LineFromPosition(View.CurrentPos));
 		Assert.Equal(new[] { "main::update()", "main::twice()" }, Get<ListView>("CallStackListView").Items.Cast<ListViewItem>().Select(i => i.Text).Reverse().Skip(0).Where(t => !t.StartsWith("[C]")).ToArray());
-		Assert.Equal("main.lua", Top.FileName);
+		Assert.Equal(Path.GetFileName(Dir) + "/main.lua", Top.FileName);
 		Assert.StartsWith("main", Get<ListView>("ThreadListView").Items[0].Text);
 		Until(() => Watch_Row(0) == "step nil nil");
 
@@ -191,7 +193,9 @@ public class DebugJobsTests : IDisposable
 		Until(() => State == BREAK);
 		Call("Step_Into");
 		Until(() => State == BREAK);
-		Assert.Equal(12, BreakLine);
+		Assert.Equal(4, BreakLine);
+		Call("Step_Out");
+		Until(() => State == BREAK);
 
 		Get<ToolBarButton>("StepIntoCodeToolBarButton").Pushed = true;
 		Call("Go");
@@ -209,7 +213,7 @@ public class DebugJobsTests : IDisposable
 	[Fact]
 	public void WatchesTakeTheirValuesFromTheGameAndTheHoverTipShowsOne()
 	{
-		Call("Open_New_Source_View", "main.lua");
+		Call("Open_New_Source_View", Path.Combine(Dir, "main.lua"));
 		Toggle(6, true);
 		Connect("main.lua");
 		Until(() => State == BREAK);
@@ -236,7 +240,7 @@ public class DebugJobsTests : IDisposable
 	[Fact]
 	public void TheTableBrowserOpensATableAndItsNestedTables()
 	{
-		Call("Open_New_Source_View", "main.lua");
+		Call("Open_New_Source_View", Path.Combine(Dir, "main.lua"));
 		Toggle(6, true);
 		Connect("main.lua");
 		Until(() => State == BREAK);
@@ -274,7 +278,8 @@ public class DebugJobsTests : IDisposable
 	public void TheCallStackSplitsIntoFileLineAndAFunctionNameThatMayHoldColons()
 	{
 		ArrayList threads = new ArrayList { new ThreadEntryClass { Name = "worker", ThreadID = 4 }, new ThreadEntryClass { Name = "main", ThreadID = 0 } };
-		Main.Script_Suspended_Response(-1, 7, -1, "main.lua", new ArrayList { "main.lua:11:1:9:update", "main.lua:5:2:3:obj:method" }, threads);
+		string file = Path.GetFileName(Dir) + "/main.lua";
+		Main.Script_Suspended_Response(-1, 7, -1, file, new ArrayList { file + ":11:1:9:update", file + ":5:2:3:obj:method" }, threads);
 		Assert.Equal(BREAK, State);
 		Assert.Equal(5, BreakLine);
 		Assert.Equal("obj:method", Top.FunctionName);
