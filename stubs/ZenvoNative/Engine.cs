@@ -1,4 +1,4 @@
-// Stand-in for the native engine's animation keys, actions, scene scripts, font library and
+// Stand-in for the native engine's animation keys and base poses, actions, scene scripts, font library and
 // languages (not here): kept in LowArena objects and lists, written from the ZenvoTia wrapper's calls.
 using System;
 using System.Collections.Generic;
@@ -127,6 +127,10 @@ public static unsafe partial class PGManagedFunction
         for (int i = 0; i < 4; i++) values[i] = a->Values[i] + (b->Values[i] - a->Values[i]) * t;
         return true;
     }
+
+    /// <summary>The component's base pose of one property (four values, after its animation state), which the keys of
+    /// its active animation play over.</summary>
+    public static float* WW3D2_GUIGenericComponentClass_Base_Pose(GUIGenericComponentClass* component, int application) { return (float*)((byte*)component + 1256) + 4 * application; }
 }
 
 public static unsafe partial class NativeFunctions

@@ -170,7 +170,7 @@ public static unsafe class GUIComponentFactory
 
 public static unsafe class Native
 {
-    public const int ComponentSize = 1280;
+    public const int ComponentSize = 1352;
     public const int StateKind = 100, AnimationKind = 101, KeyFrameKind = 102, ActionKind = 103, FontKind = 104, PrimitiveKind = 105, Scene2dKind = 106;
     public const int Children = 0, States = 1, Animations = 2, Actions = 3, KeyFrames = 4, Primitives = 5;
     public static readonly RGBAClass White = new RGBAClass { R = 1, G = 1, B = 1, A = 1 };

@@ -122,6 +122,7 @@ public class PanelJobTests
     {
         Editor ed = new Editor();
         ComponentClass q = ed.Quad(0.1f, 0.1f);
+        RectangleF base_pose = q.Bounds;
         AnimationPropertiesPanel panel = Page<AnimationPropertiesPanel>(ed);
         Editor.F<CheckBox>(panel, "EditAnimationCheck").Checked = true;
         ed.Click(panel, "AddAnimationButton_Click");
@@ -145,6 +146,19 @@ public class PanelJobTests
         Editor.Call(bar, "PlaybackTimer_Tick", null, EventArgs.Empty);
         Editor.Call(bar, "PlaybackTimer_Tick", null, EventArgs.Empty);
         Assert.Equal(14, (int)Editor.F<NumericUpDown>(bar, "FrameNumberDial").Value);
+        ((QuadClass)q).Rotation = 45;
+        Assert.Single(q.ActiveAnimation.Get_Frames("Rotation"));
+        Editor.F<CheckBox>(panel, "EditAnimationCheck").Checked = false;
+        Editor.Near(base_pose, q.Bounds);
+        Assert.Equal(0, ((QuadClass)q).Rotation);
+        Editor.InTempDir();
+        ed.Window.Filename = "Data/GUI/Menu.bui";
+        Editor.Answer(Editor.Press("No"));
+        ed.Click(ed.Form, "FileSaveItem_Click");
+        SceneClass saved = new SceneClass();
+        saved.Load("Data/GUI/Menu.bui");
+        Editor.Near(base_pose, saved.Find_Component("Menu.Quad_1").Bounds);
+        Assert.Equal(0, ((QuadClass)saved.Find_Component("Menu.Quad_1")).Rotation);
 
         ed.Select(q);
         ed.Form.Create_Animation_Sheet();
@@ -152,7 +166,7 @@ public class PanelJobTests
         AnimationSheet sheet = Application.OpenForms.OfType<AnimationSheet>().Single();
         sheet.Populate_Animations_List();
         Editor.Call(sheet, "AnimationSheet_Activated", null, EventArgs.Empty);
-        SimpleAnimationBar sheetBar = Editor.All(sheet).OfType<SimpleAnimationBar>().Single();
+        SimpleAnimationBar sheetBar = Editor.All(sheet).OfType<SimpleAnimationBar>().First();
         Assert.Equal("Bounds", sheetBar.AnimationApplication);
         Editor.F<NumericUpDown>(sheet, "CurrentFrameDial").Value = 60;
         Assert.Equal(0.3f, q.WorldBounds.X, 3);

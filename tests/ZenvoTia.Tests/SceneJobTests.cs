@@ -66,7 +66,9 @@ public class SceneJobTests
         panel.TargetState = "Idle";
         string file = Path.Combine(Path.GetTempPath(), "zenvo_scene_test.bui");
 
+        quad.Set_Animation_Frame(1, false);
         Assert.True(scene.Save(file));
+        Assert.Equal(0.2f, quad.Bounds.X, 4);
         SceneClass loaded = new SceneClass();
         loaded.Load(file);
 
@@ -79,6 +81,7 @@ public class SceneJobTests
         Assert.Equal(button.WorldBounds, button2.WorldBounds);
         Assert.Equal("Start", button2.Text);
         Assert.Equal(quad.TopLeftColor, quad2.TopLeftColor);
+        Assert.Equal(0.4f, quad2.Bounds.X, 4);
         Assert.Equal("back", quad2.Get_Texture("Interior"));
         Assert.Equal(new ArrayList { "Menu_Panel" }, loaded.Get_Script_Names());
         Assert.Equal(0, panel2.ScriptID);
@@ -143,6 +146,11 @@ public class SceneJobTests
         Assert.Equal(0.1f, quad.Bounds.Y, 4);
         quad.Set_Animation_Frame(3, false);
         Assert.Equal(0.4f, quad.Bounds.X, 4);
+        quad.Bounds = new RectangleF(0.6f, 0.6f, 0.1f, 0.1f);
+        quad.Set_Animation_Frame(1, false);
+        Assert.Equal(0.2f, quad.Bounds.X, 4);
+        quad.Set_Active_Animation(null, false);
+        Assert.Equal(0.6f, quad.Bounds.X, 4);
     }
 
     [Theory]

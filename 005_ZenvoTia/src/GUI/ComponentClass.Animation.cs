@@ -21,7 +21,7 @@ namespace ZenvoTia.GUI
         {
             if (*(uint*)((byte*)Component + 1240) == (uint)animation.Get_Animation())
             {
-                *(uint*)((byte*)Component + 1240) = 0;
+                Set_Active(null);
             }
             if (Native.List(Component, Native.Animations).Remove((IntPtr)animation.Get_Animation()))
             {
@@ -79,7 +79,7 @@ namespace ZenvoTia.GUI
         /// </summary>
         public unsafe void Set_Active_Animation(AnimationClass animation, [MarshalAs(UnmanagedType.U1)] bool children)
         {
-            *(uint*)((byte*)Component + 1240) = animation == null ? 0 : (uint)animation.Get_Animation();
+            Set_Active(animation == null ? null : animation.Get_Animation());
             *(float*)((byte*)Component + 1244) = 0;
             AnimationMode = animation != null;
             if (children)
@@ -100,7 +100,27 @@ namespace ZenvoTia.GUI
         }
 
         /// <summary>
-        /// Moves the active animation to the time, setting each keyed property to its value there.
+        /// Makes the animation (null for none) the active one. The values shown with none active are kept as the
+        /// base pose when one becomes active, and shown again when none is.
+        /// </summary>
+        private unsafe void Set_Active(GUIAnimationClass* animation)
+        {
+            bool was_active = ActiveAnimation != null;
+            *(uint*)((byte*)Component + 1240) = (uint)animation;
+            ApplyingFrame = true;
+            for (int application = 0; was_active != (animation != null) && application < EngineClass.AnimationApplications.Length; application++)
+            {
+                string name = EngineClass.AnimationApplications[application];
+                float* base_pose = PGManagedFunction.WW3D2_GUIGenericComponentClass_Base_Pose(Component, application);
+                if (animation == null) Set_Animated_Value(name, base_pose);
+                else if (Supports_Animation_Application(name)) Get_Animated_Value(name, base_pose);
+            }
+            ApplyingFrame = false;
+        }
+
+        /// <summary>
+        /// Moves the active animation to the time, setting each keyed property to its value there and every
+        /// other one to its base pose.
         /// </summary>
         public unsafe void Set_Animation_Frame(float time, [MarshalAs(UnmanagedType.U1)] bool children)
         {
@@ -110,10 +130,8 @@ namespace ZenvoTia.GUI
             ApplyingFrame = true;
             for (int application = 0; animation != null && application < EngineClass.AnimationApplications.Length; application++)
             {
-                if (PGManagedFunction.WW3D2_GUIAnimationClass_Evaluate(animation, application, time, values))
-                {
-                    Set_Animated_Value(EngineClass.AnimationApplications[application], values);
-                }
+                bool keyed = PGManagedFunction.WW3D2_GUIAnimationClass_Evaluate(animation, application, time, values);
+                Set_Animated_Value(EngineClass.AnimationApplications[application], keyed ? values : PGManagedFunction.WW3D2_GUIGenericComponentClass_Base_Pose(Component, application));
             }
             ApplyingFrame = false;
             if (children)

@@ -118,9 +118,15 @@ namespace ZenvoTia.GUI
             return animations;
         }
 
-        protected void Handle_Animated_Property_Change(GUIAnimationApplicationType property)
+        /// <summary>
+        /// Reports a change; unless a handler clears SetBasePose, it is also the base pose under the active animation.
+        /// </summary>
+        protected unsafe void Handle_Animated_Property_Change(GUIAnimationApplicationType property)
         {
-            if (!ApplyingFrame) raise_AnimatedPropertyChanged(this, new AnimationEventArgs(EngineClass.AnimationApplications[(int)property]));
+            if (ApplyingFrame) return;
+            AnimationEventArgs args = new AnimationEventArgs(EngineClass.AnimationApplications[(int)property]);
+            raise_AnimatedPropertyChanged(this, args);
+            if (args.SetBasePose && ActiveAnimation != null) Get_Animated_Value(args.AnimatedProperty, PGManagedFunction.WW3D2_GUIGenericComponentClass_Base_Pose(Component, (int)property));
         }
 
         /// <summary>

@@ -57,6 +57,10 @@ internal static unsafe class SceneFile
 
     static XElement Write_Component(ComponentClass c)
     {
+        // The base pose is saved, apart from the keys that play over it.
+        AnimationClass active = c.ActiveAnimation;
+        float frame = c.ActiveAnimationFrame;
+        if (active != null) c.Set_Active_Animation(null, false);
         XElement e = new XElement("Component", new XAttribute("Type", c.GetType().Name), new XAttribute("Name", c.Name), new XAttribute("Bounds", Format(c.Bounds)), Write_Properties(c));
         foreach (KeyValuePair<string, string> texture in Native.Textures(c.Get_Component()))
             e.Add(new XElement("Texture", new XAttribute("Part", texture.Key), new XAttribute("Path", texture.Value)));
@@ -85,6 +89,7 @@ internal static unsafe class SceneFile
             e.Add(x);
         }
         foreach (ComponentClass child in c.Get_Children()) e.Add(Write_Component(child));
+        if (active != null) { c.Set_Active_Animation(active, false); c.Set_Animation_Frame(frame, false); }
         return e;
     }
 
