@@ -54,9 +54,11 @@ namespace GUIEditor
 			this.XMargin.Location = new System.Drawing.Point(32, 24);
 			this.XMargin.Size = new System.Drawing.Size(40, 20);
 			this.XMargin.ValueChanged += new System.EventHandler(this.XMargin_ValueChanged);
+			this.XMargin.Leave += new System.EventHandler(this.XMargin_ValueChanged);
 			this.YMargin.Location = new System.Drawing.Point(112, 24);
 			this.YMargin.Size = new System.Drawing.Size(40, 20);
 			this.YMargin.ValueChanged += new System.EventHandler(this.YMargin_ValueChanged);
+			this.YMargin.Leave += new System.EventHandler(this.YMargin_ValueChanged);
 			this.MultilineCheck.Location = new System.Drawing.Point(8, 248);
 			this.MultilineCheck.Size = new System.Drawing.Size(176, 16);
 			this.MultilineCheck.Text = "Multiline";

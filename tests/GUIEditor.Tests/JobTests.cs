@@ -168,7 +168,14 @@ public class JobTests
     [Fact]
     public void Properties_tab_shows_each_type_page_and_edits_bounds_hidden_collision_and_aspect_ratio()
     {
+        Editor.InTempDir();
+        System.IO.File.WriteAllText("Data/GUI/FontLibrary.bfd", "");
         Editor ed = new Editor();
+        ed.Click(ed.Form, "FileCloseItem_Click");
+        Editor.Answer(d => { Editor.Call(d, "AddButton_Click", null, EventArgs.Empty); Editor.F<TextBox>(d, "EditName").Text = "BodyFont";
+            Editor.Call(d, "EditName_Validated", null, EventArgs.Empty); Editor.F<NumericUpDown>(d, "PixelSizeDial").Value = 14; Editor.Call(d, "Ok_Click", null, EventArgs.Empty); });
+        ed.Click(ed.Form, "FileFontsItem_Click");
+        Editor.Call(ed.Form, "Create_New_GUI_Scene", "Menu", 800, 600);
         var pages = new (string, string)[] { ("Quad", "QuadPropertiesPage"), ("Scriptable", "ScriptablePropertiesPage"), ("Text", "TextPropertiesPage"),
             ("Line", "LinePropertiesPage"), ("Button", "ButtonPropertiesPage"), ("Movie", "MoviePropertiesPage"), ("Model", "ModelPropertiesPage"),
             ("Clock", "ClockPropertiesPage"), ("ProgressBar", "ProgressBarPropertiesPage"), ("Frame", "FramePropertiesPage"),
@@ -203,6 +210,28 @@ public class JobTests
         AspectRatioControl aspect = page.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<AspectRatioControl>()).Single();
         Editor.F<ComboBox>(aspect, "JustificationCombo").SelectedItem = ComponentClass.ScreenJustifyType.Right;
         Assert.Equal(ComponentClass.ScreenJustifyType.Right, c.ScreenJustification);
+
+        // A library font chosen on a page, a margin typed into its dial and a model's lights are saved and read back.
+        Func<Type, ComponentClass> find = t => ed.Scene.Get_Children().Cast<ComponentClass>().Single(x => x.GetType() == t);
+        Func<Type, Control> show = t => { ed.Select(find(t)); return page.Controls[0]; };
+        Editor.F<ComboBox>(show(typeof(ListBoxClass)), "ListEntryFontCombo").SelectedValue = "BodyFont";
+        Editor.F<ComboBox>(Editor.F<TextPropertiesPage>(show(typeof(EditBoxClass)), "TextProperties"), "FontCombo").SelectedValue = "BodyFont";
+        NumericUpDown margin = Editor.F<NumericUpDown>(page.Controls[0], "XMargin");
+        TextBox typed = margin.Controls.OfType<TextBox>().Single();
+        typed.Text = "";  // Backspace, 4, Tab (Mono drops a first lone edit of a dial whose text it rewrote unchanged)
+        typed.Text = "4";
+        Editor.Call(margin, "OnLeave", EventArgs.Empty);
+        LightProperties light = Editor.F<LightProperties>(show(typeof(ModelClass)), "MainLightProperties");
+        Editor.F<NumericUpDown>(light, "ZAngleDial").Value = 30;
+        Editor.F<NumericUpDown>(light, "IntensityDial").Value = 0.75m;
+        Editor.Answer(Editor.Pick(System.IO.Path.GetFullPath("Data/GUI/Menu.bui")), Editor.Press("No"));
+        ed.Click(ed.Form, "FileSaveAsItem_Click");
+        ed.Window.Close();
+        Editor.Call(ed.Form, "Open_Scene_File", "Data/GUI/Menu.bui");
+        Assert.Equal(new[] { "BodyFont", "BodyFont" }, new[] { ((ListBoxClass)find(typeof(ListBoxClass))).ListEntryFont, ((EditBoxClass)find(typeof(EditBoxClass))).Font });
+        Assert.Equal(4, ((EditBoxClass)find(typeof(EditBoxClass))).TextMarginX * 800, 3);
+        ModelClass model = (ModelClass)find(typeof(ModelClass));
+        Assert.Equal(new[] { 30f, 0.75f }, new[] { model.get_LightZAngle(0), model.get_LightIntensity(0) });
     }
 
     [Fact]

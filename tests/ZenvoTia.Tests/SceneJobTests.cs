@@ -64,6 +64,9 @@ public class SceneJobTests
         state.Add_Action("Mouse Click", button, raise);
         panel.Add_State(state);
         panel.TargetState = "Idle";
+        ModelClass model = Add(scene, new ModelClass(), scene, new RectangleF(0.5f, 0.5f, 0.2f, 0.2f));
+        model.set_LightZAngle(1, 30);
+        model.set_LightIntensity(1, 0.75f);
         string file = Path.Combine(Path.GetTempPath(), "zenvo_scene_test.bui");
 
         quad.Set_Animation_Frame(1, false);
@@ -93,6 +96,8 @@ public class SceneJobTests
         Assert.Equal("Slide", slide.Name);
         Assert.Equal(new[] { 0f, 2f }, Array.ConvertAll(slide.Get_Frames("Bounds"), k => k.Time));
         Assert.Equal(KeyFrameClass.InterpolationType.Smooth, slide.Get_Frames("All")[0].Interpolation);
+        ModelClass model2 = (ModelClass)loaded.Find_Component("Menu.Model_1");
+        Assert.Equal(new[] { 30f, 0.75f, 0f }, new[] { model2.get_LightZAngle(1), model2.get_LightIntensity(1), model2.get_LightIntensity(0) });
     }
 
     [Fact]
@@ -128,6 +133,10 @@ public class SceneJobTests
             TextClass text = new TextClass();
             text.Font = "Title";
             Assert.Equal("Title", text.Font);
+            ListBoxClass list = new ListBoxClass();
+            EditBoxClass edit = new EditBoxClass();
+            list.ListEntryFont = list.HeaderFont = edit.Font = "Title";
+            Assert.Equal(new[] { "Title", "Title", "Title" }, new[] { list.ListEntryFont, list.HeaderFont, edit.Font });
         }
         finally
         {

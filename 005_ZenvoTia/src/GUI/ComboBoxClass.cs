@@ -57,7 +57,7 @@ namespace ZenvoTia.GUI
                 // an empty string.
                 if (GUIEditBoxClass.Get_Font(Get_Combo_Box_Ptr()->mEditBox) != null)
                 {
-                    sbyte* szfont = PGMarshaler.UnicodeToAnsi(&GUIEditBoxClass.Get_Font(Get_Combo_Box_Ptr()->mEditBox)->mFaceName);
+                    sbyte* szfont = NativeFunctions.Get_C_String((StdString*)((byte*)GUIEditBoxClass.Get_Font(Get_Combo_Box_Ptr()->mEditBox) + 8));
                     return new string(szfont);
                 }
                 return "";

@@ -77,9 +77,9 @@ namespace ZenvoTia.GUI
                 // With no font assigned, the face name reads as an empty string.
                 if (GUIEditBoxClass.Get_Font(Get_Edit_Box_Ptr()) != null)
                 {
-                    // The native face name is wide text; it is converted to an ANSI buffer before
-                    // a managed string is built from it.
-                    sbyte* szfont = PGMarshaler.UnicodeToAnsi(&GUIEditBoxClass.Get_Font(Get_Edit_Box_Ptr())->mFaceName);
+                    // The font's library name sits 8 bytes into the font object, as a text block
+                    // reads it; the setter looks fonts up by that name.
+                    sbyte* szfont = NativeFunctions.Get_C_String((StdString*)((byte*)GUIEditBoxClass.Get_Font(Get_Edit_Box_Ptr()) + 8));
                     return new string(szfont);
                 }
                 return "";

@@ -49,7 +49,7 @@ namespace ZenvoTia.GUI
                 // Without a native list entry font, the name reads as an empty string.
                 if (Get_List_Box_Ptr()->mListEntryFont != null)
                 {
-                    sbyte* szfont = PGMarshaler.UnicodeToAnsi(&Get_List_Box_Ptr()->mListEntryFont->mFaceName);
+                    sbyte* szfont = NativeFunctions.Get_C_String((StdString*)((byte*)Get_List_Box_Ptr()->mListEntryFont + 8));
                     return new string(szfont);
                 }
                 return "";
@@ -107,7 +107,7 @@ namespace ZenvoTia.GUI
                 // Without a native column header font, the name reads as an empty string.
                 if (Get_List_Box_Ptr()->mColHeaderFont != null)
                 {
-                    sbyte* szfont = PGMarshaler.UnicodeToAnsi(&Get_List_Box_Ptr()->mColHeaderFont->mFaceName);
+                    sbyte* szfont = NativeFunctions.Get_C_String((StdString*)((byte*)Get_List_Box_Ptr()->mColHeaderFont + 8));
                     return new string(szfont);
                 }
                 return "";

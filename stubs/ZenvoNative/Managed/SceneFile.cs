@@ -1,7 +1,8 @@
 // Stand-in for the engine's .bui scene reader and writer (not here). The format is the stand-in's own
 // plain XML: the scene's scripts and pivot, then each component with its type, name, local bounds, every
-// read/write property the wrapper exposes, textures, states with their actions, animations with their
-// keys, and its children. Compiled into ZenvoTia, since it builds the wrapper's managed classes.
+// read/write property the wrapper exposes (an indexed one, a model's light setting, once per light), textures,
+// states with their actions, animations with their keys, and its children. Compiled into ZenvoTia, since it
+// builds the wrapper's managed classes.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -29,6 +30,13 @@ internal static unsafe class SceneFile
             && (p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string) || p.PropertyType == typeof(Color))).OrderBy(p => p.Name);
     }
 
+    /// <summary>Indexed properties (get_X(int) with set_X: a model's lights), saved for each of the engine's three lights.</summary>
+    static IEnumerable<MethodInfo> Indexed(object o)
+    {
+        return o.GetType().GetMethods().Where(m => m.Name.StartsWith("get_") && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(int)
+            && o.GetType().GetMethod("set_" + m.Name.Substring(4)) != null);
+    }
+
     static IEnumerable<XElement> Write_Properties(object o)
     {
         foreach (PropertyInfo p in Properties(o))
@@ -36,6 +44,9 @@ internal static unsafe class SceneFile
             object value = p.GetValue(o, null);
             if (value != null) yield return new XElement("Property", new XAttribute("Name", p.Name), new XAttribute("Value", Format(value)));
         }
+        foreach (MethodInfo get in Indexed(o))
+            for (int i = 0; i < 3; i++)
+                yield return new XElement("Property", new XAttribute("Name", get.Name.Substring(4)), new XAttribute("Index", i), new XAttribute("Value", Format(get.Invoke(o, new object[] { i }))));
     }
 
     static void Read_Properties(object o, XElement e)
@@ -44,6 +55,8 @@ internal static unsafe class SceneFile
         {
             PropertyInfo property = Properties(o).FirstOrDefault(q => q.Name == (string)p.Attribute("Name"));
             if (property != null) property.SetValue(o, Parse(property.PropertyType, (string)p.Attribute("Value")), null);
+            MethodInfo set = p.Attribute("Index") == null ? null : o.GetType().GetMethod("set_" + (string)p.Attribute("Name"));
+            if (set != null) set.Invoke(o, new object[] { (int)p.Attribute("Index"), Parse(set.GetParameters()[1].ParameterType, (string)p.Attribute("Value")) });
         }
     }
 
