@@ -74,7 +74,7 @@ namespace ZenvoTia.GUI
         {
             get
             {
-                // With no font assigned, the face name reads as an empty string.
+                // With no font assigned, the font name reads as an empty string.
                 if (GUIEditBoxClass.Get_Font(Get_Edit_Box_Ptr()) != null)
                 {
                     // The font's library name sits 8 bytes into the font object, as a text block
