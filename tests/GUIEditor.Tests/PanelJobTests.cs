@@ -159,6 +159,15 @@ public class PanelJobTests
         saved.Load("Data/GUI/Menu.bui");
         Editor.Near(base_pose, saved.Find_Component("Menu.Quad_1").Bounds);
         Assert.Equal(0, ((QuadClass)saved.Find_Component("Menu.Quad_1")).Rotation);
+        bar.FrameTime = 0;
+        ed.Window.Perform_Command(new MoveCommand(new ArrayList { q }, 0.05f, 0, true));
+        Editor.F<CheckBox>(panel, "EditAnimationCheck").Checked = true;
+        Editor.Near(base_pose, q.Bounds);
+        Editor.F<RadioButton>(panel, "ManualKeyButton").Checked = true;
+        ed.Click(bar, "SetKeyButton_Click");
+        bar.FrameTime = 0.5f;
+        Assert.Equal(0.2f, q.WorldBounds.X, 3);
+        Editor.F<CheckBox>(panel, "EditAnimationCheck").Checked = false;
 
         ed.Select(q);
         ed.Form.Create_Animation_Sheet();

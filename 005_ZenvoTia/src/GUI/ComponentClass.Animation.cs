@@ -80,7 +80,7 @@ namespace ZenvoTia.GUI
         public unsafe void Set_Active_Animation(AnimationClass animation, [MarshalAs(UnmanagedType.U1)] bool children)
         {
             Set_Active(animation == null ? null : animation.Get_Animation());
-            *(float*)((byte*)Component + 1244) = 0;
+            Set_Animation_Frame(0, false);
             AnimationMode = animation != null;
             if (children)
             {
