@@ -916,6 +916,9 @@
      // The path is copied through MakeCopy so the two specs do not share one path object.
      MatchPath = val.MatchPath == null ? null : val.MatchPath.MakeCopy();
      MatchAttributeName = val.MatchAttributeName == null ? null : string.Copy(val.MatchAttributeName);
+     MatchElementName = val.MatchElementName;
+     MatchAnyText = val.MatchAnyText;
+     WholeWordOnly = val.WholeWordOnly;
    }
    
    private bool Is_Alphanumeric(char c)
