@@ -183,7 +183,7 @@ namespace DataMiner
 
 		private void FoundItemListBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (FoundItemListBox.SelectedIndex < FoundList.Count)
+			if (FoundItemListBox.SelectedIndex >= 0 && FoundItemListBox.SelectedIndex < FoundList.Count)
 			{
 				FoundEntry found = (FoundEntry) FoundList[FoundItemListBox.SelectedIndex];
 				// False means the node is no longer in the tree, for example after an edit
