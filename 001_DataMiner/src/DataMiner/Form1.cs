@@ -830,6 +830,7 @@ namespace DataMiner
 		{
 			ProgressDisplay PD;
 			bool Opened;
+			bool Analyzed = false;
 
 			//open XML files into XmlNodeClass structures
 
@@ -873,6 +874,7 @@ namespace DataMiner
 				if (MainDataMiner.Analyze_Game_Objects("DatabaseMapExport.xml", DisplayMessageList) == true)
 				{
 					StatusTextBox.Text = "GameObjectType database loaded and analyzed.";
+					Analyzed = true;
 				}
 
 				PD.MainLabel = "Resolving Variants";
@@ -894,13 +896,16 @@ namespace DataMiner
 			if (Opened == true)
 			{
 				UpdateTreeView();
+
+				GameObjectsLoaded = true;
+				SaveAllXMLFilesMI.Enabled = true;
+				ReloadDatabaseMI.Enabled = true;
 			}
 
-			GameObjectsLoaded = true;
-			SaveAllXMLFilesMI.Enabled = true;
-			ReloadDatabaseMI.Enabled = true;
-
-			StatusTextBox.Text = "GameObjectType database loaded and analyzed.";
+			if (Analyzed == true)
+			{
+				StatusTextBox.Text = "GameObjectType database loaded and analyzed.";
+			}
 
 			BringToFront();
 			Show_Analysis_Window();
@@ -1188,6 +1193,10 @@ namespace DataMiner
 			if (GameObjectTreeView.SelectedNode != null)
 			{
 				NodeTag = (TreeTagClass)GameObjectTreeView.SelectedNode.Tag;
+				if (NodeTag == null)
+				{
+					return;
+				}
 
 				if ((int)NodeTag.Node.Node_Type != (int)XmlNodeClassTypeEnum.ELEMENT)
 				{
@@ -2438,8 +2447,8 @@ namespace DataMiner
 						// at 4, giving whitespace, new element, the old whitespace, then the
 						// inherited child.
 						--i;
-						NodeTag.Node.Parent.Insert_Node(i, new_node);
-						NodeTag.Node.Parent.Insert_Node(i, white_node);
+						insert_node.Insert_Node(i, new_node);
+						insert_node.Insert_Node(i, white_node);
 
 						UpdateTreeNode(parent_tn, new_node.Parent, new_node);
 						new_node.Database.Modified = true;
@@ -2549,6 +2558,12 @@ namespace DataMiner
 
 		private void FindAllButton_Click(object sender, System.EventArgs e)
 		{
+			if (GameObjectsLoaded == false)
+			{
+				MessageBox.Show("You need to load a game object database first.", "Error");
+				return;
+			}
+
 			if (MainFindAllWindow == null)
 			{
 				MainFindAllWindow = new FindAllWindow(this);
