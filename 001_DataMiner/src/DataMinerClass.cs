@@ -785,7 +785,7 @@ internal partial class DataMinerClass
 
 		// The member-to-behavior-type table is built once and cached for later calls. Member names
 		// are lower-cased, so lookups must lower-case too. A duplicate member stops the build and
-		// leaves a partial table that stays cached.
+		// discards the partial table.
 		if(GameObjectMemberToBehaviorType == null)
 		{
 			GameObjectMemberToBehaviorType = new Hashtable();
@@ -816,6 +816,7 @@ internal partial class DataMinerClass
 							)
 						);
 
+						GameObjectMemberToBehaviorType = null;
 						return false;
 					}
 
@@ -2932,6 +2933,10 @@ internal partial class DataMinerClass
 			{
 				messages = e.ToString() + "\r\n";
 				return false;
+			}
+			finally
+			{
+				xml_reader.Close();
 			}
 
 			// Paths and values loaded are appended to existing ones; call Clear_Paths and
