@@ -533,13 +533,13 @@ public partial class XmlDatabaseClass {
             }
 
             if (Top != null) {
-                int depth = Top.Depth;
+                int depth = Top.Depth + 1;
                 // Moves to the previous sibling subtree and descends to its deepest last node.
                 // When none remains, the parent on top becomes Current.
                 if (--Top.ChildIndex >= 0) {
                     XmlNodeClass node = Top.Node.get_Node(Top.ChildIndex);
 
-                    // Post-increment, so the pushed child is given the same depth value as the
+                    // Post-increment, so the pushed child is given one more than the depth of the
                     // marker currently on top.
                     int i = depth++;
                     MarkerClass marker = new MarkerClass(node, i, node.Node_Count - 1);
@@ -620,7 +620,7 @@ public partial class XmlDatabaseClass {
             }
 
             if (Top != null) {
-                int depth = Top.Depth;
+                int depth = Top.Depth + 1;
                 if (--Top.ChildIndex >= 0) {
                     XmlNodeClass node = Top.Node[Top.ChildIndex];
 
