@@ -133,10 +133,9 @@ partial class XmlPathClass : XmlBasePathClass {
         // Steps are compared from the node upward to its ancestors; "*" accepts any name.
         for (i = Path_Step_Count - 1; i >= 0; i--) {
             if (workingNode == null) return false;
-            // A "*" step moves on to the next step without climbing to the parent, so it uses up
-            // no ancestor.
-            if (String.Compare(this[i], "*") == 0) continue;
-            if (String.Compare(this[i], workingNode.Name) != 0) return false;
+            // A "*" step accepts any name but still climbs to the parent, so it uses up one
+            // ancestor.
+            if (String.Compare(this[i], "*") != 0 && String.Compare(this[i], workingNode.Name) != 0) return false;
             workingNode = workingNode.Parent;
         }
 
@@ -167,6 +166,7 @@ partial class XmlPathClass : XmlBasePathClass {
     //==========
     public void Set_Path_From_String(string str) {
         ElementPath.Clear();
+        FromRoot = false;
         // "/a/b" is a rooted path with steps a, b; "a/b" matches wherever it occurs. An empty
         // string gives one empty step.
         if (str.StartsWith("/")) {
