@@ -405,6 +405,7 @@ namespace GUIEditor
 			foreach (Button b in FrameButtons)
 			{
 				Controls.Remove(b);
+				b.Dispose();
 			}
 			FrameButtons.Clear();
 
@@ -704,7 +705,10 @@ namespace GUIEditor
 
 			foreach (Label l in FrameLabels)
 			{
+				Font labelFont = l.Font;
 				Controls.Remove(l);
+				l.Dispose();
+				labelFont.Dispose();
 			}
 			FrameLabels.Clear();
 
