@@ -339,7 +339,13 @@ namespace GUIEditor
 			this.AnimationBars.Clear();
 
 			this.TimelinesPanel.SuspendLayout();
+			Control[] oldControls = new Control[this.TimelinesPanel.Controls.Count];
+			this.TimelinesPanel.Controls.CopyTo(oldControls, 0);
 			this.TimelinesPanel.Controls.Clear();
+			foreach (Control oc in oldControls)
+			{
+				oc.Dispose();
+			}
 
 			foreach (ZenvoTia.GUI.ComponentClass c in components)
 			{
