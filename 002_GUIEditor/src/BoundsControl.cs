@@ -268,6 +268,12 @@ namespace GUIEditor
 				EditLeft.Enabled = false;
 				EditTop.Enabled = false;
 			}
+			else
+			{
+				WorldButton.Enabled = true;
+				EditLeft.Enabled = true;
+				EditTop.Enabled = true;
+			}
 
 			Update_Edit_Boxes();
 		}
