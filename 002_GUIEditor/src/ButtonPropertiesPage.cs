@@ -749,9 +749,14 @@ namespace GUIEditor
 
 			// TextMarginX is stored as a fraction of the scene's native width, while the box shows
 			// pixels. For example, 0.01 × 1024 gives 10.24 shown. NumericUpDown throws if the
-			// value falls outside its Minimum..Maximum range, which defaults to 0..100.
-			XMargin.Value = (decimal)(GUIButton.TextMarginX * GUIButton.Get_Scene().NativeWidth);
-			YMargin.Value = (decimal)(GUIButton.TextMarginY * GUIButton.Get_Scene().NativeHeight);
+			// value falls outside its Minimum..Maximum range, which defaults to 0..100, so a
+			// larger stored margin raises the maximum first.
+			decimal marginX = (decimal)(GUIButton.TextMarginX * GUIButton.Get_Scene().NativeWidth);
+			decimal marginY = (decimal)(GUIButton.TextMarginY * GUIButton.Get_Scene().NativeHeight);
+			XMargin.Maximum = Math.Max(XMargin.Maximum, marginX);
+			YMargin.Maximum = Math.Max(YMargin.Maximum, marginY);
+			XMargin.Value = marginX;
+			YMargin.Value = marginY;
 
 			// Radio buttons in the same GroupBox clear each other. Checking one fires the handler
 			// that writes the matching flag back.
