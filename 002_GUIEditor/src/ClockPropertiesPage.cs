@@ -335,11 +335,11 @@ namespace GUIEditor
 
 		private void TextureName_TextChanged(object sender, System.EventArgs e)
 		{
-			// The clock keeps the ".tga" suffix, so a typed name without it differs from
+			// The clock keeps the ".tga" suffix, so a typed name without an extension differs from
 			// Clock.Texture and is stored with ".tga" appended, e.g. "ring" becomes "ring.tga".
 			if(Clock.Texture != this.TextureName.Text)
 			{
-				Clock.Texture = this.TextureName.Text + ".tga";
+				Clock.Texture = System.IO.Path.HasExtension(this.TextureName.Text) ? this.TextureName.Text : this.TextureName.Text + ".tga";
 				Clock.Autosize();
 
 				GUIEditorForm form = GUIEditorForm.EditorInstance;
