@@ -21,8 +21,8 @@ namespace GUIEditor
 
 			base.End (  x, y );
 
-			// Drags narrower or shorter than 0.02 scene units are dropped as accidental clicks.
-			if ( ( DraggedRectangle.Width < 0.02f ) || ( DraggedRectangle.Height < 0.02f ) )
+			// Drags both narrower and shorter than 0.02 scene units are dropped as accidental clicks.
+			if ( ( DraggedRectangle.Width < 0.02f ) && ( DraggedRectangle.Height < 0.02f ) )
 			{
 				return null;
 			}
