@@ -18,9 +18,8 @@ namespace GUIEditor
 			if(!IsDragging)
 				return null;
 			base.End(x, y);
-			// Drags under 0.02 in width or height are treated as accidental and create nothing.
-			if(this.DraggedRectangle.Width<.02f ||
-				this.DraggedRectangle.Height<.02f)
+			// Drags under 0.02 in width are treated as accidental and create nothing; height is fixed by Update.
+			if(this.DraggedRectangle.Width<.02f)
 				return null;
 			return new CreateSliderBarCommand(Document.Scene_To_Window(this.DraggedRectangle), Document.Scene);
 		}
