@@ -675,6 +675,7 @@ namespace GUIEditor
 
 		private void EditName_Validated(object sender, System.EventArgs e)
 		{
+			FontClass editedFont = CurrentFont;
 			if (CurrentFont != null)
 			{
 				CurrentFont.Name = EditName.Text;
@@ -682,7 +683,7 @@ namespace GUIEditor
 			Refresh_Fonts();
 			// Refresh_Fonts clears the selection, so the edited font is selected again. This also
 			// raises SelectedIndexChanged and reloads the controls from it.
-			FontList.SelectedItem = CurrentFont;
+			FontList.SelectedItem = editedFont;
 		}
 
 		private void FontLibraryWindow_Closed(object sender, System.EventArgs e)
@@ -757,7 +758,7 @@ namespace GUIEditor
 
 		private void ThinShadowButton_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (CurrentFont != null)
+			if (CurrentFont != null && ThinShadowButton.Checked)
 			{
 				CurrentFont.DropShadow = FontClass.DropShadowType.Thin;
 			}
@@ -765,7 +766,7 @@ namespace GUIEditor
 
 		private void ThickShadowButton_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (CurrentFont != null)
+			if (CurrentFont != null && ThickShadowButton.Checked)
 			{
 				CurrentFont.DropShadow = FontClass.DropShadowType.Thick;
 			}
