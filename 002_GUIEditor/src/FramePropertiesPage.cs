@@ -478,8 +478,8 @@ namespace GUIEditor
 
 			//  Enable autosizing etc
 			FrameClass tframe = Frame as FrameClass;
-			// The autosize and mouse controls are only enabled here and are never disabled, so
-			// they stay enabled for a later frame that is not a FrameClass.
+			// The mouse controls are only enabled here and are never disabled, so they stay
+			// enabled for a later frame that is not a FrameClass; the autosize button is disabled.
 			if ( tframe != null ) {
 				AutosizeButton.Enabled = true;
 				MouseCollisionCheck.Enabled = true;
@@ -487,6 +487,8 @@ namespace GUIEditor
 
 				MouseCollisionCheck.Checked = tframe.MouseCollision;
 				MouseEventSourceCheck.Checked = tframe.MouseEventSource;
+			} else {
+				AutosizeButton.Enabled = false;
 			}
 		}
 
