@@ -1703,7 +1703,7 @@ namespace GUIEditor
 		/// </summary>
 		private void Clear_Properties_Page()
 		{
-			foreach (IDisposable ctrl in PropertiesPage.Controls) {
+			foreach (IDisposable ctrl in new ArrayList(PropertiesPage.Controls)) {
 				if (ctrl != null) {
 					ctrl.Dispose();
 				}
@@ -2127,10 +2127,13 @@ namespace GUIEditor
 					}
 				}
 			}
-			// The current scene is closed without any prompt here. Callers that need one (File >
-			// Open) prompt before calling. Opening from the recent-files list does not prompt.
+			// File > Open prompts before calling. Otherwise closing runs Child_Closed, which
+			// prompts for an unsaved scene; a cancel there keeps the scene and opens nothing.
 			if (ActiveScene != null) {
 				ActiveScene.Close();
+				if (ActiveScene != null) {
+					return;
+				}
 			}
 			Create_GUI_Scene_From_File(filename);
 			// Recorded only after a successful open, so a file that throws on GetAttributes or on
