@@ -34,9 +34,9 @@ namespace GUIEditor
 
 		public void Dispose()
 		{
-			Child.Dispose();
-			Parent.Dispose();
-            OldParent.Dispose();
+			Child = null;
+			Parent = null;
+            OldParent = null;
 		}
 
 		public bool Add_To_Command_History()
