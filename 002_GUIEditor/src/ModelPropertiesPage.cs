@@ -377,8 +377,9 @@ namespace GUIEditor
 				{
 					// Do nothing - a user error message will be emitted when invalid assets show up in the game
 				}
+				object camera_bone = this.Model.CameraBone;
 				this.CameraBoneCombo.DataSource = this.Model.BoneNames;
-				this.CameraBoneCombo.SelectedItem = this.Model.CameraBone;
+				this.CameraBoneCombo.SelectedItem = camera_bone;
 				this.Update_Animation_List();
 				this.CameraGroup.Enabled = this.Model.HasModel;				
 			}
@@ -403,8 +404,9 @@ namespace GUIEditor
 					// not reloaded a second time.
 					this.ModelName.Text = this.Model.ModelName;
 
+					object camera_bone = this.Model.CameraBone;
 					this.CameraBoneCombo.DataSource = this.Model.BoneNames;
-					this.CameraBoneCombo.SelectedItem = this.Model.CameraBone;
+					this.CameraBoneCombo.SelectedItem = camera_bone;
 				}
 				catch ( ArgumentException )
 				{
