@@ -29,6 +29,7 @@ namespace GUIEditor
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			this.AlphaDial.Value = this.AlphaInternal;
 		}
 
 		/// <summary> 
