@@ -292,12 +292,13 @@ namespace GUIEditor
 
 		private void TextureName_TextChanged(object sender, System.EventArgs e)
 		{
-			if (Quad.Texture != this.TextureName.Text)
+			string textureName = System.IO.Path.ChangeExtension(this.TextureName.Text, ".tga");
+			if (Quad.Texture != textureName)
 			{
-				// The box holds a bare texture name, so the extension is appended. Autosize then
-				// fits the quad to the new texture, and the highlights are redrawn at the new
-				// size.
-				Quad.Texture = this.TextureName.Text + ".tga";
+				// The box may hold a bare texture name or one that already has an extension, so
+				// the extension is set to .tga. Autosize then fits the quad to the new texture,
+				// and the highlights are redrawn at the new size.
+				Quad.Texture = textureName;
 				Quad.Autosize();
 
 				GUIEditorForm appWindow = GUIEditorForm.EditorInstance;
