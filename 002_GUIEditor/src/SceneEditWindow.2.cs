@@ -416,12 +416,13 @@ namespace GUIEditor
             {
                 IsInAnimationMode = value;
                 // Setting the mode always drops the history, even when the value does not change.
-                // SaveCursor is left as is, so Saved afterwards is true only if the last save
-                // happened at cursor 0.
+                // SaveCursor is moved so that Saved afterwards keeps the value it had before.
                 if (CommandHistory != null)
                 {
+                    bool wasSaved = Saved;
                     CommandHistory.Clear();
                     CommandCursor = 0;
+                    SaveCursor = wasSaved ? 0 : -1;
                 }
             }
         }
