@@ -266,8 +266,10 @@ namespace GUIEditor
 			Scene = scene;
 
 			Point scene_pivot = Scene.Pivot;
-			// The pivot dials start with maxima of 1024 and 768, so a stored pivot beyond the
-			// current dial range would make the Value assignment throw.
+			// The pivot dial maxima follow this scene's size before the values are set, so a
+			// range left over from another scene cannot make the Value assignment throw.
+			XPivotDial.Maximum = Scene.NativeWidth;
+			YPivotDial.Maximum = Scene.NativeHeight;
 			XPivotDial.Value = scene_pivot.X;
 			YPivotDial.Value = scene_pivot.Y;
 
