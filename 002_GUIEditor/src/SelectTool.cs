@@ -30,7 +30,10 @@ namespace GUIEditor
 		public override IEditorCommand End(float x, float y)
 		{
 			if (!IsDragging)
+			{
+				IsMoveCommand = false;
 				return null;
+			}
 			
 			base.End(x, y);
 			RectangleF newRect = Document.Scene_To_Window(DraggedRectangle);
