@@ -64,8 +64,8 @@ namespace GUIEditor
 				}
 			}
 			
-			// Value must be non-null here.
-			return !this.Value.Equals (this.OldValue);
+			// Value may be null here.
+			return !Object.Equals (this.Value, this.OldValue);
 		}
 
 		public bool Affects_Structure ()
