@@ -183,7 +183,10 @@ namespace GUIEditor
 		public void Refresh_Key_Frame_Display ()
 		{
 			foreach (System.Windows.Forms.Button button in this.FrameButtons)
+			{
 				this.Controls.Remove (button);
+				button.Dispose ();
+			}
 			this.FrameButtons.Clear ();
 
 			// A null result means this property has no key frames; the old buttons are already
