@@ -345,6 +345,10 @@ namespace GUIEditor
 			{
 				NameError.SetError(EditStateName,"You must provide a name for this state.");
 				EditStateName.SelectAll();
+				if (OriginalState != null)
+				{
+					Scriptable.Add_State(OriginalState);
+				}
 				return;
 			}
 
@@ -356,6 +360,10 @@ namespace GUIEditor
 			{
 				NameError.SetError(EditStateName,exp.Message);
 				EditStateName.SelectAll();
+				if (OriginalState != null)
+				{
+					Scriptable.Add_State(OriginalState);
+				}
 				return;
 			}
 
@@ -365,6 +373,10 @@ namespace GUIEditor
 			{
 				NameError.SetError(EditStateName,"Another state with this name already exists.");
 				EditStateName.SelectAll();
+				if (OriginalState != null)
+				{
+					Scriptable.Add_State(OriginalState);
+				}
 				return;
 			}
 
