@@ -120,9 +120,8 @@ public class BreakpointClass {
 	// Change the line number of the breakpoint
 	public void Change_Line( int connection_id, int new_line )
 	{
-		// The guard checks the stored connection, but the remove and add go to the connection
-		// passed in.
-		if( ConnectionID != -1 )
+		// The remove goes to the stored connection and the add goes to the connection passed in.
+		if( ConnectionID != -1 || connection_id != -1 )
 		{
 			unsafe
 			{
@@ -138,12 +137,14 @@ public class BreakpointClass {
 					
 					// Remove before add, and use the old Line for the remove. Line is only
 					// overwritten after the native calls, so that order must be kept.
-					MainModule.luadNET_RemoveBreakpoint( MainModule.DebuggerHandle, connection_id, referenceId, -1, name, Line );
+					if( ConnectionID != -1 )
+						MainModule.luadNET_RemoveBreakpoint( MainModule.DebuggerHandle, ConnectionID, referenceId, -1, name, Line );
 
 					if( GlobalBreakpoint )	{ referenceId = -1; }
 					else					{ referenceId = ScriptTracker.ScriptID; }
 
-					MainModule.luadNET_AddBreakpoint( MainModule.DebuggerHandle, connection_id, referenceId, -1, name, new_line, 0 );
+					if( connection_id != -1 )
+						MainModule.luadNET_AddBreakpoint( MainModule.DebuggerHandle, connection_id, referenceId, -1, name, new_line, 0 );
 
 					// We must free the memory holding this string now as we are passing native pointers to it around
 					System.IntPtr tmp = new System.IntPtr( name );
