@@ -189,12 +189,13 @@ public partial class SourceFileClass
 	// Accept the text the user has edited the source file with
 	public bool Accept_Edited_Text( string new_text )
 	{
-		// Every accepted change stores the text it replaces. Revert therefore restores the text
-		// from just before the latest accepted change.
+		// The first accepted change after a load or save stores the text it replaces. Revert
+		// therefore restores the text from the last load or save.
 		if( !SourceText.Equals( new_text ) )
 		{
+			if( !Modified )
+				UnmodifiedSourceText = SourceText;
 			Modified = true;
-			UnmodifiedSourceText = SourceText;
 			SourceText = new_text;
 
 			return true;
@@ -267,7 +268,7 @@ public partial class SourceFileClass
 
 			// A file cached as read-only is asked again before refusing, because it may have
 			// become writable since it was loaded.
-			if( ReadOnly )
+			if( ReadOnly && string.Compare( filename, Filename, true ) == 0 )
 			{
 				ReadOnly = MainModule.luadNET_IsLocalReadOnly( Filename );
 				
