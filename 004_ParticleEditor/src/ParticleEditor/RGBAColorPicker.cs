@@ -349,6 +349,8 @@ namespace ParticleEditor
             g.DrawEllipse(new Pen(Color.White), x - 3, y - 3, 6, 6);
             g.DrawEllipse(new Pen(Color.Black), x - 4, y - 4, 8, 8);
             g.DrawEllipse(new Pen(Color.White), x - 5, y - 5, 10, 10);
+            img.Dispose();
+            g.Dispose();
             NativeImaging.delete(ptr);
         }
 
