@@ -598,6 +598,11 @@ namespace ParticleEditor {
 			grid_col = (int)((float)((float)mouse_pos_panel.X / u));
 			grid_row = (int)((float)((float)mouse_pos_panel.Y / v));
 
+			if (CurrentImage == null)
+				{
+				return;
+				}
+
 			// Integer division of the image size: a 100-pixel texture on a 16x16 grid gives
 			// 6-pixel cells, so DU is 0.06 rather than 0.0625 and cells after the first shift
 			// left.
@@ -620,6 +625,7 @@ namespace ParticleEditor {
 
 		public void Update_Slots(int sel_index)
 			{
+			SlotsListBox.SelectedIndexChanged -= new System.EventHandler(SlotsListBox_SelectedIndexChanged);
 			SlotsListBox.Items.Clear();
 			TexCoord slot;
 			int count;
@@ -633,6 +639,7 @@ namespace ParticleEditor {
 
 			// Setting SelectedIndex raises SelectedIndexChanged, which loads that slot into the
 			// numeric boxes and sets CurrentSlot.
+			SlotsListBox.SelectedIndexChanged += new System.EventHandler(SlotsListBox_SelectedIndexChanged);
 			SlotsListBox.SelectedIndex = sel_index;
 
 			// At least one slot is kept, because deleting the last one would leave CurrentSlot
