@@ -751,7 +751,7 @@ namespace ZenvoTia
 			/// <summary>
 			/// The first entry is always "(none)". Animation files named ModelName_*.ala are
 			/// searched first under Data\Art\Models and then under ..\Art\Models, both relative to
-			/// the working directory. Either search throws if its directory does not exist.
+			/// the working directory. A missing Data\Art\Models is skipped; the second search throws if its directory does not exist.
 			/// </summary>
 			public System.Collections.ArrayList AnimationList
 			{
@@ -763,7 +763,7 @@ namespace ZenvoTia
 					{
 						return animations;
 					}
-					string[] files = System.IO.Directory.GetFiles("Data\\Art\\Models", ModelName + "_*.ala");
+					string[] files = System.IO.Directory.Exists("Data\\Art\\Models") ? System.IO.Directory.GetFiles("Data\\Art\\Models", ModelName + "_*.ala") : new string[0];
 					if (files.Length == 0)
 					{
 						files = System.IO.Directory.GetFiles("..\\Art\\Models", ModelName + "_*.ala");
