@@ -94,8 +94,12 @@ namespace GUIEditor
 
 			// Margins are stored as fractions of the scene's native size and shown in pixels, as
 			// on the button page.
-			XMargin.Value = (decimal)(EditBox.TextMarginX * EditBox.Get_Scene().NativeWidth);
-			YMargin.Value = (decimal)(EditBox.TextMarginY * EditBox.Get_Scene().NativeHeight);
+			decimal marginX = (decimal)(EditBox.TextMarginX * EditBox.Get_Scene().NativeWidth);
+			decimal marginY = (decimal)(EditBox.TextMarginY * EditBox.Get_Scene().NativeHeight);
+			XMargin.Maximum = Math.Max(XMargin.Maximum, marginX);
+			YMargin.Maximum = Math.Max(YMargin.Maximum, marginY);
+			XMargin.Value = marginX;
+			YMargin.Value = marginY;
 
 			MultilineCheck.Checked = EditBox.Multiline;
 			MouseCollisionCheck.Checked = EditBox.MouseCollision;
