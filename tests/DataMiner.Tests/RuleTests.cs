@@ -101,6 +101,10 @@ public class RuleTests
 		Assert.Equal(3, Count(rooted, miner[0]));
 		Assert.Equal(3, Count(anywhere, miner[0]));
 		Assert.Equal(2, Count(star, miner[1]));
+
+		star.Set_Path_From_String("/Units/*/Health");
+		rooted.Set_Path_From_String("Health");
+		Assert.True(star.Matches(unit_health) && rooted.Matches(building_health));
 	}
 
 	[Fact]

@@ -41,6 +41,13 @@ public class FileJobTests
         ed.Click(ed.Form, "FileOpenItem_Click");
         Assert.Equal(new[] { "Quad_1", "Quad_2" }, Children(ed));
         Assert.Equal(new[] { file }, File.ReadAllLines("GUIEditorSettings.buc").Where(l => l != ""));
+        SceneEditWindow opened = ed.Window;
+        ed.Quad(0.5f, 0.5f);
+        Editor.Answer(Editor.Press("Cancel"));
+        Item(ed, "RecentFilesItem").MenuItems[0].PerformClick();
+        Assert.Same(opened, ed.Window);
+        Assert.Single(ed.Form.MdiChildren);
+        Editor.Answer(Editor.Press("No"));
         ed.Window.Close();
         Item(ed, "RecentFilesItem").MenuItems[0].PerformClick();
         Assert.Equal(file, ed.Window.Filename);

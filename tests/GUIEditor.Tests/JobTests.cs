@@ -44,6 +44,7 @@ public class JobTests
         Assert.Empty(ed.Scene.Get_Children());
         for (int i = 0; i < tools.Length; i++) ed.Window.Redo();
         Assert.Equal(tools.Length, ed.Scene.Get_Children().Count);
+        Assert.IsType<LineClass>(ed.Draw("LineToolButton", new RectangleF(0.1f, 0.5f, 0.3f, 0f)));
     }
 
     [Fact]

@@ -112,6 +112,15 @@ public class PanelJobTests
         });
         ed.Click(page, "EditStateButton_Click");
         Assert.Equal(new[] { "Busy", "Idle" }, s.Get_States().Cast<StateClass>().Select(x => x.Name).OrderBy(n => n));
+        states.SelectedItem = "Busy";
+        Editor.Answer(d => {
+            Editor.F<TextBox>(d, "EditStateName").Text = "";
+            Editor.Call(d, "EditStateName_Validated", null, EventArgs.Empty);
+            Editor.Call(d, "OK_Click", null, EventArgs.Empty);
+            Editor.Call(d, "Cancel_Click", null, EventArgs.Empty);
+        });
+        ed.Click(page, "EditStateButton_Click");
+        Assert.Equal(new[] { "Busy", "Idle" }, s.Get_States().Cast<StateClass>().Select(x => x.Name).OrderBy(n => n));
         states.SelectedItem = "Idle";
         ed.Click(page, "RemoveStateButton_Click");
         Assert.Equal(new[] { "Busy" }, states.Items.Cast<string>());
@@ -127,6 +136,7 @@ public class PanelJobTests
         Editor.F<CheckBox>(panel, "EditAnimationCheck").Checked = true;
         ed.Click(panel, "AddAnimationButton_Click");
         Assert.True(ed.Window.AnimationMode);
+        Assert.False(ed.Window.Saved);
 
         AnimationBar bar = panel.AnimationBar;
         Editor.F<RadioButton>(panel, "ManualKeyButton").Checked = true;

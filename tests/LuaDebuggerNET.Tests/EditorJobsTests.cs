@@ -66,6 +66,10 @@ public class EditorJobsTests : IDisposable
 		Call("Do_Save");
 		Assert.Equal("-- new\n" + Good, File.ReadAllText(Path.Combine(Dir, "good.lua")));
 		Assert.False(File_Of_View.Is_Modified);
+		File_Of_View.Accept_Edited_Text("-- one\n" + Good);
+		File_Of_View.Accept_Edited_Text("-- two\n" + Good);
+		File_Of_View.Revert_Text();
+		Assert.Equal("-- new\n" + Good, File_Of_View.Source_Text);
 		Call("Do_Close_All");
 		Assert.Equal(0, Get<TabControl>("SourceTabControl").TabCount);
 	}
