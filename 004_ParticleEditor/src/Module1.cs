@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector2 *alf(Vector2 *self)
+    internal static unsafe Vector2 *InitVector2(Vector2 *self)
     {
         float* dst = (float*)self;
         dst[0] = 0f;
@@ -74,7 +74,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector2 *alf(Vector2 *self, float x, float y)
+    internal static unsafe Vector2 *InitVector2(Vector2 *self, float x, float y)
     {
         float* dst = (float*)self;
         dst[0] = x;
@@ -85,7 +85,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector2 *alf(Vector2 *self, Vector2 *that)
+    internal static unsafe Vector2 *InitVector2(Vector2 *self, Vector2 *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector2 *alg(Vector2 *self, Vector2 *that)
+    internal static unsafe Vector2 *CopyVector2(Vector2 *self, Vector2 *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -109,7 +109,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *alh(Vector3 *self)
+    internal static unsafe Vector3 *InitVector3(Vector3 *self)
     {
 
         return self;
@@ -117,7 +117,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *alh(Vector3 *self, Vector3 *that)
+    internal static unsafe Vector3 *InitVector3(Vector3 *self, Vector3 *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *alh(Vector3 *self, float _x, float _y, float _z)
+    internal static unsafe Vector3 *InitVector3(Vector3 *self, float _x, float _y, float _z)
     {
         float* dst = (float*)self;
         dst[0] = _x;
@@ -142,7 +142,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *ali(Vector3 *self, Vector3 *that)
+    internal static unsafe Vector3 *CopyVector3(Vector3 *self, Vector3 *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -155,7 +155,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe float *alj(Vector3 *self, int i)
+    internal static unsafe float *Vector3Component(Vector3 *self, int i)
     {
 
         // No bounds check: i is meant to be 0 to 2 here and 0 to 3 for Vector4, and any other
@@ -165,7 +165,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe float *bsw(Vector3 *self, int i)
+    internal static unsafe float *Vector3ComponentPointer(Vector3 *self, int i)
     {
 
         return (float*)((byte*)self + i * 4);
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe bool alk(Vector3 *self, Vector3 *rval)
+    internal static unsafe bool Vector3Equals(Vector3 *self, Vector3 *rval)
     {
         float* left = (float*)self;
         float* right = (float*)rval;
@@ -189,7 +189,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe bool all(Vector3 *self, Vector3 *rval)
+    internal static unsafe bool Vector3NotEquals(Vector3 *self, Vector3 *rval)
     {
         float* left = (float*)self;
         float* right = (float*)rval;
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *alm(Vector3 *self, Vector3 *result, Vector3 *rval)
+    internal static unsafe Vector3 *Vector3Difference(Vector3 *self, Vector3 *result, Vector3 *rval)
     {
         float* dst = (float*)result;
         float* left = (float*)self;
@@ -221,7 +221,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3 *aln(Vector3 *self, Vector3 *result, Vector3 *rval)
+    internal static unsafe Vector3 *Vector3Sum(Vector3 *self, Vector3 *result, Vector3 *rval)
     {
         float* dst = (float*)result;
         float* left = (float*)self;
@@ -239,7 +239,7 @@ internal unsafe partial class Module1
     /// Scales self in place as well as writing the product into result, so the caller's vector
     /// changes too.
     /// </summary>
-    internal static unsafe Vector3 *alo(Vector3 *self, Vector3 *result, float scalar)
+    internal static unsafe Vector3 *ScaleVector3(Vector3 *self, Vector3 *result, float scalar)
     {
         float* src = (float*)self;
         float* dst = (float*)result;
@@ -260,7 +260,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void alp(Vector3 *self, Vector3 *other, Vector3 *result)
+    internal static unsafe void AddVector3(Vector3 *self, Vector3 *other, Vector3 *result)
     {
         float* left = (float*)self;
         float* right = (float*)other;
@@ -271,7 +271,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void alq(Vector3 *self, Vector3 *other, Vector3 *result)
+    internal static unsafe void SubtractVector3(Vector3 *self, Vector3 *other, Vector3 *result)
     {
         float* left = (float*)self;
         float* right = (float*)other;
@@ -283,10 +283,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Keeps the smaller value in each component, which grows the lower corner of a box; als below
+    /// Keeps the smaller value in each component, which grows the lower corner of a box; UpdateVector3Max below
     /// is the same with the larger value.
     /// </summary>
-    internal static unsafe void alr(Vector3 *self, Vector3 *v)
+    internal static unsafe void UpdateVector3Min(Vector3 *self, Vector3 *v)
     {
         float* dst = (float*)self;
         float* src = (float*)v;
@@ -299,7 +299,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void als(Vector3 *self, Vector3 *v)
+    internal static unsafe void UpdateVector3Max(Vector3 *self, Vector3 *v)
     {
         float* dst = (float*)self;
         float* src = (float*)v;
@@ -317,7 +317,7 @@ internal unsafe partial class Module1
     /// same slots. Hue is in degrees; a hue of 360 or more has 360 taken off once, so values of 720
     /// or more, or below 0, give sectors outside 0 to 5 and fall into the default case.
     /// </summary>
-    internal static unsafe void alt(Vector3 *self)
+    internal static unsafe void ConvertHsvToRgb(Vector3 *self)
     {
         float* x = (float*)self;
         float* y = (float*)((byte*)self + 4);
@@ -448,7 +448,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector4 *amt(Vector4 *self)
+    internal static unsafe Vector4 *InitVector4(Vector4 *self)
     {
 
         return self;
@@ -456,21 +456,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector4 *amt(Vector4 *self, Vector4 *that)
-    {
-        float* dst = (float*)self;
-        float* src = (float*)that;
-        dst[0] = src[0];
-        dst[1] = src[1];
-        dst[2] = src[2];
-        dst[3] = src[3];
-
-        return self;
-
-
-    }
-
-    internal static unsafe Vector4 *amu(Vector4 *self, Vector4 *that)
+    internal static unsafe Vector4 *InitVector4(Vector4 *self, Vector4 *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -484,7 +470,21 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void amv(Vector4 *self, float x, float y, float z, float w)
+    internal static unsafe Vector4 *CopyVector4(Vector4 *self, Vector4 *that)
+    {
+        float* dst = (float*)self;
+        float* src = (float*)that;
+        dst[0] = src[0];
+        dst[1] = src[1];
+        dst[2] = src[2];
+        dst[3] = src[3];
+
+        return self;
+
+
+    }
+
+    internal static unsafe void SetVector4Components(Vector4 *self, float x, float y, float z, float w)
     {
         float* dst = (float*)self;
         dst[0] = x;
@@ -495,7 +495,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe float *amw(Vector4 *self, int i)
+    internal static unsafe float *Vector4Component(Vector4 *self, int i)
     {
 
         return (float*)((byte*)self + i * 4);
@@ -503,7 +503,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe float *bsx(Vector4 *self, int i)
+    internal static unsafe float *Vector4ComponentPointer(Vector4 *self, int i)
     {
 
         return (float*)((byte*)self + i * 4);
@@ -511,7 +511,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe bool amx(Vector4 *self, Vector4 *other)
+    internal static unsafe bool Vector4Equals(Vector4 *self, Vector4 *other)
     {
         float* left = (float*)self;
         float* right = (float*)other;
@@ -527,11 +527,11 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe bool amy(Vector4 *self, Vector4 *other)
+    internal static unsafe bool Vector4NotEquals(Vector4 *self, Vector4 *other)
     {
 
 
-        return (byte)(!amx(self, other) ? 1 : 0) != 0;
+        return (byte)(!Vector4Equals(self, other) ? 1 : 0) != 0;
 
 
     }
@@ -919,7 +919,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector3i *aop(Vector3i *self, Vector3i *that)
+    internal static unsafe Vector3i *CopyVector3i(Vector3i *self, Vector3i *that)
     {
         int* dst = (int*)self;
         int* src = (int*)that;
@@ -932,7 +932,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void aoq(Vector3i *self, Vector3i *that)
+    internal static unsafe void SetVector3i(Vector3i *self, Vector3i *that)
     {
         int* dst = (int*)self;
         int* src = (int*)that;
@@ -943,7 +943,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector4i *aor(Vector4i *self)
+    internal static unsafe Vector4i *InitVector4i(Vector4i *self)
     {
 
         return self;
@@ -951,7 +951,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Vector4i *aor(Vector4i *self, Vector4i *that)
+    internal static unsafe Vector4i *InitVector4i(Vector4i *self, Vector4i *that)
     {
         int* dst = (int*)self;
         int* src = (int*)that;
@@ -965,7 +965,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void aos(Vector4i *self, Vector4i *that)
+    internal static unsafe void SetVector4i(Vector4i *self, Vector4i *that)
     {
         int* dst = (int*)self;
         int* src = (int*)that;

@@ -90,7 +90,7 @@ public static unsafe class NativeImaging
                 color.x = hue;
                 color.y = (float)x / width;
                 color.z = (float)(height - y) / height;
-                Module1.alt(&color);
+                Module1.ConvertHsvToRgb(&color);
                 pixels[(y - top) * (right - left) + (x - left)] = 0xff000000u | (uint)((int)(color.x * 255) << 16 | (int)(color.y * 255) << 8 | (int)(color.z * 255));
             }
         return pixels;

@@ -20,8 +20,8 @@ internal unsafe partial class Module1
     {
         self->min = *p0;
         self->max = *p0;
-        alr(&self->min, p1);
-        als(&self->max, p1);
+        UpdateVector3Min(&self->min, p1);
+        UpdateVector3Max(&self->max, p1);
     }
 
     internal static void bmb(RefCountClass* self) { RefCountClass.AddRef(self); }
