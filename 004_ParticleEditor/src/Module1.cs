@@ -27,7 +27,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static float ala(float val)
+    internal static float SquareRoot(float val)
     {
         float sqrt = (float)Math.Sqrt(val);
 
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static float alb(float val)
+    internal static float Sine(float val)
     {
         float result = blu(val);
 
@@ -45,7 +45,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static float alc(float val)
+    internal static float Cosine(float val)
     {
         float result = blt(val);
 
@@ -54,7 +54,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static float ale(float val)
+    internal static float Floor(float val)
     {
         float floor = (float)Math.Floor(val);
 
@@ -536,16 +536,16 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Mat3DClass *amz(Mat3DClass *self, Mat3DClass *that)
+    internal static unsafe Mat3DClass *InitMat3D(Mat3DClass *self, Mat3DClass *that)
     {
-        anf(self, that);
+        CopyMat3D(self, that);
 
         return self;
 
 
     }
 
-    internal static unsafe Mat3DClass *amz(Mat3DClass *self, bool identity)
+    internal static unsafe Mat3DClass *InitMat3D(Mat3DClass *self, bool identity)
     {
         // Builds the identity in a 3-row by 4-column layout, so translation sits at 3, 7 and 11.
         // The identity argument is not checked, so this always yields the identity.
@@ -568,27 +568,27 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void ana(Mat3DClass *self, float angle)
+    internal static unsafe void RotateMat3DAboutZ(Mat3DClass *self, float angle)
     {
         float s = blu(angle);
         float c = blt(angle);
-        ana(self, s, c);
+        RotateMat3DAboutZ(self, s, c);
 
     }
 
-    internal static unsafe void anb(Mat3DClass *self, Vector3 *t)
+    internal static unsafe void TranslateMat3D(Mat3DClass *self, Vector3 *t)
     {
         float* v = (float*)t;
-        anb(self, v[0], v[1], v[2]);
+        TranslateMat3D(self, v[0], v[1], v[2]);
     }
 
-    internal static unsafe void anc(Mat3DClass *self, Vector3 *scale)
+    internal static unsafe void ScaleMat3D(Mat3DClass *self, Vector3 *scale)
     {
         float* v = (float*)scale;
-        anc(self, v[0], v[1], v[2]);
+        ScaleMat3D(self, v[0], v[1], v[2]);
     }
 
-    internal static unsafe void ane(Mat3DClass *self)
+    internal static unsafe void MakeMat3DIdentity(Mat3DClass *self)
     {
         float* m = (float*)self;
         m[0] = 1f;
@@ -607,7 +607,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void anf(Mat3DClass *self, Mat3DClass *that)
+    internal static unsafe void CopyMat3D(Mat3DClass *self, Mat3DClass *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -623,7 +623,7 @@ internal unsafe partial class Module1
     /// Rotates the first two columns of each of the three rows by the given sine and cosine; the
     /// translation column at 3, 7 and 11 and the third column stay as they are.
     /// </summary>
-    internal static unsafe void ana(Mat3DClass *self, float s, float c)
+    internal static unsafe void RotateMat3DAboutZ(Mat3DClass *self, float s, float c)
     {
         float* m = (float*)self;
         for (int row = 0; row < 3; row++)
@@ -640,7 +640,7 @@ internal unsafe partial class Module1
     /// Scales column 0 by s1, column 1 by s2 and column 2 by s3 in every row, leaving the
     /// translation column unchanged.
     /// </summary>
-    internal static unsafe void anc(Mat3DClass *self, float s1, float s2, float s3)
+    internal static unsafe void ScaleMat3D(Mat3DClass *self, float s1, float s2, float s3)
     {
         float* m = (float*)self;
         m[0] = m[0] * s1;
@@ -657,10 +657,10 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Moves the translation through the current rotation and scale: each of entries 3, 7 and 11
-    /// gains its row's dot product with (x, y, z). This means the call order with ana and anc
+    /// gains its row's dot product with (x, y, z). This means the call order with RotateMat3DAboutZ and ScaleMat3D
     /// matters.
     /// </summary>
-    internal static unsafe void anb(Mat3DClass *self, float x, float y, float z)
+    internal static unsafe void TranslateMat3D(Mat3DClass *self, float x, float y, float z)
     {
         float* m = (float*)self;
         m[3] = m[1] * y + m[0] * x + m[2] * z + m[3];
@@ -669,7 +669,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void ang(Mat3DClass *self, Vector3 *set_trans)
+    internal static unsafe void GetMat3DTranslation(Mat3DClass *self, Vector3 *set_trans)
     {
         float* m = (float*)self;
         float* v = (float*)set_trans;
@@ -680,7 +680,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe void anh(Mat3DClass *self, Vector3 *trans)
+    internal static unsafe void SetMat3DTranslation(Mat3DClass *self, Vector3 *trans)
     {
         float* m = (float*)self;
         float* v = (float*)trans;
@@ -694,7 +694,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Copies rhs into self and then into result, so both hold the same six floats afterwards.
     /// </summary>
-    internal static unsafe Box3Class *ani(Box3Class *self, Box3Class *result, Box3Class *rhs)
+    internal static unsafe Box3Class *CopyBox3(Box3Class *self, Box3Class *result, Box3Class *rhs)
     {
         float* box = (float*)self;
         float* src = (float*)rhs;
@@ -719,7 +719,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Box3Class *anj(Box3Class *self, Box3Class *that)
+    internal static unsafe Box3Class *InitBox3(Box3Class *self, Box3Class *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
@@ -735,7 +735,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Box3Class *anj(Box3Class *self)
+    internal static unsafe Box3Class *InitBox3(Box3Class *self)
     {
 
         return self;
@@ -743,7 +743,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Box3Class *anj(Box3Class *self, Vector3 *p0, Vector3 *p1)
+    internal static unsafe Box3Class *InitBox3(Box3Class *self, Vector3 *p0, Vector3 *p1)
     {
         ank(self, p0, p1);
 
@@ -1005,16 +1005,16 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Mat4Class *aox(Mat4Class *self, Mat4Class *that)
+    internal static unsafe Mat4Class *InitMat4(Mat4Class *self, Mat4Class *that)
     {
-        aoy(self, that);
+        CopyMat4(self, that);
 
         return self;
 
 
     }
 
-    internal static unsafe void aoy(Mat4Class *self, Mat4Class *that)
+    internal static unsafe void CopyMat4(Mat4Class *self, Mat4Class *that)
     {
         float* dst = (float*)self;
         float* src = (float*)that;
