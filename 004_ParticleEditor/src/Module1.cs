@@ -412,7 +412,7 @@ internal unsafe partial class Module1
     }
 
 
-    internal static unsafe std._Iterator_base *ama(std._Iterator_base *self)
+    internal static unsafe std._Iterator_base *InitIteratorBase(std._Iterator_base *self)
     {
         *(int*)self = 0;
 
@@ -421,17 +421,17 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe sbyte *amd(std.logic_error *self)
+    internal static unsafe sbyte *GetLogicErrorMessage(std.logic_error *self)
     {
 
-        // The message is read from the object at offset 12 inside the exception; aml uses the same
+        // The message is read from the object at offset 12 inside the exception; GetRuntimeErrorMessage uses the same
         // offset.
         return bly((std.dx*)((byte*)self + 12));
 
 
     }
 
-    internal static unsafe sbyte *aml(std.runtime_error *self)
+    internal static unsafe sbyte *GetRuntimeErrorMessage(std.runtime_error *self)
     {
 
         return bly((std.dx*)((byte*)self + 12));
@@ -439,7 +439,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe alFlags *ams(alFlags *self, alFlags *that)
+    internal static unsafe alFlags *CopyFlags(alFlags *self, alFlags *that)
     {
         *(int*)self = *(int*)that;
 
@@ -752,7 +752,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe GenericMultiLinkedListIterator *anm(GenericMultiLinkedListIterator *self, GenericMultiLinkedListIterator *that)
+    internal static unsafe GenericMultiLinkedListIterator *CopyMultiLinkedListIterator(GenericMultiLinkedListIterator *self, GenericMultiLinkedListIterator *that)
     {
         int* dst = (int*)self;
         int* src = (int*)that;
@@ -830,7 +830,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe Box3Class *aoe(alRenderable *self)
+    internal static unsafe Box3Class *GetRenderableBox(alRenderable *self)
     {
         // self points 16 bytes into a larger object; going back 16 bytes gives the start of that
         // object for bmj. The box is then read from offset 112 of self.
@@ -910,7 +910,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe alColor *aon(alColor *self, alColor *that)
+    internal static unsafe alColor *CopyColor(alColor *self, alColor *that)
     {
         *(int*)self = *(int*)that;
 
@@ -977,14 +977,14 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe alPGPSpawner *aot(alPGParticle *self)
+    internal static unsafe alPGPSpawner *GetParticleSpawner(alPGParticle *self)
     {
         return (alPGPSpawner*)*(uint*)((byte*)self + 44);
 
 
     }
 
-    internal static unsafe alPGPBuffer *aou(alPGParticle *self)
+    internal static unsafe alPGPBuffer *GetParticleBuffer(alPGParticle *self)
     {
         return (alPGPBuffer*)*(uint*)((byte*)self + 40);
 
@@ -1026,7 +1026,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe int apd(alPGParticleGroup *self)
+    internal static unsafe int ParticleGroupParticleCount(alPGParticleGroup *self)
     {
         // Reads two pointers at offsets 700 and 704 and treats the byte span between them as a run
         // of 4-byte elements. Example: 40 bytes between them gives a count of 10. A null first
@@ -1055,14 +1055,14 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe alLightFieldSource *apf(alPGParticleGroup *self)
+    internal static unsafe alLightFieldSource *GetParticleGroupLightFieldSource(alPGParticleGroup *self)
     {
         return (alLightFieldSource*)*(uint*)((byte*)self + 804);
 
 
     }
 
-    internal static unsafe alPrimVertex *aph(alPrimVertex *self, alPrimVertex *source)
+    internal static unsafe alPrimVertex *CopyPrimVertex(alPrimVertex *self, alPrimVertex *source)
     {
         float* dst = (float*)self;
         float* src = (float*)source;
@@ -1078,7 +1078,7 @@ internal unsafe partial class Module1
 
     }
 
-    internal static unsafe alLitVertex *apj(alLitVertex *self, alLitVertex *source)
+    internal static unsafe alLitVertex *CopyLitVertex(alLitVertex *self, alLitVertex *source)
     {
         float* dst = (float*)self;
         float* src = (float*)source;
