@@ -106,7 +106,7 @@ internal partial class Module1
     /// Initialises a holder. Any previous content is overwritten, not released. A null mesh is
     /// stored as zero without a reference.
     /// </summary>
-    internal static unsafe ga* InitMeshPointer(ga* holder, alMesh* mesh)
+    internal static unsafe MeshPointer* InitMeshPointer(MeshPointer* holder, alMesh* mesh)
     {
         *(int*)holder = (int)mesh;
         if (mesh != null)
@@ -120,7 +120,7 @@ internal partial class Module1
     /// Releases only a non-null pointer. The holder keeps the old value afterwards, so it must not
     /// be released twice.
     /// </summary>
-    internal static unsafe void ReleaseMeshPointer(ga* holder)
+    internal static unsafe void ReleaseMeshPointer(MeshPointer* holder)
     {
         uint pointer;
         pointer = (uint)*(int*)holder;
@@ -130,12 +130,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alMesh* GetMesh(ga* holder)
+    internal static unsafe alMesh* GetMesh(MeshPointer* holder)
     {
         return (alMesh*)*(uint*)holder;
     }
 
-    internal static unsafe void ReleaseShaderInstancePointer(em* holder)
+    internal static unsafe void ReleaseShaderInstancePointer(ShaderInstancePointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -145,12 +145,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alShaderInstance* GetShaderInstance(em* holder)
+    internal static unsafe alShaderInstance* GetShaderInstance(ShaderInstancePointer* holder)
     {
         return (alShaderInstance*)*(uint*)holder;
     }
 
-    internal static unsafe alShaderInstance* DereferenceShaderInstance(em* holder)
+    internal static unsafe alShaderInstance* DereferenceShaderInstance(ShaderInstancePointer* holder)
     {
         return (alShaderInstance*)*(uint*)holder;
     }
@@ -160,7 +160,7 @@ internal partial class Module1
     /// could drop the last reference and leave a dangling pointer. The old reference is released
     /// before the new one is stored and added, so the holder never counts twice.
     /// </summary>
-    internal static unsafe em* AssignShaderInstance(em* holder, alShaderInstance* instance)
+    internal static unsafe ShaderInstancePointer* AssignShaderInstance(ShaderInstancePointer* holder, alShaderInstance* instance)
     {
         uint current;
         current = *(uint*)holder;
@@ -179,12 +179,12 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe alPGPBuffer* GetPGPBuffer(gl* holder)
+    internal static unsafe alPGPBuffer* GetPGPBuffer(PGPBufferPointer* holder)
     {
         return (alPGPBuffer*)*(uint*)holder;
     }
 
-    internal static unsafe void ReleaseRenderableMeshPointer(gm* holder)
+    internal static unsafe void ReleaseRenderableMeshPointer(RenderableMeshPointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -194,17 +194,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alRenderableMesh* GetRenderableMesh(gm* holder)
+    internal static unsafe alRenderableMesh* GetRenderableMesh(RenderableMeshPointer* holder)
     {
         return (alRenderableMesh*)*(uint*)holder;
     }
 
-    internal static unsafe alRenderableMesh* DereferenceRenderableMesh(gm* holder)
+    internal static unsafe alRenderableMesh* DereferenceRenderableMesh(RenderableMeshPointer* holder)
     {
         return (alRenderableMesh*)*(uint*)holder;
     }
 
-    internal static unsafe gm* AssignRenderableMesh(gm* holder, alRenderableMesh* mesh)
+    internal static unsafe RenderableMeshPointer* AssignRenderableMesh(RenderableMeshPointer* holder, alRenderableMesh* mesh)
     {
         uint current;
         current = *(uint*)holder;
@@ -223,7 +223,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe void ReleaseTexturePointer(gu* holder)
+    internal static unsafe void ReleaseTexturePointer(TexturePointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -233,12 +233,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alTexture* GetTexture(gu* holder)
+    internal static unsafe alTexture* GetTexture(TexturePointer* holder)
     {
         return (alTexture*)*(uint*)holder;
     }
 
-    internal static unsafe gu* AssignTexture(gu* holder, alTexture* texture)
+    internal static unsafe TexturePointer* AssignTexture(TexturePointer* holder, alTexture* texture)
     {
         uint current;
         current = *(uint*)holder;
@@ -258,12 +258,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool TexturePointerEquals(gu* holder, alTexture* texture)
+    internal static unsafe bool TexturePointerEquals(TexturePointer* holder, alTexture* texture)
     {
         return *(uint*)holder == (uint)texture;
     }
 
-    internal static unsafe alPGPSpawner* GetSpawner(gz* holder)
+    internal static unsafe alPGPSpawner* GetSpawner(SpawnerPointer* holder)
     {
         return (alPGPSpawner*)*(uint*)holder;
     }
@@ -284,7 +284,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal static unsafe alLightFieldSource* GetLightFieldSource(hi* holder)
+    internal static unsafe alLightFieldSource* GetLightFieldSource(LightFieldSourcePointer* holder)
     {
         return (alLightFieldSource*)*(uint*)holder;
     }
@@ -293,7 +293,7 @@ internal partial class Module1
     /// The target is overwritten without releasing what it held, so this only suits an
     /// uninitialised holder. Use AssignParticleGroup for a live one.
     /// </summary>
-    internal static unsafe ev* CopyParticleGroupPointer(ev* target, ev* source)
+    internal static unsafe ParticleGroupPointer* CopyParticleGroupPointer(ParticleGroupPointer* target, ParticleGroupPointer* source)
     {
         int pointer = *(int*)source;
         *(int*)target = pointer;
@@ -304,7 +304,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe void ReleaseParticleGroupPointer(ev* holder)
+    internal static unsafe void ReleaseParticleGroupPointer(ParticleGroupPointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -314,12 +314,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alPGParticleGroup* GetParticleGroup(ev* holder)
+    internal static unsafe alPGParticleGroup* GetParticleGroup(ParticleGroupPointer* holder)
     {
         return (alPGParticleGroup*)*(uint*)holder;
     }
 
-    internal static unsafe alPGParticleGroup* DereferenceParticleGroup(ev* holder)
+    internal static unsafe alPGParticleGroup* DereferenceParticleGroup(ParticleGroupPointer* holder)
     {
         return (alPGParticleGroup*)*(uint*)holder;
     }
@@ -328,7 +328,7 @@ internal partial class Module1
     /// Same-pointer guard as the other Assign methods. Here it also covers target and source being
     /// the same holder, which becomes a no-op.
     /// </summary>
-    internal static unsafe ev* AssignParticleGroup(ev* target, ev* source)
+    internal static unsafe ParticleGroupPointer* AssignParticleGroup(ParticleGroupPointer* target, ParticleGroupPointer* source)
     {
         uint pointer;
         uint current = *(uint*)target;
@@ -352,7 +352,7 @@ internal partial class Module1
     /// Reads the holder again on each test instead of caching it. The order is the same: compare,
     /// release the old, store, add the new.
     /// </summary>
-    internal static unsafe ev* AssignParticleGroup(ev* holder, alPGParticleGroup* group)
+    internal static unsafe ParticleGroupPointer* AssignParticleGroup(ParticleGroupPointer* holder, alPGParticleGroup* group)
     {
         if (*(uint*)holder != (uint)group)
         {
@@ -369,7 +369,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe void ReleaseRenderTargetPointer(hl* holder)
+    internal static unsafe void ReleaseRenderTargetPointer(RenderTargetPointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -379,12 +379,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alRenderTarget* GetRenderTarget(hl* holder)
+    internal static unsafe alRenderTarget* GetRenderTarget(RenderTargetPointer* holder)
     {
         return (alRenderTarget*)*(uint*)holder;
     }
 
-    internal static unsafe hl* AssignRenderTarget(hl* holder, alRenderTarget* target)
+    internal static unsafe RenderTargetPointer* AssignRenderTarget(RenderTargetPointer* holder, alRenderTarget* target)
     {
         uint current;
         current = *(uint*)holder;
@@ -403,7 +403,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe void ReleaseDepthBufferPointer(hm* holder)
+    internal static unsafe void ReleaseDepthBufferPointer(DepthBufferPointer* holder)
     {
         uint pointer;
         pointer = *(uint*)holder;
@@ -413,12 +413,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe alDepthBuffer* GetDepthBuffer(hm* holder)
+    internal static unsafe alDepthBuffer* GetDepthBuffer(DepthBufferPointer* holder)
     {
         return (alDepthBuffer*)*(uint*)holder;
     }
 
-    internal static unsafe hm* AssignDepthBuffer(hm* holder, alDepthBuffer* buffer)
+    internal static unsafe DepthBufferPointer* AssignDepthBuffer(DepthBufferPointer* holder, alDepthBuffer* buffer)
     {
         uint current;
         current = *(uint*)holder;
@@ -437,7 +437,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe alLightContext* GetLightContext(iv* holder)
+    internal static unsafe alLightContext* GetLightContext(LightContextPointer* holder)
     {
         return (alLightContext*)*(uint*)holder;
     }
@@ -955,17 +955,17 @@ internal partial class Module1
         return akj;
     }
 
-    internal static unsafe alPGPTransformer* GetTransformer(ha* holder)
+    internal static unsafe alPGPTransformer* GetTransformer(TransformerPointer* holder)
     {
         return (alPGPTransformer*)*((uint*)holder);
     }
 
-    internal static unsafe alPGPStomper* GetStomper(hb* holder)
+    internal static unsafe alPGPStomper* GetStomper(StomperPointer* holder)
     {
         return (alPGPStomper*)*((uint*)holder);
     }
 
-    internal static unsafe alPGPVisualizer* GetVisualizer(hc* holder)
+    internal static unsafe alPGPVisualizer* GetVisualizer(VisualizerPointer* holder)
     {
         return (alPGPVisualizer*)*((uint*)holder);
     }
@@ -989,7 +989,7 @@ internal partial class Module1
     /// A null buffer or a position at or past the count is reported as an invalid parameter. The
     /// return is first + 4 * position; for example, position 2 gives first + 8.
     /// </summary>
-    internal static unsafe he* ModifierAt(std.hd* modifiers, uint position)
+    internal static unsafe ModifierPointer* ModifierAt(std.hd* modifiers, uint position)
     {
         uint first = (uint)*(int*)((nint)modifiers + 4);
         if (first == 0
@@ -997,10 +997,10 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return (he*)((int)(position * 4) + *(int*)((nint)modifiers + 4));
+        return (ModifierPointer*)((int)(position * 4) + *(int*)((nint)modifiers + 4));
     }
 
-    internal static unsafe alPGPModifier* GetModifier(he* holder)
+    internal static unsafe alPGPModifier* GetModifier(ModifierPointer* holder)
     {
         return (alPGPModifier*)*((uint*)holder);
     }

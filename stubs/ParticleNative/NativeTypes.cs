@@ -43,22 +43,22 @@ public struct alPGPBuffer { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ThreadPoolClass { public int ThreadCount; }
 
 // Ref-counted holders: one 4-byte pointer slot each.
-public struct ga { public uint p; }
-public struct em { public uint p; }
-public struct gl { public uint p; }
-public struct gm { public uint p; }
+public struct MeshPointer { public uint p; }
+public struct ShaderInstancePointer { public uint p; }
+public struct PGPBufferPointer { public uint p; }
+public struct RenderableMeshPointer { public uint p; }
 public struct gs { public uint p; }
-public struct gu { public uint p; }
-public struct gz { public uint p; }
-public struct ha { public uint p; }
-public struct hb { public uint p; }
-public struct hc { public uint p; }
-public struct he { public uint p; }
-public struct hi { public uint p; }
-public struct ev { public uint p; }
-public struct hl { public uint p; }
-public struct hm { public uint p; }
-public struct iv { public uint p; }
+public struct TexturePointer { public uint p; }
+public struct SpawnerPointer { public uint p; }
+public struct TransformerPointer { public uint p; }
+public struct StomperPointer { public uint p; }
+public struct VisualizerPointer { public uint p; }
+public struct ModifierPointer { public uint p; }
+public struct LightFieldSourcePointer { public uint p; }
+public struct ParticleGroupPointer { public uint p; }
+public struct RenderTargetPointer { public uint p; }
+public struct DepthBufferPointer { public uint p; }
+public struct LightContextPointer { public uint p; }
 
 namespace std
 {
