@@ -81,7 +81,7 @@ internal partial class Module1
         return camera;
     }
 
-    internal static unsafe void ReleaseVector(std.fq* vector)
+    internal static unsafe void ReleaseVector(std.StringVector* vector)
     {
         TidyVector(vector);
     }
@@ -90,7 +90,7 @@ internal partial class Module1
     /// Layout: offset 4 is first, 8 is last, 12 is end of capacity, with 28-byte elements. A null
     /// first counts as empty. For example, last - first = 84 gives 3.
     /// </summary>
-    internal static unsafe uint VectorSize(std.fq* vector)
+    internal static unsafe uint VectorSize(std.StringVector* vector)
     {
         uint first;
         int count;
@@ -272,7 +272,7 @@ internal partial class Module1
     /// Same layout with 4-byte pointer elements, so the byte span is shifted right by 2. For
     /// example, 12 bytes give 3.
     /// </summary>
-    internal static unsafe uint PointerVectorSize(std.hh* vector)
+    internal static unsafe uint PointerVectorSize(std.PointerVector* vector)
     {
         uint first;
         int count;
@@ -446,10 +446,10 @@ internal partial class Module1
     /// Rejects a vector whose first lies past its last. The iterator stores the owning vector at
     /// offset 0 and the position at offset 4.
     /// </summary>
-    internal static unsafe std.db* VectorBegin(std.fq* vector, std.db* iterator)
+    internal static unsafe std.StringVectorIterator* VectorBegin(std.StringVector* vector, std.StringVectorIterator* iterator)
     {
-        std.dx* first;
-        first = (std.dx*)*(uint*)((nint)vector + 4);
+        std.String* first;
+        first = (std.String*)*(uint*)((nint)vector + 4);
         *(int*)iterator = 0;
         if ((uint)first > (uint)*(int*)((nint)vector + 8))
         {
@@ -464,10 +464,10 @@ internal partial class Module1
     /// Same check as VectorBegin, but positions the iterator at the last pointer, one past the
     /// final element.
     /// </summary>
-    internal static unsafe std.db* VectorEnd(std.fq* vector, std.db* iterator)
+    internal static unsafe std.StringVectorIterator* VectorEnd(std.StringVector* vector, std.StringVectorIterator* iterator)
     {
-        std.dx* last;
-        last = (std.dx*)*(uint*)((nint)vector + 8);
+        std.String* last;
+        last = (std.String*)*(uint*)((nint)vector + 8);
         *(int*)iterator = 0;
         if ((uint)*(int*)((nint)vector + 4) > (uint)last)
         {
@@ -482,7 +482,7 @@ internal partial class Module1
     /// The largest count whose byte size fits in 32 bits with 28-byte elements: 4294967295 / 28 =
     /// 153391689.
     /// </summary>
-    internal static unsafe uint VectorMaxSize(std.fq* vector)
+    internal static unsafe uint VectorMaxSize(std.StringVector* vector)
     {
         return 153391689u;
     }
@@ -492,7 +492,7 @@ internal partial class Module1
     /// vector. Any existing buffer is not freed here.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AllocateVector(std.fq* vector, uint capacity)
+    internal static unsafe bool AllocateVector(std.StringVector* vector, uint capacity)
     {
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -507,8 +507,8 @@ internal partial class Module1
         {
             ard();
         }
-        std.dx* elements;
-        elements = arh((std.iy*)vector, capacity);
+        std.String* elements;
+        elements = arh((std.StringAllocator*)vector, capacity);
         *(int*)((nint)vector + 4) = (int)elements;
         *(int*)((nint)vector + 8) = (int)elements;
         *(int*)((nint)vector + 12) = (int)(28 * capacity + (uint)elements);
@@ -519,14 +519,14 @@ internal partial class Module1
     /// An empty range, where first equals last, touches nothing. The step is the 28-byte element
     /// size and must match the vector's layout.
     /// </summary>
-    internal static unsafe void DestroyRange(std.fq* vector, std.dx* first, std.dx* last)
+    internal static unsafe void DestroyRange(std.StringVector* vector, std.String* first, std.String* last)
     {
-        std.dx* element;
+        std.String* element;
         if (first != last)
         {
             for (element = first;
                 element != last;
-                element = (std.dx*)((nint)element + 28))
+                element = (std.String*)((nint)element + 28))
                 blw(element);
         }
     }
@@ -535,35 +535,35 @@ internal partial class Module1
     /// Destroys each element in order, then frees the block and zeroes all three pointers. A vector
     /// without storage is only zeroed, so calling this twice is harmless.
     /// </summary>
-    internal static unsafe void TidyVector(std.fq* vector)
+    internal static unsafe void TidyVector(std.StringVector* vector)
     {
-        std.dx* element;
-        std.dx* last;
-        std.dx* first = (std.dx*)*(uint*)((nint)vector + 4);
+        std.String* element;
+        std.String* last;
+        std.String* first = (std.String*)*(uint*)((nint)vector + 4);
 
         if (first != null)
         {
-            last = (std.dx*)*(uint*)((nint)vector + 8);
-            for (element = first; element != last; element = (std.dx*)((nint)element + 28))
+            last = (std.String*)*(uint*)((nint)vector + 8);
+            for (element = first; element != last; element = (std.String*)((nint)element + 28))
                 blw(element);
-            delete((std.dx*)*(uint*)((nint)vector + 4));
+            delete((std.String*)*(uint*)((nint)vector + 4));
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
         *(int*)((nint)vector + 12) = 0;
     }
 
-    internal static unsafe std.jt* InitAllocator(std.jt* allocator, std.iy* source)
+    internal static unsafe std.jt* InitAllocator(std.jt* allocator, std.StringAllocator* source)
     {
         return allocator;
     }
 
-    internal static unsafe std.iy* CopyAllocator(std.iy* target, std.iy* source)
+    internal static unsafe std.StringAllocator* CopyAllocator(std.StringAllocator* target, std.StringAllocator* source)
     {
         return target;
     }
 
-    internal static unsafe void DeallocateElements(std.iy* allocator, std.dx* pointer, uint count)
+    internal static unsafe void DeallocateElements(std.StringAllocator* allocator, std.String* pointer, uint count)
     {
         delete(pointer);
     }
@@ -598,7 +598,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.iy* allocator)
+    internal static unsafe uint AllocatorMaxSize(std.StringAllocator* allocator)
     {
         return 153391689u;
     }
@@ -607,7 +607,7 @@ internal partial class Module1
     /// The position may equal the container's last pointer, since that is the end iterator.
     /// Anything outside first to last, or a null container, is rejected.
     /// </summary>
-    internal static unsafe std.db* InitVectorIterator(std.db* iterator, std.dx* pointer, std._Container_base* container)
+    internal static unsafe std.StringVectorIterator* InitVectorIterator(std.StringVectorIterator* iterator, std.String* pointer, std._Container_base* container)
     {
         *(int*)iterator = 0;
         if (container == null
@@ -670,32 +670,32 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyElements(std.dx* first, std.dx* last, std.iy* allocator)
+    internal static unsafe void DestroyElements(std.String* first, std.String* last, std.StringAllocator* allocator)
     {
-        std.dx* element;
+        std.String* element;
         if (first != last)
         {
             for (element = first;
                 element != last;
-                element = (std.dx*)((nint)element + 28))
+                element = (std.String*)((nint)element + 28))
                 blw(element);
         }
     }
 
-    internal static unsafe std._Nonscalar_ptr_iterator_tag GetPointerCategory(std.dx** first, std.dx** last)
+    internal static unsafe std._Nonscalar_ptr_iterator_tag GetPointerCategory(std.String** first, std.String** last)
     {
         std._Nonscalar_ptr_iterator_tag category = default;
         return category;
     }
 
-    internal static unsafe void DestroyElements(std.dx* first, std.dx* last, std.iy* allocator, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyElements(std.String* first, std.String* last, std.StringAllocator* allocator, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (first != last)
         {
             do
             {
                 blw(first);
-                first = (std.dx*)((nint)first + 28);
+                first = (std.String*)((nint)first + 28);
             } while (first != last);
         }
     }
@@ -705,7 +705,7 @@ internal partial class Module1
     /// slot. On success the slot keeps the constructed element. A null slot skips construction but
     /// counts as success.
     /// </summary>
-    internal static unsafe void ConstructElement(std.iy* allocator, std.dx* pointer, std.dx* value)
+    internal static unsafe void ConstructElement(std.StringAllocator* allocator, std.String* pointer, std.String* value)
     {
         bool constructed = false;
 
@@ -724,24 +724,24 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyElement(std.iy* allocator, std.dx* pointer)
+    internal static unsafe void DestroyElement(std.StringAllocator* allocator, std.String* pointer)
     {
         blw(pointer);
     }
 
-    internal static unsafe std.dx* UncheckedPointer(std.db* iterator)
+    internal static unsafe std.String* UncheckedPointer(std.StringVectorIterator* iterator)
     {
-        return (std.dx*)*((uint*)((nint)iterator + 4));
+        return (std.String*)*((uint*)((nint)iterator + 4));
     }
 
-    internal static unsafe std._Nonscalar_ptr_iterator_tag GetPointerCategory(std.db* iterator, std.dx** pointer)
+    internal static unsafe std._Nonscalar_ptr_iterator_tag GetPointerCategory(std.StringVectorIterator* iterator, std.String** pointer)
     {
         std._Nonscalar_ptr_iterator_tag category = default;
 
         return category;
     }
 
-    internal static unsafe void ConstructElement(std.dx* pointer, std.dx* value)
+    internal static unsafe void ConstructElement(std.String* pointer, std.String* value)
     {
         bool constructed = false;
 
@@ -760,7 +760,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyElement(std.dx* pointer)
+    internal static unsafe void DestroyElement(std.String* pointer)
     {
         blw(pointer);
     }
@@ -769,7 +769,7 @@ internal partial class Module1
     /// Bit 0 of the flags decides whether the memory is freed after the element is torn down. The
     /// pointer is returned either way, so after a free it must not be used.
     /// </summary>
-    internal static unsafe void* DeleteElement(std.dx* element, uint flags)
+    internal static unsafe void* DeleteElement(std.String* element, uint flags)
     {
         blw(element);
         if ((flags & 1) != 0)
@@ -779,14 +779,14 @@ internal partial class Module1
         return element;
     }
 
-    internal static unsafe std.dx* CheckedBase(std.db* iterator, std._Different_checked_iterator_base_type_tag tag)
+    internal static unsafe std.String* CheckedBase(std.StringVectorIterator* iterator, std._Different_checked_iterator_base_type_tag tag)
     {
-        return (std.dx*)*((uint*)((nint)iterator + 4));
+        return (std.String*)*((uint*)((nint)iterator + 4));
     }
 
-    internal static unsafe std.dx* IteratorPointer(std.db* iterator)
+    internal static unsafe std.String* IteratorPointer(std.StringVectorIterator* iterator)
     {
-        return (std.dx*)*((uint*)((nint)iterator + 4));
+        return (std.String*)*((uint*)((nint)iterator + 4));
     }
 
     /// <summary>
@@ -835,7 +835,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ParticleModifierCount(alPGParticle* particle)
     {
-        return (int)PointerVectorSize(((std.hh*)((nint)particle + 60)));
+        return (int)PointerVectorSize(((std.PointerVector*)((nint)particle + 60)));
     }
 
     internal static unsafe void SetParticleGroupPosition(alPGParticleGroup* group, Vector3* pos)
@@ -973,7 +973,7 @@ internal partial class Module1
     /// <summary>
     /// Modifier pointers are 4 bytes each; an unallocated vector gives 0.
     /// </summary>
-    internal static unsafe uint ModifierCount(std.hd* modifiers)
+    internal static unsafe uint ModifierCount(std.ModifierVector* modifiers)
     {
         uint first;
         int count;
@@ -989,7 +989,7 @@ internal partial class Module1
     /// A null buffer or a position at or past the count is reported as an invalid parameter. The
     /// return is first + 4 * position; for example, position 2 gives first + 8.
     /// </summary>
-    internal static unsafe ModifierPointer* ModifierAt(std.hd* modifiers, uint position)
+    internal static unsafe ModifierPointer* ModifierAt(std.ModifierVector* modifiers, uint position)
     {
         uint first = (uint)*(int*)((nint)modifiers + 4);
         if (first == 0
@@ -1213,18 +1213,18 @@ internal partial class Module1
         return hash % (uint)bucketCount;
     }
 
-    internal static unsafe std.dx* GetStringValue(StringParameterClass* parameter)
+    internal static unsafe std.String* GetStringValue(StringParameterClass* parameter)
     {
-        return (std.dx*)((nint)parameter + 20);
+        return (std.String*)((nint)parameter + 20);
     }
 
     /// <summary>
     /// Assignment goes through the string's own copy routine instead of a raw write, so the stored
     /// value owns its data.
     /// </summary>
-    internal static unsafe void SetStringValue(StringParameterClass* parameter, std.dx* val)
+    internal static unsafe void SetStringValue(StringParameterClass* parameter, std.String* val)
     {
-        blx((std.dx*)((nint)parameter + 20), val);
+        blx((std.String*)((nint)parameter + 20), val);
     }
 
     internal static unsafe void SetShapeType(ShapeParameterClass* parameter, ShapeParameterClass.ShapeType shape_type)

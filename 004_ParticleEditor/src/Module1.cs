@@ -426,7 +426,7 @@ internal unsafe partial class Module1
 
         // The message is read from the object at offset 12 inside the exception; GetRuntimeErrorMessage uses the same
         // offset.
-        return bly((std.dx*)((byte*)self + 12));
+        return bly((std.String*)((byte*)self + 12));
 
 
     }
@@ -434,7 +434,7 @@ internal unsafe partial class Module1
     internal static unsafe sbyte *GetRuntimeErrorMessage(std.runtime_error *self)
     {
 
-        return bly((std.dx*)((byte*)self + 12));
+        return bly((std.String*)((byte*)self + 12));
 
 
     }

@@ -32,19 +32,19 @@ internal unsafe partial class Module1
     internal static bool bmi(alRenderable* self) { return false; }
     internal static void bmj(alRenderable* self, int flags) { }
 
-    internal static sbyte* bly(std.dx* self)
+    internal static sbyte* bly(std.String* self)
     {
         uint text = *(uint*)((byte*)self + 4);
         return text != 0 ? (sbyte*)text : EmptyText;
     }
 
-    internal static void blv(std.dx* self, std.dx* that)
+    internal static void blv(std.String* self, std.String* that)
     {
         *(uint*)((byte*)self + 4) = 0;
         blx(self, that);
     }
 
-    internal static void blw(std.dx* self)
+    internal static void blw(std.String* self)
     {
         delete((void*)*(uint*)((byte*)self + 4));
         *(uint*)((byte*)self + 4) = 0;
@@ -52,7 +52,7 @@ internal unsafe partial class Module1
         *(int*)((byte*)self + 24) = 0;
     }
 
-    internal static void blx(std.dx* self, std.dx* that)
+    internal static void blx(std.String* self, std.String* that)
     {
         if (self == that) return;
         uint length = (uint)*(int*)((byte*)that + 20);
@@ -71,7 +71,7 @@ internal unsafe partial class Module1
         destination[i] = 0;
     }
 
-    internal static std.dx* arh(std.iy* allocator, uint count) { return (std.dx*)@new(28 * count); }
+    internal static std.String* arh(std.StringAllocator* allocator, uint count) { return (std.String*)@new(28 * count); }
     internal static void ard() { throw new InvalidOperationException("vector<T> too long"); }
     internal static void _invalid_parameter_noinfo() { throw new ArgumentException("invalid parameter"); }
     internal static ThreadPoolClass* aty(ThreadPoolClass* self) { self->ThreadCount = 0; return self; }

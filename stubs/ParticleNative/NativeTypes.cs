@@ -62,12 +62,12 @@ public struct LightContextPointer { public uint p; }
 
 namespace std
 {
-    // Vectors: +0 proxy, +4 first, +8 last, +12 end of storage. Strings (dx): +4 text, +20 size, +24 capacity.
-    [StructLayout(LayoutKind.Sequential, Size = 28)] public struct dx { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct fq { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct hd { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct hh { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct db { }
+    // Vectors: +0 proxy, +4 first, +8 last, +12 end of storage. Strings (String): +4 text, +20 size, +24 capacity.
+    [StructLayout(LayoutKind.Sequential, Size = 28)] public struct String { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct StringVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct ModifierVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct PointerVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct StringVectorIterator { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct kz { }
     [StructLayout(LayoutKind.Sequential, Size = 40)] public struct logic_error { }
     [StructLayout(LayoutKind.Sequential, Size = 40)] public struct runtime_error { }
@@ -75,7 +75,7 @@ namespace std
     public struct _Iterator_base { }
     public struct _Nonscalar_ptr_iterator_tag { }
     public struct _Different_checked_iterator_base_type_tag { }
-    public struct iy { }
+    public struct StringAllocator { }
     public struct jc { }
     public struct jg { }
     public struct ji { }

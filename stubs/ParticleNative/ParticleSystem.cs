@@ -200,9 +200,9 @@ public unsafe struct alPGPPlugin
     public static string Get_Name(alPGPPlugin* self) { return Types[Get_Type(self)].Split('|')[0]; }
 
     /// <summary>Puts managed text into a std string.</summary>
-    public static void Set_Text(std.dx* text, string value)
+    public static void Set_Text(std.String* text, string value)
     {
-        std.dx temp;
+        std.String temp;
         byte[] bytes = Encoding.ASCII.GetBytes(value + "\0");
         fixed (byte* b = bytes)
         {

@@ -235,7 +235,7 @@ namespace ParticleEditor
                 if (p->Kind == ParameterKind.Shape) Add_Shape_Controls(controls, ref y, (ShapeParameterClass*)p);
                 else if (p->Kind == ParameterKind.String)
                 {
-                    std.dx* text = Module1.GetStringValue((StringParameterClass*)p);
+                    std.String* text = Module1.GetStringValue((StringParameterClass*)p);
                     controls.Controls.Add(new System.Windows.Forms.Label { Text = name, Location = new Point(0, y + 3), Width = 90 });
                     TextBox box = new TextBox { Text = new string(Module1.bly(text)), Location = new Point(94, y), Width = 140 };
                     box.Leave += delegate { if (box.Text != new string(Module1.bly(text))) Change(() => alPGPPlugin.Set_Text(text, box.Text)); };
