@@ -550,8 +550,8 @@ namespace ZenvoTia
 					using (SceneClass scene = new SceneClass())
 					{
 						scene.Load(System.IO.Path.HasExtension(value) ? value : "Data/GUI/" + value + ".bui");
-						Module1.agq((RefCountClass*)*slot);
-						Module1.agp((RefCountClass*)scene.Get_Component());
+						Module1.Release_Ref((RefCountClass*)*slot);
+						Module1.Add_Ref((RefCountClass*)scene.Get_Component());
 						*slot = (uint)scene.Get_Component();
 					}
 				}

@@ -25,7 +25,7 @@ namespace ZenvoTia.GUI
             }
             if (Native.List(Component, Native.Animations).Remove((IntPtr)animation.Get_Animation()))
             {
-                Module1.agq((RefCountClass*)animation.Get_Animation());
+                Module1.Release_Ref((RefCountClass*)animation.Get_Animation());
             }
         }
 

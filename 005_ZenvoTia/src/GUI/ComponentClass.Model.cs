@@ -78,7 +78,7 @@ namespace ZenvoTia.GUI
         {
             GUIGenericComponentClass* copy = NativeFunctions.Clone_Component(Component);
             ComponentClass clone = Module1.aal(copy);
-            Module1.agq((RefCountClass*)copy);
+            Module1.Release_Ref((RefCountClass*)copy);
             return clone;
         }
 

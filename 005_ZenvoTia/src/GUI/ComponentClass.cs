@@ -17,15 +17,15 @@ namespace ZenvoTia.GUI
             Component = component;
 
             // Takes a reference for this wrapper; Dispose or ReleaseComponent gives it back
-            // through agq.
-            Module1.agp((RefCountClass*)Component);
+            // through Release_Ref.
+            Module1.Add_Ref((RefCountClass*)Component);
         }
 
         public unsafe string Name
         {
             // Reads the string stored at byte offset 8 of the native object; offsets throughout
             // must match the native layout exactly.
-            get { return new string(Module1.aeu((StdString*)((byte*)Component + 8))); }
+            get { return new string(Module1.Get_C_String((StdString*)((byte*)Component + 8))); }
             set
             {
                 IntPtr ptr = Marshal.StringToHGlobalAnsi(value);
@@ -37,7 +37,7 @@ namespace ZenvoTia.GUI
 
         public unsafe string FullName
         {
-            get { return new string(Module1.aeu((StdString*)((byte*)Component + 36))); }
+            get { return new string(Module1.Get_C_String((StdString*)((byte*)Component + 36))); }
         }
 
         public virtual bool SupportsChildren
@@ -416,7 +416,7 @@ namespace ZenvoTia.GUI
             GUIGenericComponentClass* gUIGenericComponentClass = Component;
             if (gUIGenericComponentClass != null)
             {
-                Module1.agq((RefCountClass*)gUIGenericComponentClass);
+                Module1.Release_Ref((RefCountClass*)gUIGenericComponentClass);
                 Component = null;
             }
         }
@@ -446,7 +446,7 @@ namespace ZenvoTia.GUI
                 GUIGenericComponentClass* gUIGenericComponentClass = Component;
                 if (gUIGenericComponentClass != null)
                 {
-                    Module1.agq((RefCountClass*)gUIGenericComponentClass);
+                    Module1.Release_Ref((RefCountClass*)gUIGenericComponentClass);
                     Component = null;
                 }
             }

@@ -8,12 +8,12 @@ namespace ZenvoTia.GUI
         protected unsafe GUIFontClass* Font = null;
 
         /// <summary>
-        /// Takes a reference on the native font; released through agq on dispose.
+        /// Takes a reference on the native font; released through Release_Ref on dispose.
         /// </summary>
         public unsafe FontClass(GUIFontClass* font)
         {
             Font = font;
-            Module1.agp((RefCountClass*)Font);
+            Module1.Add_Ref((RefCountClass*)Font);
         }
 
 
@@ -39,13 +39,13 @@ namespace ZenvoTia.GUI
 
         public unsafe String Name
         {
-            get { return new string(Module1.aeu((StdString*)((byte*)Font + 8))); }
+            get { return new string(Module1.Get_C_String((StdString*)((byte*)Font + 8))); }
             set { PGManagedFunction.std_Set_Name((StdString*)((byte*)Font + 8), Native.Ansi(value)); }
         }
 
         public unsafe String TypefaceName
         {
-            get { return new string(Module1.aeu((StdString*)((byte*)Font + 36))); }
+            get { return new string(Module1.Get_C_String((StdString*)((byte*)Font + 36))); }
             set
             {
                 PGManagedFunction.std_Set_Name((StdString*)((byte*)Font + 36), Native.Ansi(value));
@@ -181,8 +181,8 @@ namespace ZenvoTia.GUI
                 throw new ArgumentException("object is not a PGManagerLayer.GUI.FontClass");
             }
 
-            String name_string = new string(Module1.aeu((StdString*)((byte*)font.Font + 8)));
-            String this_string = new string(Module1.aeu((StdString*)((byte*)Font + 8)));
+            String name_string = new string(Module1.Get_C_String((StdString*)((byte*)font.Font + 8)));
+            String this_string = new string(Module1.Get_C_String((StdString*)((byte*)Font + 8)));
             // Orders fonts by name using the current culture's string comparison.
             return this_string.CompareTo(name_string);
         }
@@ -192,7 +192,7 @@ namespace ZenvoTia.GUI
             GUIFontClass* gUIFontClass = Font;
             if (gUIFontClass != null)
             {
-                Module1.agq((RefCountClass*)gUIFontClass);
+                Module1.Release_Ref((RefCountClass*)gUIFontClass);
                 Font = null;
             }
         }
@@ -207,7 +207,7 @@ namespace ZenvoTia.GUI
                 GUIFontClass* gUIFontClass = Font;
                 if (gUIFontClass != null)
                 {
-                    Module1.agq((RefCountClass*)gUIFontClass);
+                    Module1.Release_Ref((RefCountClass*)gUIFontClass);
                     Font = null;
                 }
             }

@@ -79,8 +79,8 @@ namespace ZenvoTia.GUI
             GUIFontClass* font = NativeFunctions.Find_Font(Native.Ansi(name));
             if (font != null)
             {
-                Module1.agp((RefCountClass*)font);
-                Module1.agq((RefCountClass*)*slot);
+                Module1.Add_Ref((RefCountClass*)font);
+                Module1.Release_Ref((RefCountClass*)*slot);
                 *slot = font;
                 GUIListBoxClass.Update(Get_List_Box_Ptr());
             }

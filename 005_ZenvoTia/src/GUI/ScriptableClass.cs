@@ -54,7 +54,7 @@ namespace ZenvoTia.GUI
                 if ((byte*)*(uint*)((byte*)Get_Scriptable_Ptr() + 300) == null)
                     return null;
 
-                return new string(Module1.aeu((StdString*)((byte*)*(uint*)((byte*)Get_Scriptable_Ptr() + 300) + 8)));
+                return new string(Module1.Get_C_String((StdString*)((byte*)*(uint*)((byte*)Get_Scriptable_Ptr() + 300) + 8)));
             }
             // A name that is none of this component's states clears the target.
             set
@@ -100,7 +100,7 @@ namespace ZenvoTia.GUI
                 {
                     *(uint*)((byte*)Component + 300) = 0;
                 }
-                Module1.agq((RefCountClass*)state.Get_State());
+                Module1.Release_Ref((RefCountClass*)state.Get_State());
             }
         }
 

@@ -10,9 +10,9 @@ internal static unsafe class Module1
 {
     internal static int un;
 
-    internal static void agp(RefCountClass* p) { Native.AddRef(p); }
-    internal static void agq(RefCountClass* p) { Native.Release(p); }
-    internal static sbyte* aeu(StdString* s) { return Native.CStr(s); }
+    internal static void Add_Ref(RefCountClass* p) { Native.AddRef(p); }
+    internal static void Release_Ref(RefCountClass* p) { Native.Release(p); }
+    internal static sbyte* Get_C_String(StdString* s) { return Native.CStr(s); }
 
     /// <summary>The managed wrapper that matches the native component's creation type.</summary>
     internal static ComponentClass aal(GUIGenericComponentClass* c)
