@@ -77,7 +77,7 @@ namespace ZenvoTia.GUI
         public virtual unsafe object Clone()
         {
             GUIGenericComponentClass* copy = NativeFunctions.Clone_Component(Component);
-            ComponentClass clone = Module1.aal(copy);
+            ComponentClass clone = Module1.Convert_To_Managed_Object(copy);
             Module1.Release_Ref((RefCountClass*)copy);
             return clone;
         }

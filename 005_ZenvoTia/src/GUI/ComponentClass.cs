@@ -79,7 +79,7 @@ namespace ZenvoTia.GUI
                 ComponentClass return_value;
                 if (parent != null)
                 {
-                    return_value = Module1.aal(parent);
+                    return_value = Module1.Convert_To_Managed_Object(parent);
                 }
                 else
                 {
@@ -106,7 +106,7 @@ namespace ZenvoTia.GUI
                 ComponentClass return_value;
                 if (prev_sibling != null)
                 {
-                    return_value = Module1.aal(prev_sibling);
+                    return_value = Module1.Convert_To_Managed_Object(prev_sibling);
                 }
                 else
                 {
@@ -125,7 +125,7 @@ namespace ZenvoTia.GUI
                 ComponentClass return_value;
                 if (next_sibling != null)
                 {
-                    return_value = Module1.aal(next_sibling);
+                    return_value = Module1.Convert_To_Managed_Object(next_sibling);
                 }
                 else
                 {
@@ -286,9 +286,9 @@ namespace ZenvoTia.GUI
 
         public unsafe SceneClass Get_Scene()
         {
-            // The pointer at offset 76 is assumed to wrap as a SceneClass; the cast throws if aal
+            // The pointer at offset 76 is assumed to wrap as a SceneClass; the cast throws if Convert_To_Managed_Object
             // returns another type.
-            return (SceneClass)(object)Module1.aal((GUIGenericComponentClass*)*(uint*)((byte*)Component + 76));
+            return (SceneClass)(object)Module1.Convert_To_Managed_Object((GUIGenericComponentClass*)*(uint*)((byte*)Component + 76));
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace ZenvoTia.GUI
             ArrayList children = new ArrayList();
             for (int index = 0; index < NativeFunctions.Get_Child_Count(Component); index++)
             {
-                children.Add(Module1.aal(NativeFunctions.Get_Child(Component, index)));
+                children.Add(Module1.Convert_To_Managed_Object(NativeFunctions.Get_Child(Component, index)));
             }
             return children;
         }

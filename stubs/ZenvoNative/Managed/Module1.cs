@@ -15,7 +15,7 @@ internal static unsafe class Module1
     internal static sbyte* Get_C_String(StdString* s) { return Native.CStr(s); }
 
     /// <summary>The managed wrapper that matches the native component's creation type.</summary>
-    internal static ComponentClass aal(GUIGenericComponentClass* c)
+    internal static ComponentClass Convert_To_Managed_Object(GUIGenericComponentClass* c)
     {
         if (c == null) return null;
         switch ((CreationType)Native.Kind(c))
@@ -88,7 +88,7 @@ internal static unsafe class Module1
 
 internal static unsafe class GUIComponentClass
 {
-    internal static ComponentClass Convert_To_Managed_Object(GUIGenericComponentClass* c) { return Module1.aal(c); }
+    internal static ComponentClass Convert_To_Managed_Object(GUIGenericComponentClass* c) { return Module1.Convert_To_Managed_Object(c); }
 
     /// <summary>The managed action that matches the native action's type.</summary>
     internal static ActionClass Convert_To_Managed_Action(GUIActionClass* a)

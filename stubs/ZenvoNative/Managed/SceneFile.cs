@@ -83,7 +83,7 @@ internal static unsafe class SceneFile
             foreach (IntPtr a in Native.List((void*)state, Native.Actions))
             {
                 GUIActionClass* action = (GUIActionClass*)a;
-                ComponentClass source = Module1.aal((GUIGenericComponentClass*)Native.Ptr(action->mSource));
+                ComponentClass source = Module1.Convert_To_Managed_Object((GUIGenericComponentClass*)Native.Ptr(action->mSource));
                 x.Add(new XElement("Action", new XAttribute("Type", GUIComponentClass.Convert_To_Managed_Action(action).GetType().Name),
                     new XAttribute("Event", new string(Native.WStr(&action->mEvent))), source == null ? null : new XAttribute("Source", source.FullName),
                     Write_Properties(GUIComponentClass.Convert_To_Managed_Action(action))));
