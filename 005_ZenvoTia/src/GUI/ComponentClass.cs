@@ -102,7 +102,7 @@ namespace ZenvoTia.GUI
         {
             get
             {
-                GUIGenericComponentClass* prev_sibling = Module1.ahe(Component);
+                GUIGenericComponentClass* prev_sibling = Module1.Get_Preceding_Sibling(Component);
                 ComponentClass return_value;
                 if (prev_sibling != null)
                 {
@@ -121,7 +121,7 @@ namespace ZenvoTia.GUI
         {
             get
             {
-                GUIGenericComponentClass* next_sibling = Module1.ahf(Component);
+                GUIGenericComponentClass* next_sibling = Module1.Get_Following_Sibling(Component);
                 ComponentClass return_value;
                 if (next_sibling != null)
                 {
@@ -324,17 +324,17 @@ namespace ZenvoTia.GUI
         {
             // Throws NullReferenceException if possible_sibling is null.
             GUIGenericComponentClass* sibling_component = possible_sibling.Component;
-            return Module1.ahd(Component, sibling_component);
+            return Module1.Is_Sibling(Component, sibling_component);
         }
 
         public unsafe void Move_Forward()
         {
-            Module1.ahg(Component);
+            Module1.Move_Forward(Component);
         }
 
         public unsafe void Move_Back()
         {
-            Module1.ahh(Component);
+            Module1.Move_Back(Component);
         }
 
         public override unsafe int GetHashCode()

@@ -55,11 +55,11 @@ internal static unsafe class Module1
         siblings[index] = siblings[index + step];
         siblings[index + step] = (IntPtr)c;
     }
-    internal static bool ahd(GUIGenericComponentClass* a, GUIGenericComponentClass* b) { return a != b && Native.Parent(a) != null && Native.Parent(a) == Native.Parent(b); }
-    internal static GUIGenericComponentClass* ahe(GUIGenericComponentClass* c) { return Sibling(c, -1); }
-    internal static GUIGenericComponentClass* ahf(GUIGenericComponentClass* c) { return Sibling(c, 1); }
-    internal static void ahg(GUIGenericComponentClass* c) { Move(c, 1); }
-    internal static void ahh(GUIGenericComponentClass* c) { Move(c, -1); }
+    internal static bool Is_Sibling(GUIGenericComponentClass* a, GUIGenericComponentClass* b) { return a != b && Native.Parent(a) != null && Native.Parent(a) == Native.Parent(b); }
+    internal static GUIGenericComponentClass* Get_Preceding_Sibling(GUIGenericComponentClass* c) { return Sibling(c, -1); }
+    internal static GUIGenericComponentClass* Get_Following_Sibling(GUIGenericComponentClass* c) { return Sibling(c, 1); }
+    internal static void Move_Forward(GUIGenericComponentClass* c) { Move(c, 1); }
+    internal static void Move_Back(GUIGenericComponentClass* c) { Move(c, -1); }
 
     internal static void ali(GUIGenericComponentClass* c, GUIAnimationClass* animation) { Native.AddRef(animation); Native.List(c, Native.Animations).Add((IntPtr)animation); }
 
