@@ -359,7 +359,7 @@ namespace ZenvoTia.GUI
 
         public unsafe void Add_Animation(AnimationClass anim)
         {
-            Module1.ali(Component, anim.Get_Animation());
+            Module1.Add_Animation(Component, anim.Get_Animation());
         }
 
         public String Get_New_Animation_Name()

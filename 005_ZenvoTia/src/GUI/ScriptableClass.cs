@@ -67,7 +67,7 @@ namespace ZenvoTia.GUI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Add_State(StateClass state)
         {
-            return Module1.aml((GUIScriptableClass*)Component, state.Get_State());
+            return Module1.Add_State((GUIScriptableClass*)Component, state.Get_State());
         }
 
         public unsafe ArrayList Get_States()

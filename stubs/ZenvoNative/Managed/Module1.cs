@@ -61,10 +61,10 @@ internal static unsafe class Module1
     internal static void Move_Forward(GUIGenericComponentClass* c) { Move(c, 1); }
     internal static void Move_Back(GUIGenericComponentClass* c) { Move(c, -1); }
 
-    internal static void ali(GUIGenericComponentClass* c, GUIAnimationClass* animation) { Native.AddRef(animation); Native.List(c, Native.Animations).Add((IntPtr)animation); }
+    internal static void Add_Animation(GUIGenericComponentClass* c, GUIAnimationClass* animation) { Native.AddRef(animation); Native.List(c, Native.Animations).Add((IntPtr)animation); }
 
     /// <summary>Adds the state unless one of the same name (any case) is already there.</summary>
-    internal static bool aml(GUIScriptableClass* c, GUIStateClass* state)
+    internal static bool Add_State(GUIScriptableClass* c, GUIStateClass* state)
     {
         string name = new string(Native.CStr((StdString*)((byte*)state + 8)));
         foreach (IntPtr other in Native.List(c, Native.States))
