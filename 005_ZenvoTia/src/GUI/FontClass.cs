@@ -49,7 +49,7 @@ namespace ZenvoTia.GUI
             set
             {
                 PGManagedFunction.std_Set_Name((StdString*)((byte*)Font + 36), Native.Ansi(value));
-                Module1.agk(Font);
+                Module1.Update_Font(Font);
             }
         }
 
@@ -70,14 +70,14 @@ namespace ZenvoTia.GUI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                // Outline flag at offset 70; the setter goes through agm rather than writing the
+                // Outline flag at offset 70; the setter goes through Set_Outline rather than writing the
                 // byte directly.
                 return *((byte*)Font + 70) != 0;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.agm(Font, value);
+                Module1.Set_Outline(Font, value);
             }
         }
 
@@ -90,7 +90,7 @@ namespace ZenvoTia.GUI
             set
             {
                 *(int*)((byte*)Font + 64) = value;
-                Module1.agk(Font);
+                Module1.Update_Font(Font);
             }
         }
 
@@ -105,7 +105,7 @@ namespace ZenvoTia.GUI
             set
             {
                 *(bool*)((byte*)Font + 68) = value;
-                Module1.agk(Font);
+                Module1.Update_Font(Font);
             }
         }
 
@@ -120,7 +120,7 @@ namespace ZenvoTia.GUI
             set
             {
                 *(bool*)((byte*)Font + 69) = value;
-                Module1.agk(Font);
+                Module1.Update_Font(Font);
             }
         }
 
@@ -132,7 +132,7 @@ namespace ZenvoTia.GUI
             }
             set
             {
-                Module1.agl(Font, (GUIFontClass.DropShadowType)value);
+                Module1.Set_Drop_Shadow(Font, (GUIFontClass.DropShadowType)value);
             }
         }
 
@@ -161,8 +161,8 @@ namespace ZenvoTia.GUI
                 // Setting false does nothing; only true clears outline and shadow.
                 if (value == true)
                 {
-                    Module1.agm(Font, false);
-                    Module1.agl(Font, GUIFontClass.DropShadowType.DST_NONE);
+                    Module1.Set_Outline(Font, false);
+                    Module1.Set_Drop_Shadow(Font, GUIFontClass.DropShadowType.DST_NONE);
                 }
             }
         }

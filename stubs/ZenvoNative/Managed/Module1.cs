@@ -74,9 +74,9 @@ internal static unsafe class Module1
         return true;
     }
 
-    internal static void agk(GUIFontClass* font) { Native.Set(&font->mFaceName, new string(Native.CStr((StdString*)((byte*)font + 36)))); }
-    internal static void agl(GUIFontClass* font, GUIFontClass.DropShadowType shadow) { *(GUIFontClass.DropShadowType*)((byte*)font + 72) = shadow; }
-    internal static void agm(GUIFontClass* font, bool outline) { *((byte*)font + 70) = (byte)(outline ? 1 : 0); }
+    internal static void Update_Font(GUIFontClass* font) { Native.Set(&font->mFaceName, new string(Native.CStr((StdString*)((byte*)font + 36)))); }
+    internal static void Set_Drop_Shadow(GUIFontClass* font, GUIFontClass.DropShadowType shadow) { *(GUIFontClass.DropShadowType*)((byte*)font + 72) = shadow; }
+    internal static void Set_Outline(GUIFontClass* font, bool outline) { *((byte*)font + 70) = (byte)(outline ? 1 : 0); }
 
     internal static void afm(HWND__* window, int x, int y, bool full_screen, bool windowed, int width, int height, int refresh, int adapter, bool vsync, bool reference) { Renderer.Initialize(window); }
     internal static void afo() { }
