@@ -11,7 +11,7 @@ namespace ZenvoTia.PGRender
             // must be usable from this thread.
             IntPtr window_handle = window.Handle;
 
-            Module1.afm((HWND__*)window_handle.ToPointer(), 0, 0, false, true, (int)window.Width, (int)window.Height, 60, 0, false, false);
+            Module1.Initialize_Renderer((HWND__*)window_handle.ToPointer(), 0, 0, false, true, (int)window.Width, (int)window.Height, 60, 0, false, false);
             Module1.afo();
         }
 
@@ -25,7 +25,7 @@ namespace ZenvoTia.PGRender
 
             Module1.afr();
 
-            Module1.afn();
+            Module1.Shutdown_Renderer();
         }
 
         static public bool Begin_Scene()
@@ -44,7 +44,7 @@ namespace ZenvoTia.PGRender
 
         static public void On_Resize(Control window)
         {
-            Module1.afp();
+            Module1.On_Resize();
         }
 
     }

@@ -78,12 +78,12 @@ internal static unsafe class Module1
     internal static void Set_Drop_Shadow(GUIFontClass* font, GUIFontClass.DropShadowType shadow) { *(GUIFontClass.DropShadowType*)((byte*)font + 72) = shadow; }
     internal static void Set_Outline(GUIFontClass* font, bool outline) { *((byte*)font + 70) = (byte)(outline ? 1 : 0); }
 
-    internal static void afm(HWND__* window, int x, int y, bool full_screen, bool windowed, int width, int height, int refresh, int adapter, bool vsync, bool reference) { Renderer.Initialize(window); }
+    internal static void Initialize_Renderer(HWND__* window, int x, int y, bool full_screen, bool windowed, int width, int height, int refresh, int adapter, bool vsync, bool reference) { Renderer.Initialize(window); }
     internal static void afo() { }
-    internal static void afp() { }
+    internal static void On_Resize() { }
     internal static void afl(int assets) { }
     internal static void afr() { }
-    internal static void afn() { Renderer.Shutdown(); }
+    internal static void Shutdown_Renderer() { Renderer.Shutdown(); }
 }
 
 internal static unsafe class GUIComponentClass
