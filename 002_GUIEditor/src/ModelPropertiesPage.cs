@@ -330,7 +330,7 @@ namespace GUIEditor
 			// Assigning the dial also raises ValueChanged, which writes the value back to the
 			// model. CameraFOV must lie within the dial's 1 to 360 range, or the assignment
 			// throws.
-			this.FOVDial.Value = ( decimal )( float )this.Model.CameraFOV;
+			this.FOVDial.Value = ( decimal )this.Model.CameraFOV;
 
 			this.Update_Animation_List();
 			this.LoopCheck.Checked = this.Model.LoopAnimation;
@@ -433,7 +433,7 @@ namespace GUIEditor
 		// The user has changed the camera FOV.
 		private void FOVDial_ValueChanged( object sender, System.EventArgs e )
 		{
-			this.Model.CameraFOV = ( float )( float )this.FOVDial.Value;
+			this.Model.CameraFOV = ( float )this.FOVDial.Value;
 		}
 
 

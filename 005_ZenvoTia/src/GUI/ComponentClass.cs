@@ -288,7 +288,7 @@ namespace ZenvoTia.GUI
         {
             // The pointer at offset 76 is assumed to wrap as a SceneClass; the cast throws if Convert_To_Managed_Object
             // returns another type.
-            return (SceneClass)(object)Module1.Convert_To_Managed_Object((GUIGenericComponentClass*)*(uint*)((byte*)Component + 76));
+            return (SceneClass)Module1.Convert_To_Managed_Object((GUIGenericComponentClass*)*(uint*)((byte*)Component + 76));
         }
 
         /// <summary>

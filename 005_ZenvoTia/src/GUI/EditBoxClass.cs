@@ -157,7 +157,7 @@ namespace ZenvoTia.GUI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return ((bool)GUIEditBoxClass.Is_Multiline(Get_Edit_Box_Ptr()));
+                return GUIEditBoxClass.Is_Multiline(Get_Edit_Box_Ptr());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set

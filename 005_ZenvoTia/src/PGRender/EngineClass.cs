@@ -11,7 +11,7 @@ namespace ZenvoTia.PGRender
             // must be usable from this thread.
             IntPtr window_handle = window.Handle;
 
-            Module1.Initialize_Renderer((HWND__*)window_handle.ToPointer(), 0, 0, false, true, (int)window.Width, (int)window.Height, 60, 0, false, false);
+            Module1.Initialize_Renderer((HWND__*)window_handle.ToPointer(), 0, 0, false, true, window.Width, window.Height, 60, 0, false, false);
             Module1.afo();
         }
 
