@@ -1693,8 +1693,8 @@ namespace DataMiner
 						{
 							// Uses the same icon index as CheckOutFileForced; keep the two in
 							// step.
-							tn1.ImageIndex = 4;
-							tn1.SelectedImageIndex = 4;
+							tn1.ImageIndex = (int)NodeImageEnum.NODE_IMAGE_TOP_LEVEL;
+							tn1.SelectedImageIndex = (int)NodeImageEnum.NODE_IMAGE_TOP_LEVEL;
 							break;
 						}
 					}
@@ -1784,8 +1784,8 @@ namespace DataMiner
 						continue;
 					if (((TreeTagClass)(tn1.Tag)).Node.Database == database)
 					{
-						tn1.ImageIndex = 4;
-						tn1.SelectedImageIndex = 4;
+						tn1.ImageIndex = (int)NodeImageEnum.NODE_IMAGE_TOP_LEVEL;
+						tn1.SelectedImageIndex = (int)NodeImageEnum.NODE_IMAGE_TOP_LEVEL;
 						break;
 					}
 				}

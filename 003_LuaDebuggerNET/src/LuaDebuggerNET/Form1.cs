@@ -189,7 +189,7 @@ namespace LuaDebuggerNET
 		/// </summary>
 		private System.Runtime.InteropServices.GCHandle Form1GCHandle;
 
-		private int State = 0;
+		private int State = DEBUGGER_STATE_DISCONNECTED;
 
 		// path were the executable lives
 		private String ExecutableDirectory = null;
