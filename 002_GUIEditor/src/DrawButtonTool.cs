@@ -28,7 +28,7 @@ namespace GUIEditor
 		{
 			if(y<AnchorPoint.Y)
 			{
-				// Converts the default pixel height to a normalised offset, e.g. 24 px over 480 px
+				// Converts the default pixel height to a normalised offset, e.g. 32 px over 640 px
 				// gives 0.05, keeping the drag direction.
 				y=AnchorPoint.Y-ButtonClass.DefaultHeight/(float)Document.ClientSize.Height;
 			}

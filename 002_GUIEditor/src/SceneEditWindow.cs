@@ -49,7 +49,7 @@ namespace GUIEditor
         private bool IsInAnimationMode;
         public string Filename;
         private System.Drawing.Brush FillBrush;
-        private System.Windows.Forms.MenuItem FomatSpaceItem;
+        private System.Windows.Forms.MenuItem FormatSpaceItem;
         private System.Windows.Forms.MenuItem SpaceVerticalItem;
         private System.Windows.Forms.MenuItem SpaceHorizontalItem;
         private System.Drawing.PointF PasteOffset;
@@ -140,7 +140,7 @@ namespace GUIEditor
             this.AlignTopsItem = new System.Windows.Forms.MenuItem();
             this.AlignMiddlesItem = new System.Windows.Forms.MenuItem();
             this.AlignBottomsItem = new System.Windows.Forms.MenuItem();
-            this.FomatSpaceItem = new System.Windows.Forms.MenuItem();
+            this.FormatSpaceItem = new System.Windows.Forms.MenuItem();
             this.SpaceVerticalItem = new System.Windows.Forms.MenuItem();
             this.SpaceHorizontalItem = new System.Windows.Forms.MenuItem();
             this.EditWindowContextMenu = new System.Windows.Forms.ContextMenu();
@@ -269,7 +269,7 @@ namespace GUIEditor
             this.FormatMenu.Index = 2;
             this.FormatMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.FormatAlignItem,
-            this.FomatSpaceItem});
+            this.FormatSpaceItem});
             this.FormatMenu.Text = "Format";
             // 
             // FormatAlignItem
@@ -326,13 +326,13 @@ namespace GUIEditor
             this.AlignBottomsItem.Text = "Bottoms";
             this.AlignBottomsItem.Click += new System.EventHandler(this.AlignBottomsItem_Click);
             // 
-            // FomatSpaceItem
+            // FormatSpaceItem
             // 
-            this.FomatSpaceItem.Index = 1;
-            this.FomatSpaceItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.FormatSpaceItem.Index = 1;
+            this.FormatSpaceItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.SpaceVerticalItem,
             this.SpaceHorizontalItem});
-            this.FomatSpaceItem.Text = "Space evenly";
+            this.FormatSpaceItem.Text = "Space evenly";
             // 
             // SpaceVerticalItem
             // 
@@ -2228,7 +2228,7 @@ namespace GUIEditor
 		}
 
 		/// <summary>
-		/// Returns a list of revisions for this scene in chronological order
+		/// Returns a list of revisions for this scene, newest first
 		/// </summary>
 		public ArrayList Get_Revision_List()
 		{

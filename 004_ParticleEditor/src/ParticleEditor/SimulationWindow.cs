@@ -1484,18 +1484,18 @@ namespace ParticleEditor {
                 Minute = Time / 60000;
                 int Second;
                 Second = (Time - (Minute * 60000)) / 1000;
-                int Milisecond;
-                Milisecond = (Time - (((Minute * 60) + Second) * 1000)) / 10;
+                int Hundredths;
+                Hundredths = (Time - (((Minute * 60) + Second) * 1000)) / 10;
                 string TimeString;
                 if ((SimulationPaused == false)) {
                     // The third field holds hundredths of a second, not milliseconds. For example,
                     // a CurrentRuntime of 125340 ms gives 2 minutes, 5 seconds and 34 hundredths,
                     // shown as "02:05:34". The "##00" minute format pads to two digits and grows
                     // past 99 without wrapping.
-                    TimeString = string.Format(@"Runtime: {0}:{1}:{2}", Minute.ToString("##00"), Second.ToString("00"), Milisecond.ToString("00"));
+                    TimeString = string.Format(@"Runtime: {0}:{1}:{2}", Minute.ToString("##00"), Second.ToString("00"), Hundredths.ToString("00"));
                 }
                 else {
-                    TimeString = string.Format(@"Runtime: {0}:{1}:{2} (Paused)", Minute.ToString("##00"), Second.ToString("00"), Milisecond.ToString("00"));
+                    TimeString = string.Format(@"Runtime: {0}:{1}:{2} (Paused)", Minute.ToString("##00"), Second.ToString("00"), Hundredths.ToString("00"));
                 }
                 RuntimeLabel.Text = TimeString;
             }
