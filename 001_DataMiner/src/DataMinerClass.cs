@@ -2575,32 +2575,8 @@ internal partial class DataMinerClass
 
 			public GameObjectTypeDatabaseClass(GameObjectTypeDatabaseClass rhs)
 			{
-				string _ls1;
-				string _ls2;
-				
-				_ls1 = rhs.ObjectTypeXmlDatabase;
-
-				if(_ls1 != null)
-				{
-					_ls2 = _ls1;
-				}
-				else
-				{
-					_ls2 = null;
-				}
-
-				_ls1 = rhs.ObjectType;
-				if(_ls1 != null)
-				{
-					ObjectType = _ls1;
-				}
-				else
-				{
-					ObjectType = null;
-				}
-
-				ObjectTypeXmlDatabase = _ls2;
-
+				ObjectType = rhs.ObjectType;
+				ObjectTypeXmlDatabase = rhs.ObjectTypeXmlDatabase;
 			}
 			public GameObjectTypeDatabaseClass(string object_type_xml_database, string object_type)
 			{
