@@ -2081,7 +2081,7 @@ internal partial class DataMinerClass
 			string param_node_name;
 			string writeup;
 			string writeup2;
-			char index;
+			char comma;
 			char newline;
 			uint parameter_type;
 
@@ -2249,8 +2249,8 @@ internal partial class DataMinerClass
 				case (uint)(GameObjectParameterTypeEnum.OBJECT_ASSIGN_VALUE_LIST):
 				{
 					string[] result_strings;
-					index = ',';
-					result_strings = writeup.Split(index);
+					comma = ',';
+					result_strings = writeup.Split(comma);
 					int res;
 					res = result_strings.Length;
 					if(res <= 0)
@@ -2283,8 +2283,8 @@ internal partial class DataMinerClass
 				case (uint)(GameObjectParameterTypeEnum.OBJECT_AND_MUL_WITHOUT_BP):
 				{
 					string[] result_strings;
-					index = ',';
-					result_strings = writeup.Split(index);
+					comma = ',';
+					result_strings = writeup.Split(comma);
 					int resultres;
 					resultres = result_strings.Length;
 					if (resultres<= 0)
