@@ -148,16 +148,16 @@ namespace ParticleEditor
         /// Handlers receive a CollapseEventArgs, though the event is declared with plain
         /// EventHandler.
         /// </summary>
-        protected void raise_ControlCollapsed(Object value0,EventArgs value1) { if (ControlCollapsed != null) ControlCollapsed(value0,value1); }
+        protected void raise_ControlCollapsed(Object sender,EventArgs e) { if (ControlCollapsed != null) ControlCollapsed(sender,e); }
         
         public event EventHandler ControlExpanded;
-        protected void raise_ControlExpanded(Object value0,EventArgs value1) { if (ControlExpanded != null) ControlExpanded(value0,value1); }
+        protected void raise_ControlExpanded(Object sender,EventArgs e) { if (ControlExpanded != null) ControlExpanded(sender,e); }
         
         public event EventHandler DeleteClicked;
-        protected void raise_DeleteClicked(Object value0,EventArgs value1) { if (DeleteClicked != null) DeleteClicked(value0,value1); }
+        protected void raise_DeleteClicked(Object sender,EventArgs e) { if (DeleteClicked != null) DeleteClicked(sender,e); }
         
         public event EventHandler SetClicked;
-        protected void raise_SetClicked(Object value0,EventArgs value1) { if (SetClicked != null) SetClicked(value0,value1); }
+        protected void raise_SetClicked(Object sender,EventArgs e) { if (SetClicked != null) SetClicked(sender,e); }
         
         private void CollapseButton_Click (object sender, System.EventArgs e) {
             if (Collapsed) {

@@ -1391,83 +1391,83 @@ namespace ParticleEditor {
         /// </summary>
         public event System.EventHandler SleepSimulationSettingsChanged;
         
-        protected void raise_PlayButtonClicked(object value0, System.EventArgs value1) {
+        protected void raise_PlayButtonClicked(object sender, System.EventArgs e) {
             // The delegate is copied to a local before the null test, so a handler removed in
             // between cannot make the call fail. All these raisers are called with this as sender
             // and null event args, so handlers must not read e.
             System.EventHandler handler = this.PlayButtonClicked;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_StopButtonClicked(object value0, System.EventArgs value1) {
+        protected void raise_StopButtonClicked(object sender, System.EventArgs e) {
             System.EventHandler handler = this.StopButtonClicked;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_PauseButtonClicked(object value0, System.EventArgs value1) {
+        protected void raise_PauseButtonClicked(object sender, System.EventArgs e) {
             System.EventHandler handler = this.PauseButtonClicked;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_SingleStepButtonClicked(object value0, System.EventArgs value1) {
+        protected void raise_SingleStepButtonClicked(object sender, System.EventArgs e) {
             System.EventHandler handler = this.SingleStepButtonClicked;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_RestartParametersChanged(object value0, System.EventArgs value1) {
+        protected void raise_RestartParametersChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.RestartParametersChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_RemoveEmitterParametersChanged(object value0, System.EventArgs value1) {
+        protected void raise_RemoveEmitterParametersChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.RemoveEmitterParametersChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_HideEmitterParametersChanged(object value0, System.EventArgs value1) {
+        protected void raise_HideEmitterParametersChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.HideEmitterParametersChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_HideEmitterPulse(object value0, System.EventArgs value1) {
+        protected void raise_HideEmitterPulse(object sender, System.EventArgs e) {
             System.EventHandler handler = this.HideEmitterPulse;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_MotionSimulationParametersChanged(object value0, System.EventArgs value1) {
+        protected void raise_MotionSimulationParametersChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.MotionSimulationParametersChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_DynamicSettingsChanged(object value0, System.EventArgs value1) {
+        protected void raise_DynamicSettingsChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.DynamicSettingsChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
-        protected void raise_SleepSimulationSettingsChanged(object value0, System.EventArgs value1) {
+        protected void raise_SleepSimulationSettingsChanged(object sender, System.EventArgs e) {
             System.EventHandler handler = this.SleepSimulationSettingsChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
