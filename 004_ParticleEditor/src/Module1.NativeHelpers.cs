@@ -1022,9 +1022,9 @@ internal partial class Module1
     /// <summary>
     /// The arguments go to Math.Atan2 in the given order, so the first one is the y term.
     /// </summary>
-    internal static float atan2f(float _X, float _Y)
+    internal static float atan2f(float y, float x)
     {
-        return (float)Math.Atan2(_X, _Y);
+        return (float)Math.Atan2(y, x);
     }
 
     internal static float ArcTangent2(float y, float x)

@@ -1,6 +1,6 @@
 // Stand-in support for the native engine and the native particle system (neither is here): one
 // arena of native memory below 4 GB, so that every pointer the stand-ins hand out fits in the
-// 4-byte pointer slots of the engine's 32-bit struct layout (see BUILD.md). Blocks are zeroed.
+// 4-byte pointer slots of the engine's 32-bit struct layout (see README.md). Blocks are zeroed.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
