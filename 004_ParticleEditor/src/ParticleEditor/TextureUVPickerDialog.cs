@@ -630,10 +630,9 @@ namespace ParticleEditor {
 			TexCoord slot;
 			int count;
 			
-			count = 0;
 			for (count = 0; count < Slots.Count; count++)
 				{
-				slot = (TexCoord)Slots[(int)count];
+				slot = (TexCoord)Slots[count];
 				SlotsListBox.Items.Add(string.Format("{0}: x{1:0.00} y{2:0.00} w{3:0.00} h{4:0.00}", count + 1, slot.u, slot.v, slot.du, slot.dv));
 				}
 
@@ -663,7 +662,7 @@ namespace ParticleEditor {
 			
 			// CurrentSlot must index an existing slot here; every slotted edit of a numeric box
 			// comes through this path.
-			slot = (TexCoord)Slots[(int)CurrentSlot];
+			slot = (TexCoord)Slots[CurrentSlot];
 			SlotsListBox.Items[CurrentSlot] = string.Format("{0}: x{1:0.00} y{2:0.00} w{3:0.00} h{4:0.00}", CurrentSlot + 1, slot.u, slot.v, slot.du, slot.dv);
 			SlotsListBox.Invalidate();
 			SlotsListBox.SelectedIndexChanged += new System.EventHandler(SlotsListBox_SelectedIndexChanged);
@@ -746,7 +745,7 @@ namespace ParticleEditor {
 			// this assumes a real selection.
 			int index = SlotsListBox.SelectedIndex;
 			CurrentSlot = index;
-			slot = (TexCoord)SlotList[(int)index];
+			slot = (TexCoord)SlotList[index];
 
 			XNumericUpDown.Value = Convert.ToDecimal(slot.u);
 			YNumericUpDown.Value = Convert.ToDecimal(slot.v);
