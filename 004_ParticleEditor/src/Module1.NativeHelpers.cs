@@ -111,7 +111,7 @@ internal partial class Module1
         *(int*)holder = (int)mesh;
         if (mesh != null)
         {
-            bmb((RefCountClass*)mesh);
+            AddReference((RefCountClass*)mesh);
         }
         return holder;
     }
@@ -126,7 +126,7 @@ internal partial class Module1
         pointer = (uint)*(int*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -141,7 +141,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -168,12 +168,12 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             *(uint*)holder = (uint)instance;
             if (instance != null)
             {
-                bmb((RefCountClass*)instance);
+                AddReference((RefCountClass*)instance);
             }
         }
         return holder;
@@ -190,7 +190,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -212,12 +212,12 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             *(uint*)holder = (uint)mesh;
             if (mesh != null)
             {
-                bmb((RefCountClass*)mesh);
+                AddReference((RefCountClass*)mesh);
             }
         }
         return holder;
@@ -229,7 +229,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -246,12 +246,12 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             *(uint*)holder = (uint)texture;
             if (texture != null)
             {
-                bmb((RefCountClass*)texture);
+                AddReference((RefCountClass*)texture);
             }
         }
         return holder;
@@ -299,7 +299,7 @@ internal partial class Module1
         *(int*)target = pointer;
         if (pointer != 0)
         {
-            bmb((RefCountClass*)pointer);
+            AddReference((RefCountClass*)pointer);
         }
         return target;
     }
@@ -310,7 +310,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -336,13 +336,13 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             pointer = (uint)*(int*)source;
             *(int*)target = (int)pointer;
             if (pointer != 0)
             {
-                bmb((RefCountClass*)pointer);
+                AddReference((RefCountClass*)pointer);
             }
         }
         return target;
@@ -358,12 +358,12 @@ internal partial class Module1
         {
             if (*(uint*)holder != 0)
             {
-                bmc(*(uint*)holder);
+                ReleaseReference(*(uint*)holder);
             }
             *(uint*)holder = (uint)group;
             if (group != null)
             {
-                bmb((RefCountClass*)group);
+                AddReference((RefCountClass*)group);
             }
         }
         return holder;
@@ -375,7 +375,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -392,12 +392,12 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             *(uint*)holder = (uint)target;
             if (target != null)
             {
-                bmb((RefCountClass*)target);
+                AddReference((RefCountClass*)target);
             }
         }
         return holder;
@@ -409,7 +409,7 @@ internal partial class Module1
         pointer = *(uint*)holder;
         if (pointer != 0)
         {
-            bmc(pointer);
+            ReleaseReference(pointer);
         }
     }
 
@@ -426,12 +426,12 @@ internal partial class Module1
         {
             if (current != 0)
             {
-                bmc(current);
+                ReleaseReference(current);
             }
             *(uint*)holder = (uint)buffer;
             if (buffer != null)
             {
-                bmb((RefCountClass*)buffer);
+                AddReference((RefCountClass*)buffer);
             }
         }
         return holder;
@@ -505,10 +505,10 @@ internal partial class Module1
         // would wrap.
         if (capacity > 153391689)
         {
-            ard();
+            ThrowVectorTooLong();
         }
         std.String* elements;
-        elements = arh((std.StringAllocator*)vector, capacity);
+        elements = AllocateStrings((std.StringAllocator*)vector, capacity);
         *(int*)((nint)vector + 4) = (int)elements;
         *(int*)((nint)vector + 8) = (int)elements;
         *(int*)((nint)vector + 12) = (int)(28 * capacity + (uint)elements);
@@ -527,7 +527,7 @@ internal partial class Module1
             for (element = first;
                 element != last;
                 element = (std.String*)((nint)element + 28))
-                blw(element);
+                ReleaseString(element);
         }
     }
 
@@ -545,7 +545,7 @@ internal partial class Module1
         {
             last = (std.String*)*(uint*)((nint)vector + 8);
             for (element = first; element != last; element = (std.String*)((nint)element + 28))
-                blw(element);
+                ReleaseString(element);
             delete((std.String*)*(uint*)((nint)vector + 4));
         }
         *(int*)((nint)vector + 4) = 0;
@@ -635,7 +635,7 @@ internal partial class Module1
         *(int*)target = pointer;
         if (pointer != 0)
         {
-            bmb((RefCountClass*)pointer);
+            AddReference((RefCountClass*)pointer);
         }
         return target;
     }
@@ -678,7 +678,7 @@ internal partial class Module1
             for (element = first;
                 element != last;
                 element = (std.String*)((nint)element + 28))
-                blw(element);
+                ReleaseString(element);
         }
     }
 
@@ -694,7 +694,7 @@ internal partial class Module1
         {
             do
             {
-                blw(first);
+                ReleaseString(first);
                 first = (std.String*)((nint)first + 28);
             } while (first != last);
         }
@@ -713,7 +713,7 @@ internal partial class Module1
         {
             if (pointer != null)
             {
-                blv(pointer, value);
+                InitStringCopy(pointer, value);
             }
             constructed = true;
         }
@@ -726,7 +726,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyElement(std.StringAllocator* allocator, std.String* pointer)
     {
-        blw(pointer);
+        ReleaseString(pointer);
     }
 
     internal static unsafe std.String* UncheckedPointer(std.StringVectorIterator* iterator)
@@ -749,7 +749,7 @@ internal partial class Module1
         {
             if (pointer != null)
             {
-                blv(pointer, value);
+                InitStringCopy(pointer, value);
             }
             constructed = true;
         }
@@ -762,7 +762,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyElement(std.String* pointer)
     {
-        blw(pointer);
+        ReleaseString(pointer);
     }
 
     /// <summary>
@@ -771,7 +771,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteElement(std.String* element, uint flags)
     {
-        blw(element);
+        ReleaseString(element);
         if ((flags & 1) != 0)
         {
             delete(element);
@@ -952,7 +952,7 @@ internal partial class Module1
 
     internal static unsafe alAssetManager* GetAssetManager()
     {
-        return akj;
+        return SharedAssetManager;
     }
 
     internal static unsafe alPGPTransformer* GetTransformer(TransformerPointer* holder)
@@ -1094,7 +1094,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitThreadPool(int num_threads)
     {
-        if (akz == null)
+        if (SharedThreadPool == null)
         {
             ThreadPoolClass* pool;
             ThreadPoolClass* memory = (ThreadPoolClass*)@new(108u);
@@ -1102,7 +1102,7 @@ internal partial class Module1
 
             try
             {
-                pool = memory != null ? aty(memory) : null;
+                pool = memory != null ? ConstructThreadPool(memory) : null;
                 constructed = true;
             }
             finally
@@ -1113,8 +1113,8 @@ internal partial class Module1
                     delete((void*)memory);
             }
 
-            akz = pool;
-            bqs(pool, num_threads);
+            SharedThreadPool = pool;
+            SetThreadCount(pool, num_threads);
         }
     }
 
@@ -1164,7 +1164,7 @@ internal partial class Module1
         }
         void* copy;
         length = (int)((nint)end - (nint)new_name + 1);
-        copy = bmy((uint)length);
+        copy = AllocateMemory((uint)length);
         *((int*)entry) = (int)copy;
         strcpy_s((sbyte*)copy, (uint)length, new_name);
 
@@ -1224,7 +1224,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetStringValue(StringParameterClass* parameter, std.String* val)
     {
-        blx((std.String*)((nint)parameter + 20), val);
+        AssignString((std.String*)((nint)parameter + 20), val);
     }
 
     internal static unsafe void SetShapeType(ShapeParameterClass* parameter, ShapeParameterClass.ShapeType shape_type)

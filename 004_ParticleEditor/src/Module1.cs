@@ -38,7 +38,7 @@ internal unsafe partial class Module1
 
     internal static float Sine(float val)
     {
-        float result = blu(val);
+        float result = sinf(val);
 
         return result;
 
@@ -47,7 +47,7 @@ internal unsafe partial class Module1
 
     internal static float Cosine(float val)
     {
-        float result = blt(val);
+        float result = cosf(val);
 
         return result;
 
@@ -426,7 +426,7 @@ internal unsafe partial class Module1
 
         // The message is read from the object at offset 12 inside the exception; GetRuntimeErrorMessage uses the same
         // offset.
-        return bly((std.String*)((byte*)self + 12));
+        return GetStringText((std.String*)((byte*)self + 12));
 
 
     }
@@ -434,7 +434,7 @@ internal unsafe partial class Module1
     internal static unsafe sbyte *GetRuntimeErrorMessage(std.runtime_error *self)
     {
 
-        return bly((std.String*)((byte*)self + 12));
+        return GetStringText((std.String*)((byte*)self + 12));
 
 
     }
@@ -570,8 +570,8 @@ internal unsafe partial class Module1
 
     internal static unsafe void RotateMat3DAboutZ(Mat3DClass *self, float angle)
     {
-        float s = blu(angle);
-        float c = blt(angle);
+        float s = sinf(angle);
+        float c = cosf(angle);
         RotateMat3DAboutZ(self, s, c);
 
     }
@@ -745,7 +745,7 @@ internal unsafe partial class Module1
 
     internal static unsafe Box3Class *InitBox3(Box3Class *self, Vector3 *p0, Vector3 *p1)
     {
-        ank(self, p0, p1);
+        ConstructBox3(self, p0, p1);
 
         return self;
 

@@ -5,18 +5,18 @@ using System;
 
 internal unsafe partial class Module1
 {
-    internal static alAssetManager* akj;
+    internal static alAssetManager* SharedAssetManager;
     internal static bool akk;
-    internal static ThreadPoolClass* akz;
+    internal static ThreadPoolClass* SharedThreadPool;
     static readonly sbyte* EmptyText = (sbyte*)LowArena.Alloc(1);
 
     internal static void* @new(uint size) { return LowArena.Alloc(size); }
     internal static void delete(void* memory) { LowArena.Free(memory); }
-    internal static void* bmy(uint size) { return LowArena.Alloc(size); }
-    internal static float blu(float val) { return (float)Math.Sin(val); }
-    internal static float blt(float val) { return (float)Math.Cos(val); }
+    internal static void* AllocateMemory(uint size) { return LowArena.Alloc(size); }
+    internal static float sinf(float val) { return (float)Math.Sin(val); }
+    internal static float cosf(float val) { return (float)Math.Cos(val); }
 
-    internal static void ank(Box3Class* self, Vector3* p0, Vector3* p1)
+    internal static void ConstructBox3(Box3Class* self, Vector3* p0, Vector3* p1)
     {
         self->min = *p0;
         self->max = *p0;
@@ -24,27 +24,27 @@ internal unsafe partial class Module1
         UpdateVector3Max(&self->max, p1);
     }
 
-    internal static void bmb(RefCountClass* self) { RefCountClass.AddRef(self); }
-    internal static void bmc(uint self) { RefCountClass.Release((RefCountClass*)self); }
+    internal static void AddReference(RefCountClass* self) { RefCountClass.AddRef(self); }
+    internal static void ReleaseReference(uint self) { RefCountClass.Release((RefCountClass*)self); }
     internal static void bmd(alCamera* self) { }
     internal static void bme(alCamera* self) { }
     internal static void bmf(alCamera* self) { }
     internal static bool bmi(alRenderable* self) { return false; }
     internal static void bmj(alRenderable* self, int flags) { }
 
-    internal static sbyte* bly(std.String* self)
+    internal static sbyte* GetStringText(std.String* self)
     {
         uint text = *(uint*)((byte*)self + 4);
         return text != 0 ? (sbyte*)text : EmptyText;
     }
 
-    internal static void blv(std.String* self, std.String* that)
+    internal static void InitStringCopy(std.String* self, std.String* that)
     {
         *(uint*)((byte*)self + 4) = 0;
-        blx(self, that);
+        AssignString(self, that);
     }
 
-    internal static void blw(std.String* self)
+    internal static void ReleaseString(std.String* self)
     {
         delete((void*)*(uint*)((byte*)self + 4));
         *(uint*)((byte*)self + 4) = 0;
@@ -52,13 +52,13 @@ internal unsafe partial class Module1
         *(int*)((byte*)self + 24) = 0;
     }
 
-    internal static void blx(std.String* self, std.String* that)
+    internal static void AssignString(std.String* self, std.String* that)
     {
         if (self == that) return;
         uint length = (uint)*(int*)((byte*)that + 20);
-        sbyte* copy = (sbyte*)bmy(length + 1);
-        strcpy_s(copy, length + 1, bly(that));
-        blw(self);
+        sbyte* copy = (sbyte*)AllocateMemory(length + 1);
+        strcpy_s(copy, length + 1, GetStringText(that));
+        ReleaseString(self);
         *(uint*)((byte*)self + 4) = (uint)copy;
         *(int*)((byte*)self + 20) = (int)length;
         *(int*)((byte*)self + 24) = (int)length;
@@ -71,9 +71,9 @@ internal unsafe partial class Module1
         destination[i] = 0;
     }
 
-    internal static std.String* arh(std.StringAllocator* allocator, uint count) { return (std.String*)@new(28 * count); }
-    internal static void ard() { throw new InvalidOperationException("vector<T> too long"); }
+    internal static std.String* AllocateStrings(std.StringAllocator* allocator, uint count) { return (std.String*)@new(28 * count); }
+    internal static void ThrowVectorTooLong() { throw new InvalidOperationException("vector<T> too long"); }
     internal static void _invalid_parameter_noinfo() { throw new ArgumentException("invalid parameter"); }
-    internal static ThreadPoolClass* aty(ThreadPoolClass* self) { self->ThreadCount = 0; return self; }
-    internal static void bqs(ThreadPoolClass* self, int num_threads) { self->ThreadCount = num_threads; }
+    internal static ThreadPoolClass* ConstructThreadPool(ThreadPoolClass* self) { self->ThreadCount = 0; return self; }
+    internal static void SetThreadCount(ThreadPoolClass* self, int num_threads) { self->ThreadCount = num_threads; }
 }

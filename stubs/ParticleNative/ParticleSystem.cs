@@ -110,7 +110,7 @@ public unsafe struct ParameterClass
         ParameterClass* self = (ParameterClass*)Module1.@new(size);
         self->Kind = kind;
         byte[] text = Encoding.ASCII.GetBytes(name);
-        byte* copy = (byte*)Module1.bmy((uint)text.Length + 1);
+        byte* copy = (byte*)Module1.AllocateMemory((uint)text.Length + 1);
         Marshal.Copy(text, 0, (IntPtr)copy, text.Length);
         self->Name = (uint)copy;
         return self;
@@ -118,7 +118,7 @@ public unsafe struct ParameterClass
 
     internal static void Destroy(ParameterClass* self)
     {
-        if (self->Kind == ParameterKind.String) Module1.blw(Module1.GetStringValue((StringParameterClass*)self));
+        if (self->Kind == ParameterKind.String) Module1.ReleaseString(Module1.GetStringValue((StringParameterClass*)self));
         else if (self->Kind != ParameterKind.Shape) NativeVector.Free((byte*)self + 20);
         Module1.delete((void*)self->Name);
         Module1.delete(self);
@@ -206,12 +206,12 @@ public unsafe struct alPGPPlugin
         byte[] bytes = Encoding.ASCII.GetBytes(value + "\0");
         fixed (byte* b = bytes)
         {
-            *(uint*)((byte*)&temp + 4) = (uint)Module1.bmy((uint)bytes.Length);
+            *(uint*)((byte*)&temp + 4) = (uint)Module1.AllocateMemory((uint)bytes.Length);
             Module1.strcpy_s((sbyte*)*(uint*)((byte*)&temp + 4), (uint)bytes.Length, (sbyte*)b);
         }
         *(int*)((byte*)&temp + 20) = bytes.Length - 1;
-        Module1.blx(text, &temp);
-        Module1.blw(&temp);
+        Module1.AssignString(text, &temp);
+        Module1.ReleaseString(&temp);
     }
 
     internal static void Write(BinaryWriter w, alPGPPlugin* self)
@@ -221,7 +221,7 @@ public unsafe struct alPGPPlugin
         for (int i = 0; i < ParameterListClass.Count(list); i++)
         {
             ParameterClass* p = ParameterListClass.Get(list, i);
-            if (p->Kind == ParameterKind.String) w.Write(new string(Module1.bly(Module1.GetStringValue((StringParameterClass*)p))));
+            if (p->Kind == ParameterKind.String) w.Write(new string(Module1.GetStringText(Module1.GetStringValue((StringParameterClass*)p))));
             else if (p->Kind == ParameterKind.Shape) w.Write(Raw((byte*)p + 20, 68));
             else
             {

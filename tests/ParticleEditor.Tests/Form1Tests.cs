@@ -65,7 +65,7 @@ public unsafe class Form1Tests
             Assert.Equal(4.5f, *(float*)((byte*)group + 824));
             Assert.Equal(7f, *(float*)((byte*)form.EmitterFile.LightFieldSource + 224));
             Assert.Equal(2.5f, Module1.GetShapeOuterRadius((ShapeParameterClass*)Parameter(form, 0, 1)));
-            Assert.Equal("smoke.tga", new string(Module1.bly(Module1.GetStringValue((StringParameterClass*)Parameter(form, 3, 3)))));
+            Assert.Equal("smoke.tga", new string(Module1.GetStringText(Module1.GetStringValue((StringParameterClass*)Parameter(form, 3, 3)))));
             ParameterClass* speed = Parameter(form, 1, 0);
             Assert.Equal(3, ParameterClass.Key_Count(speed));
             Assert.Equal(0.5f, ParameterClass.Get_Key(speed, 1)->Time);

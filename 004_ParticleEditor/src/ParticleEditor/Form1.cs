@@ -237,8 +237,8 @@ namespace ParticleEditor
                 {
                     std.String* text = Module1.GetStringValue((StringParameterClass*)p);
                     controls.Controls.Add(new System.Windows.Forms.Label { Text = name, Location = new Point(0, y + 3), Width = 90 });
-                    TextBox box = new TextBox { Text = new string(Module1.bly(text)), Location = new Point(94, y), Width = 140 };
-                    box.Leave += delegate { if (box.Text != new string(Module1.bly(text))) Change(() => alPGPPlugin.Set_Text(text, box.Text)); };
+                    TextBox box = new TextBox { Text = new string(Module1.GetStringText(text)), Location = new Point(94, y), Width = 140 };
+                    box.Leave += delegate { if (box.Text != new string(Module1.GetStringText(text))) Change(() => alPGPPlugin.Set_Text(text, box.Text)); };
                     controls.Controls.Add(box);
                     y += 26;
                 }
