@@ -332,23 +332,11 @@ namespace GUIEditor
 		/// </summary>
 		private void OK_Click(object sender, System.EventArgs e)
 		{
-			// Remove our original state if it is being edited
-			if (OriginalState != null)
-			{
-				// The original is removed before Add_State, so keeping the same name on an edited
-				// state is not reported as a duplicate of itself.
-				Scriptable.Remove_State(OriginalState);
-			}
-
 			// Validate name
 			if (EditedState.Name.Length == 0)
 			{
 				NameError.SetError(EditStateName,"You must provide a name for this state.");
 				EditStateName.SelectAll();
-				if (OriginalState != null)
-				{
-					Scriptable.Add_State(OriginalState);
-				}
 				return;
 			}
 
@@ -360,11 +348,15 @@ namespace GUIEditor
 			{
 				NameError.SetError(EditStateName,exp.Message);
 				EditStateName.SelectAll();
-				if (OriginalState != null)
-				{
-					Scriptable.Add_State(OriginalState);
-				}
 				return;
+			}
+
+			// Remove our original state if it is being edited
+			if (OriginalState != null)
+			{
+				// The original is removed before Add_State, so keeping the same name on an edited
+				// state is not reported as a duplicate of itself.
+				Scriptable.Remove_State(OriginalState);
 			}
 
 			// Add_State returns false when the name clashes with another state; the dialog then
