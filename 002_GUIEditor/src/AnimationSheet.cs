@@ -339,13 +339,11 @@ namespace GUIEditor
 			this.AnimationBars.Clear();
 
 			this.TimelinesPanel.SuspendLayout();
-			Control[] oldControls = new Control[this.TimelinesPanel.Controls.Count];
-			this.TimelinesPanel.Controls.CopyTo(oldControls, 0);
-			this.TimelinesPanel.Controls.Clear();
-			foreach (Control oc in oldControls)
+			foreach (Control oc in new ArrayList(this.TimelinesPanel.Controls))
 			{
 				oc.Dispose();
 			}
+			this.TimelinesPanel.Controls.Clear();
 
 			foreach (ZenvoTia.GUI.ComponentClass c in components)
 			{
