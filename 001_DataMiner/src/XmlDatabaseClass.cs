@@ -314,7 +314,18 @@ public partial class XmlDatabaseClass {
     //============
     // PROPERTIES
     //============
-    public XmlNodeClass Root { get { return RootNode; } set { RootNode = value; } }
+    /// <summary>
+    /// A new root takes the old one's place in Nodes, or is added to Nodes when there was none, so
+    /// Write saves it.
+    /// </summary>
+    public XmlNodeClass Root {
+        get { return RootNode; }
+        set {
+            if (Nodes == null) Nodes = new ArrayList();
+            if (Nodes.Contains(RootNode)) Replace_Root_Node(RootNode, value);
+            else { Nodes.Add(value); RootNode = value; }
+        }
+    }
     public string Filename { get { return XmlFilename; } }
     /// <summary>
     /// Indexes the root's element children, not the top-level Nodes list.

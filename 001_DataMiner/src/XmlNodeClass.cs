@@ -216,7 +216,7 @@ public class XmlNodeClass
 	//********************************************
 	public IEnumerator Get_Child_Enumerator()
 	{
-		return this.Children.GetEnumerator();
+		return this.Children != null ? this.Children.GetEnumerator() : new ArrayList().GetEnumerator();
 	}
 
 	//********************************************
@@ -385,17 +385,17 @@ public class XmlNodeClass
 		}
 		this.Nodes[index] = with_that_node;
 
-		index = this.Children.IndexOf(this_node);
+		index = this.Children != null ? this.Children.IndexOf(this_node) : -1;
 		if (index != -1)
 		{
 			this.Children[index] = with_that_node;
 		}
-		if (this.ElementHash != null)
+		if (this.ElementHash != null && index != -1)
 		{
 			// After this, the name maps to the replacement even if an earlier same-named sibling
-			// held the slot, and Add throws if another sibling already owns with_that_node's name.
+			// held the slot, or another sibling already owns with_that_node's name.
 			this.ElementHash.Remove(this_node.Name);
-			this.ElementHash.Add(with_that_node.Name, with_that_node);
+			this.ElementHash[with_that_node.Name] = with_that_node;
 		}
 		if (this.AttributeHash != null)
 		{
@@ -474,10 +474,9 @@ public class XmlNodeClass
 			this.ElementHash.Add(new_child.Name, new_child);
 		}
 		// This runs even when AttributeHashName is null. The value is only used when AttributeHash
-		// exists. A repeated attribute value throws here, unlike Add_Hashed_Child_Attribute, which
-		// skips repeats.
+		// exists. A repeated attribute value keeps its first child, as in Add_Hashed_Child_Attribute.
 		XmlAttributeClass attr = new_child.get_Attribute(this.AttributeHashName);
-		if (this.AttributeHash != null && attr != null)
+		if (this.AttributeHash != null && attr != null && this.AttributeHash[attr.Value] == null)
 		{
 			this.AttributeHash.Add(attr.Value, new_child);
 		}
@@ -512,7 +511,7 @@ public class XmlNodeClass
 			this.ElementHash.Add(new_child.Name, new_child);
 		}
 		XmlAttributeClass attr = new_child.get_Attribute(this.AttributeHashName);
-		if (this.AttributeHash != null && attr != null)
+		if (this.AttributeHash != null && attr != null && this.AttributeHash[attr.Value] == null)
 		{
 			this.AttributeHash.Add(attr.Value, new_child);
 		}
@@ -527,7 +526,7 @@ public class XmlNodeClass
 		{
 			this.AttributeHashName = node.AttributeHashName;
 			// The attribute hash starts empty, and only children added through Add_Child below are
-			// entered into it. Children whose attribute value repeats throw from Hashtable.Add.
+			// entered into it, the first of each attribute value.
 			this.AttributeHash = new Hashtable();
 		}
 
@@ -539,6 +538,7 @@ public class XmlNodeClass
 			for (int i = 0; i < ((node.Nodes != null) ? node.Nodes.Count : 0); i++)
 			{
 				XmlNodeClass child = new XmlNodeClass((XmlNodeClass)node.Nodes[i]);
+				child.Parent = this;
 				if (child.Node_Type == XmlNodeClassTypeEnum.Tag)
 				{
 					this.Add_Child(child);

@@ -187,11 +187,24 @@ public class JobTests : System.IDisposable
 		Sample.Answer(delegate(Form f) { Sample.Get<TextBox>(f, "NewTextTextbox").Text = "130"; f.DialogResult = OK; });
 		Sample.Do(form, "EditPopUpMI_Click");
 		Assert.Equal("130", soldier["Health"].Element_Text);
+		// An edited element's children belong to the edited copy, so they are edited in it
+		Sample.Select(form, "Units.xml", Soldier, "BehaviorType Name=\"Combat\"");
+		Sample.Answer(Sample.Reply(OK));
+		Sample.Do(form, "EditPopUpMI_Click");
+		Sample.Select(form, "Units.xml", Soldier, "BehaviorType Name=\"Combat\"", "Armor");
+		Sample.Answer(Sample.Fill("ElementTextTextbox", "7"));
+		Sample.Do(form, "EditPopUpMI_Click");
+		Assert.Equal("7", soldier["BehaviorType"]["Armor"].Element_Text);
 
 		Sample.Select(form, "Units.xml", Soldier, "Max_Speed");
 		Sample.Answer(Sample.Fill("ElementNameTextbox", "Cost", "ElementTextTextbox", "25"));
 		Sample.Do(form, "AddElementPopUpMI_Click");
 		Assert.Equal(soldier.Index_Of_Child(soldier["Max_Speed"]) + 1, soldier.Index_Of_Child(soldier["Cost"]));
+		// An element renamed to a sibling's name
+		Sample.Select(form, "Units.xml", Soldier, "Cost");
+		Sample.Answer(Sample.Fill("ElementNameTextbox", "Health"));
+		Sample.Do(form, "EditPopUpMI_Click");
+		Assert.Equal("Health", soldier[soldier.Index_Of_Child(soldier["Max_Speed"]) + 1].Name);
 		Sample.Select(form, "Units.xml", Soldier, "BehaviorType Name=\"Combat\"");
 		Sample.Answer(Sample.Fill("ElementNameTextbox", "Shield", "ElementTextTextbox", "3"));
 		Sample.Do(form, "AddChildElementPopUpMI_Click");

@@ -52,4 +52,34 @@ public class StartAndReadTests
 		Assert.Contains(XmlNodeClassTypeEnum.COMMENT_NODE, new[] { root.get_Node(0).Type, root.get_Node(1).Type });
 		File.Delete(file);
 	}
+
+	[Fact]
+	public void Nodes_AreReplacedCopiedAndHashedWhateverTheirChildren_AndANewRootIsWritten()
+	{
+		string file = Path.GetTempFileName(), messages = "";
+		File.WriteAllText(file, "<Root>\n  <Unit Name=\"A\">\n    <Speed>5</Speed>\n  </Unit>\n  <Unit Name=\"B\"/>\n</Root>\n");
+		XmlDatabaseClass database = new XmlDatabaseClass();
+		Assert.True(database.Read(file, ref messages), messages);
+		XmlNodeClass root = database.Root, speed = root[0]["Speed"], text = new XmlNodeClass(speed.get_Node(0));
+
+		Assert.False(root[1].Get_Child_Enumerator().MoveNext());
+		text.Text = "6";
+		Assert.True(speed.Replace(speed.get_Node(0), text));
+		Assert.Equal("6", speed.Element_Text);
+		Assert.True(root[0].Replace(root[0].get_Node(0), new XmlNodeClass(root[0].get_Node(0))));
+		Assert.Same(speed, root[0]["Speed"]);
+
+		XmlNodeClass copy = new XmlNodeClass(root[0]);
+		root.Add_Hashed_Child_Attribute("Name");
+		root.Add_Node(copy);
+		Assert.Same(root[0], root.Get_Child_Hashed_Attribute("A"));
+
+		XmlNodeClass units = new XmlNodeClass(XmlNodeClassTypeEnum.ELEMENT, database, null, 0);
+		units.Name = "Units";
+		database.Root = units;
+		Assert.True(database.Write(ref messages), messages);
+		Assert.Contains("<Units />", File.ReadAllText(file));
+		Assert.DoesNotContain("Root", File.ReadAllText(file));
+		File.Delete(file);
+	}
 }

@@ -136,7 +136,15 @@ public unsafe class JobTests
             Assert.Equal(10, ParameterClass.Get_Key(speed, 1)->Value.x, 0);
             Assert.True(form.EmitterFile.Modified);
 
+            // Space pressed and let go before the first move leaves the key where the mouse is
             Ui.Hold(Keys.None);
+            Ui.Call(form.GraphWindow, "KeyFrameGraph_MouseDownEvent", graph, Ui.At(graph, 0.5, 10));
+            Ui.Call(form.GraphWindow, "KeyFrameGraph_KeyDownEvent", graph, new KeyEventArgs(Keys.Space));
+            Ui.Call(form.GraphWindow, "KeyFrameGraph_KeyUpEvent", graph, new KeyEventArgs(Keys.Space));
+            Ui.Call(form.GraphWindow, "KeyFrameGraph_MouseMoveEvent", graph, Ui.At(graph, 0.5, 10));
+            Ui.Call(form.GraphWindow, "KeyFrameGraph_MouseUpEvent", graph, Ui.At(graph, 0.5, 10));
+            Assert.Equal(10, ParameterClass.Get_Key(speed, 1)->Value.x, 0);
+
             Ui.Call(form.GraphWindow, "KeyFrameGraph_MouseDownEvent", graph, Ui.At(graph, 0.5, 10));
             Ui.Call(form.GraphWindow, "KeyFrameGraph_KeyDownEvent", graph, new KeyEventArgs(Keys.Space));
             Ui.Call(form.GraphWindow, "KeyFrameGraph_MouseMoveEvent", graph, Ui.At(graph, 0.7, 20));
@@ -328,6 +336,23 @@ public unsafe class JobTests
 
 public unsafe class RuleTests
 {
+    [Fact]
+    public void Added_Strips_Are_Stacked_Below_Each_Other()
+    {
+        using (Form1 form = Ui.Start())
+        {
+            // Each strip gets its keys, as Show_Parameter gives them
+            new ParameterKeyData(form.EmitterFile, Ui.Parameter(form, 3, 0), form.GraphWindow.Add_RGBA_Graph("a").GraphPane, Color.Blue);
+            new ParameterKeyData(form.EmitterFile, Ui.Parameter(form, 3, 2), form.GraphWindow.Add_UVDUV_Graph("b").GraphPane, Color.Blue);
+            new ParameterKeyData(form.EmitterFile, Ui.Parameter(form, 3, 0), form.GraphWindow.Add_RGBA_Graph("c").GraphPane, Color.Blue);
+            Application.DoEvents();
+            Control[] stacked = Ui.F<System.Collections.ArrayList>(form.GraphWindow, "AddedControls").Cast<Control>().Where(c => c.Left == 60).ToArray();
+            Assert.Equal(7, stacked.Length);
+            for (int i = 1; i < stacked.Length; i++)
+                Assert.True(stacked[i].Top >= stacked[i - 1].Bottom, stacked[i - 1].Name + " overlaps the next strip");
+        }
+    }
+
     [Fact]
     public void Keys_Are_Written_In_X_Order_And_Drags_Keep_X_In_0_To_1()
     {

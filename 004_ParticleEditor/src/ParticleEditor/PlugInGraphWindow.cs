@@ -267,7 +267,7 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 					StartPt = mousePt;
 					// StartPair keeps the point as it was at mouse-down. Every move event computes
 					// from it, so rounding errors do not build up.
-					StartPair = SelectedCurve[DragIndex];
+					StartPair = new PointPair(SelectedCurve[DragIndex]);
 
 					UnlockedPair = new PointPair(SelectedCurve[DragIndex]);
 
@@ -504,6 +504,8 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 			this.Controls.Add(graph);
 			AddedControls.Add(graph);
+
+			YPosition += graph.Height + 5;
 
 			// The panel and the graph each point at the other through their Tags. The paint
 			// handlers and mouse handlers use this link to redraw the partner control.
@@ -915,6 +917,8 @@ Hold Spacebar to lock Y value to 0 when dragging.";
 
 			this.Controls.Add(texturePick);
 			AddedControls.Add(texturePick);
+
+			YPosition += texturePick.Height + 5;
 
 			texturePanel.Tag = new ControlTagClass(null, graph);
 			graph.Tag = new ControlTagClass(null, texturePanel);
